@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Data;
 using System.Drawing.Design;
 
-using Infragistics.WebUI.Shared.Design;
 using Infragistics.WebUI.Shared;
 
 using Infragistics.WebUI.UltraWebNavigator;

@@ -9,7 +9,6 @@ using Infragistics.WebUI.UltraWebNavigator;
 using System.Web.UI.Design;
 
 using Microsoft.Win32;
-using Infragistics.WebUI.Shared.Design;
 
 namespace Infragistics.WebUI.UltraWebNavigator.Design
 {
@@ -36,7 +35,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 					
 					nodeEditor.UWTree			= uwebtree;
 					
-					Infragistics.WebUI.Shared.Design.ClassUIEditor.SetStyles(uwebtree.Styles);
+					ClassUIEditor.SetStyles(uwebtree.Styles);
 					nodeEditor.Context = context;
 					
 					nodeEditor.ShowDialog();
@@ -50,7 +49,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 					itemEditor.Context = context;
 					itemEditor.WebMenu = true;
 
-					Infragistics.WebUI.Shared.Design.ClassUIEditor.SetStyles(uwmenu.Styles);
+					ClassUIEditor.SetStyles(uwmenu.Styles);
 
 					itemEditor.ShowDialog();
 				}	

@@ -369,7 +369,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if (rp.IsMenu())
 			{				
-				if (rp.MenuProps.WebMenuStyle != WebMenuStyle.HoverAnimation)
+				if (rp.MenuProps.WebMenuStyle != WebMenuStyle.WebStandard)
 				{
 					XmlNode menuStyleNode = xmlDoc.CreateElement("", "WebMenuStyle", "");
 					menuStyleNode.InnerText = rp.MenuProps.WebMenuStyle.ToString();

@@ -29,7 +29,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			string renderStr="";	
 			
-			if( rp.LoadOnDemand == LoadOnDemand.None )
+			if( rp.LoadOnDemand == LoadOnDemand.NotSet )
 			{
 				renderStr+="<a href=\"javascript:__doPostBack('" + rp.UniqueID + "','" ;
 				renderStr+= rp.Name + IDFromNode(node);

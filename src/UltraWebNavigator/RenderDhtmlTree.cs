@@ -85,7 +85,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			sb.Append(rp.SingleBranchExpand ? "true," : "false,");
 			
-			sb.Append((rp.LoadOnDemand == LoadOnDemand.None ? "0" : (rp.LoadOnDemand == LoadOnDemand.Manual ? "1" : "2")) + ",");
+			sb.Append((rp.LoadOnDemand == LoadOnDemand.NotSet ? "0" : (rp.LoadOnDemand == LoadOnDemand.Manual ? "1" : "2")) + ",");
 
 			sb.Append(rp.RenderAnchors ? "true," : "false,");
 			sb.Append("\"" + this.resolveImage(rp.TreeProps.DefaultSelectedImage) + "\",");

@@ -1200,7 +1200,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			rp.webMenu = this;
 
-			if (preset == WebMenuStylePresets.WebStandard)
+			if (preset == WebMenuStylePresets.StandardMenu)
 				MenuStylePresets.DoWebStandardMenu(rp);
 			if (preset == WebMenuStylePresets.JetBlack)
 				MenuStylePresets.DoJetBlackMenu(rp);

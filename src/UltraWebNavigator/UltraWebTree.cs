@@ -1272,7 +1272,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (BrowserTarget == Infragistics.WebUI.UltraWebNavigator.BrowserTarget.DownLevel)
 			{
 				rp.Browser = "Nav4";
-				if (WebTreeTarget == WebTreeTarget.StandardTree)
+				if (WebTreeTarget == WebTreeTarget.HierarchicalTree)
 				{
 					renderer = new RenderDownLevelTree(rp);
 				}
@@ -1307,7 +1307,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						renderer = new RenderDhtmlTree(rp);
                     else
                     {
-                        if (this.WebTreeTarget == WebTreeTarget.StandardTree)
+                        if (this.WebTreeTarget == WebTreeTarget.HierarchicalTree)
                         {
                             renderer = new RenderDownLevelTree(rp);
                         }
@@ -1328,7 +1328,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					else
 					{
 						rp.Browser = "Nav4";
-						if (this.WebTreeTarget == WebTreeTarget.StandardTree)
+						if (this.WebTreeTarget == WebTreeTarget.HierarchicalTree)
 						{
 							renderer = new RenderDownLevelTree(rp);
 						}
@@ -1341,7 +1341,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				}
 				else
 				{
-					if (this.WebTreeTarget == WebTreeTarget.StandardTree)
+					if (this.WebTreeTarget == WebTreeTarget.HierarchicalTree)
 					{
 						renderer = new RenderDownLevelTree(rp);
 					}

@@ -46,6 +46,23 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			_ownerLeafs = leafs;
 		}
+		/// <summary>
+		/// Reads a bool property from view state, or defaultValue when it was never set.
+		/// </summary>
+		internal bool getBoolProp(string key, bool defaultValue)
+		{
+			object temp = this.ViewState[key];
+			return (temp != null) ? (bool)temp : defaultValue;
+		}
+		/// <summary>
+		/// Stores a bool property in view state; returns true when its value changed.
+		/// </summary>
+		internal bool toggleBoolProp(string key, bool value, bool defaultValue)
+		{
+			bool changed = getBoolProp(key, defaultValue) != value;
+			this.ViewState[key] = value;
+			return changed;
+		}
 		public string GetIdString()
 		{
 			string sid = "";
@@ -121,7 +138,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			set {this.ViewState["checkbox"] = value;}
 		}
 
-		[DefaultValue(false), NotifyParentProperty(true), Infragistics.WebUI.Shared.LinkedEvent("OnNodeChecked") ]
+		[DefaultValue(false), NotifyParentProperty(true), LinkedEvent("OnNodeChecked") ]
 		public bool Checked
 		{
 			get {

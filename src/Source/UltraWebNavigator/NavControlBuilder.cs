@@ -3,7 +3,6 @@ using System.Web.UI.WebControls;
 
 using System.CodeDom;
 
-using Infragistics.WebUI.Shared.Design;
 using Infragistics.WebUI.Shared;
 
 namespace Infragistics.WebUI.UltraWebNavigator

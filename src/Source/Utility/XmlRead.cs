@@ -11,6 +11,7 @@ using System.Xml.XPath;
 using System.Security.Permissions;
 using System.Security.Principal;
 using Infragistics.WebUI.Shared;
+using Style = Infragistics.WebUI.Shared.Style;
 
 namespace Infragistics.WebUI.UltraWebNavigator
 {
@@ -63,10 +64,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								ParseProjectProperties( ppLoaded, child );
 
 								// dont allow component type to differ between curren and loaded
-								if( pp.ComponentTarget == ComponentTarget.ClassicTree || pp.ComponentTarget == ComponentTarget.NotSet )
+								if( pp.ComponentTarget == ComponentTarget.ClassicTree || pp.ComponentTarget == ComponentTarget.HierarchicalTree )
 								{
 									if( ppLoaded.ComponentTarget != ComponentTarget.ClassicTree  &&
-										ppLoaded.ComponentTarget != ComponentTarget.NotSet )
+										ppLoaded.ComponentTarget != ComponentTarget.HierarchicalTree )
 									{
 										throw new NotSupportedException( SR.GetString("LE_V2_Exception_7") );
 									}

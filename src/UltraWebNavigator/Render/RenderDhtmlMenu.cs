@@ -66,7 +66,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			tmpStr = tmpStr + "\"" + rp.UniqueID + "\",";
 			tmpStr = tmpStr + ((rp.projectProps.ComponentTarget == ComponentTarget.HorizontalMenu) ? "1" : 
 									(rp.projectProps.ComponentTarget == ComponentTarget.VerticalMenu ? "2" : "3")) + ",";
-			tmpStr = tmpStr + (rp.MenuProps.WebMenuStyle == WebMenuStyle.Default ? "1" : 
+			tmpStr = tmpStr + (rp.MenuProps.WebMenuStyle == WebMenuStyle.WebStandard ? "1" : 
 									(rp.MenuProps.WebMenuStyle == WebMenuStyle.WinClient ? "2" : "3")) + ",";
 
 			tmpStr = tmpStr + "\"" + ((rp.HiliteClass != null && rp.HiliteClass.Length > 0 )? rp.HiliteClass : "") + "\",";
@@ -517,11 +517,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected virtual bool IsItemCheckBox (Item item, int level)
 		{
 			bool isCheckBox = false;
-			if ( item.CheckBox == CheckBoxes.Default ) 
+			if ( item.CheckBox == CheckBoxes.True ) 
 				isCheckBox = true;
 			else if ( item.CheckBox == CheckBoxes.False )
 				isCheckBox = false;
-			else if ( rp.Levels[level].LevelCheckBoxes == CheckBoxes.Default)
+			else if ( rp.Levels[level].LevelCheckBoxes == CheckBoxes.True)
 				isCheckBox = true;
 			else if ( rp.Levels[level].LevelCheckBoxes == CheckBoxes.False )
 				isCheckBox = false;
@@ -575,6 +575,22 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			return strImage;
 		} // WriteMenuItemImage
+
+		#region Table rendering
+
+		private void RenderTopTable(Items items, string suffix)
+		{
+		}
+
+		private void RenderTable(Items items, string suffix, bool visible)
+		{
+		}
+
+		private void TraverseLevel(Items items)
+		{
+		}
+
+		#endregion Table rendering
 
     }
 } // namespace Infragistics.WebUI.UltraWebNavigator

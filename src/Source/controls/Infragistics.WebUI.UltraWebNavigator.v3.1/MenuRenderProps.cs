@@ -28,6 +28,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		Infragistics.WebUI.Shared.Style hoverItemStyle = null;
 
 		internal const string javaScriptFileNameMenuDefault = "/ig_common/WebNavigator31/ig_webmenu.js";
+		internal const int defExpandEffectDuration = 300;
+		internal const int defExpandEffectDelay = 200;
+		internal const int defExpandEffectOpacity = 100;
+		internal const int defExpandEffectShadowWidth = 5;
 		string javaScriptFileName = javaScriptFileNameMenuDefault;
 
 		internal string javaArraysFileName = null;

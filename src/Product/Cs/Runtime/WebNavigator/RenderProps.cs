@@ -1986,7 +1986,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                     this.ViewState["XPSpacerWidth"] = this.MenuProps.XpSpacerWidth;
                 }
 
-                if (this.MenuProps.WebMenuStyle != WebMenuStyle.Default)
+                if (this.MenuProps.WebMenuStyle != WebMenuStyle.WebStandard)
                 {
                     this.ViewState["WebMenuStyle"] = this.MenuProps.WebMenuStyle;
                 }

@@ -562,7 +562,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				int level = leaf.Level;
 
-				Infragistics.WebUI.UltraWebNavigator.Level levelProps = rp.Levels.item(level);
+				Infragistics.WebUI.UltraWebNavigator.Level levelProps = rp.Levels[level];
 
 				if (levelProps != null)
 				{
@@ -591,7 +591,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				int level = leaf.Level;
 
-				Infragistics.WebUI.UltraWebNavigator.Level levelProps = rp.Levels.item(level);
+				Infragistics.WebUI.UltraWebNavigator.Level levelProps = rp.Levels[level];
 
 				if (levelProps != null)
 				{

@@ -416,7 +416,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if(menu.Width == Unit.Empty)
 					menu.Width = new Unit("40em");
 
-				if(menu.WebMenuTarget == WebMenuTarget.Horizontal)
+				if(menu.WebMenuTarget == WebMenuTarget.HorizontalMenu)
 					return string.Format(initDesignTimeMenuHTML, menu.Width, menu.Height, name);
 				else 
 					return string.Format(initDesignTimeVerticalMenuHTML, menu.Width, menu.Height, name);

@@ -1,0 +1,28 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="ignav" Namespace="Infragistics.WebUI.UltraWebNavigator" Assembly="Infragistics.WebUI.UltraWebNavigator" %>
+<!DOCTYPE html>
+<html>
+<head>
+	<title>UltraWebNavigator example</title>
+</head>
+<body>
+	<form id="Form1" runat="server">
+		<ignav:UltraWebTree id="Tree1" runat="server">
+			<Nodes>
+				<ignav:Node Text="Fruit">
+					<Nodes>
+						<ignav:Node Text="Apple" />
+						<ignav:Node Text="Pear" />
+					</Nodes>
+				</ignav:Node>
+				<ignav:Node Text="Vegetables">
+					<Nodes>
+						<ignav:Node Text="Carrot" />
+						<ignav:Node Text="Leek" />
+					</Nodes>
+				</ignav:Node>
+			</Nodes>
+		</ignav:UltraWebTree>
+	</form>
+</body>
+</html>

@@ -13,7 +13,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				rp.CollapseImage = "ig_treeMinus.gif";
 		}
 
-		protected string WriteCollapseImage(Node node)
+		protected override string WriteCollapseImage(Node node)
 		{
 			string renderStr="";
 			
@@ -25,7 +25,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return renderStr;				
 		}
 
-		protected string WriteExpandImage(Node node)
+		protected override string WriteExpandImage(Node node)
 		{
 			string renderStr="";	
 			
@@ -55,7 +55,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return renderStr;				
 		}
 
-		protected void WriteLineLevelImage(Node node, int level)
+		protected override void WriteLineLevelImage(Node node, int level)
 		{
 			Node temp = node.Parent ; // skip the parent of the owner
 			while(temp!= null)

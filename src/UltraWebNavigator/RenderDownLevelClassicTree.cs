@@ -100,6 +100,43 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		}
 
 		/// <summary>
+		///  Renders one node as a table row: its line images, the expand or collapse link, its check box,
+		///  image and text (a link that posts back Clicked), then its children when it is expanded.
+		/// </summary>
+		public override void RenderNode(Node node)
+		{
+			if (node.Hidden)
+				return;
+			int level = node.Level;
+			iw("<tr><td nowrap>");
+			WriteLineLevelImage(node, level);
+			if (node.Nodes.Count > 0 || node.ShowExpand)
+				w(node.Expanded && node.Nodes.Count > 0 ? WriteCollapseImage(node) : WriteExpandImage(node));
+			else
+				WriteJoinerImage(node);
+			WriteTreeNodeCheckBox(node);
+			w(WriteNodeImage(node, level));
+			WriteNodeStyles(node, level);
+			if (node.Enabled && rp.TargetUrl == null && (node.TargetUrl == null || node.TargetUrl.Length == 0))
+				w("<a href=\"javascript:__doPostBack('" + rp.UniqueID + "','" + rp.Name + IDFromNode(node) + ":Clicked')\">" + WriteNodeText(node) + "</a>");
+			else
+				w(WriteNodeText(node));
+			wl("</font></td></tr>");
+
+			if (node.Expanded)
+			{
+				indent();
+				this.levelCounters[this._level] = 0;
+				for (Node child = node.Nodes[0]; child != null; child = child.NextNode)
+				{
+					this.levelCounters[this._level]++;
+					RenderNode(child);
+				}
+				outdent();
+			}
+		}
+
+		/// <summary>
 		///  This method renders the images for a particular node.
 		///     
 		/// </summary>
@@ -214,7 +251,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <param name="level">The level (one more than the parent) of the node that we are rendering.</param>
 		///
 
-		protected void WriteLineLevelImage(Node node, int level)
+		protected virtual void WriteLineLevelImage(Node node, int level)
 		{
 			// Since the image has to be drawn from the root node, but we figure out which image by
 			// looking backwards, we have to render this peice on the result of the next peice's processing
@@ -250,7 +287,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		///  or the glyph for the collapse image when this particular node is the last child.
 		///  It returns the string which will eventually be renderd.
 		///  /// </summary>
-		protected string WriteCollapseImage(Node node)
+		protected virtual string WriteCollapseImage(Node node)
 		{
 			string retString = "";
 
@@ -281,7 +318,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		///	the expand image if this particular node is the last child.  Finally, it returns the string which
 		///	will eventually be renderd.
 		///	</summary>
-		protected string WriteExpandImage(Node node)
+		protected virtual string WriteExpandImage(Node node)
 		{
 			string retString = "";
 		

@@ -1609,7 +1609,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		// Settings Rendered
 		private NavRendererBase getRenderer()
 		{
-			if (base.Site == null || (base.Site != null && base.Site.DesignMode) )
+			if (base.Site != null && base.Site.DesignMode)
 			{
 				renderer = new RenderDhtmlMenu(rp);
 				return renderer;

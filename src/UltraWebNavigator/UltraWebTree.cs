@@ -1259,7 +1259,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private NavRendererBase getRenderer()
 		{
 			// Designer support
-			if ( this.Site == null || ( this.Site != null && this.Site.DesignMode ))
+			if ( this.Site != null && this.Site.DesignMode )
 			{
 				renderer = new RenderDhtmlTree( rp );
 				return renderer;

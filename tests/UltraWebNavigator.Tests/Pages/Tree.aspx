@@ -9,13 +9,13 @@
 	<form id="Form1" runat="server">
 		<ignav:UltraWebTree id="Tree1" runat="server">
 			<Nodes>
-				<ignav:Node Text="Fruit">
+				<ignav:Node Text="Fruit" Expanded="true">
 					<Nodes>
 						<ignav:Node Text="Apple" />
 						<ignav:Node Text="Pear" />
 					</Nodes>
 				</ignav:Node>
-				<ignav:Node Text="Vegetables">
+				<ignav:Node Text="Vegetables" Expanded="true">
 					<Nodes>
 						<ignav:Node Text="Carrot" />
 						<ignav:Node Text="Leek" />

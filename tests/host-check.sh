@@ -1,0 +1,28 @@
+#!/usr/bin/env bash
+# Host check: starts example/run, requests the example page, makes one postback, checks the answers, stops the servers.
+top=$(cd "$(dirname "$0")/.." && pwd)
+port=${PORT:-8180}
+url="http://127.0.0.1:$port/Default.aspx"
+passed=0 failed=0
+check() { if [ "$2" = 0 ]; then passed=$((passed + 1)); echo "ok: $1"; else failed=$((failed + 1)); echo "FAILED: $1"; fi; }
+
+PORT=$port "$top/example/run" > /tmp/uwn-host-check.log 2>&1 &
+server=$!
+for _ in $(seq 120); do curl -sf -o /dev/null "$url" && break; sleep 1; done
+
+page=$(curl -s "$url")
+echo "$page" | grep -q "Apple" && echo "$page" | grep -q "Vegetables"
+check "the page shows the declared nodes" $?
+
+viewstate=$(echo "$page" | grep -o 'id="__VIEWSTATE" value="[^"]*"' | sed 's/.*value="//; s/"$//')
+after=$(curl -s "$url" --data-urlencode "__VIEWSTATE=$viewstate" --data-urlencode "__EVENTTARGET=Tree1" \
+	--data-urlencode "__EVENTARGUMENT=Tree1_1:Collapse" --data-urlencode "Tree1=")
+echo "$after" | grep -q "Vegetables" && ! echo "$after" | grep -q "Apple"
+check "a Collapse postback hides the node's children" $?
+
+curl -sf -o /dev/null "http://127.0.0.1:$port/ig_common/WebNavigator31/ig_treePlus.gif"
+check "the placeholder images are served" $?
+
+kill -TERM $server; wait $server 2>/dev/null
+echo "$passed passed, $failed failed"
+[ "$failed" = 0 ]

@@ -14,5 +14,17 @@ namespace UltraWebNavigator.Tests
 				Assert.Contains(text, html);
 			}
 		}
+
+		[Fact]
+		public void RendererFollowsBrowserTargetOutsideDesignMode()
+		{
+			string upLevel = PageHost.Site.Get("Tree.aspx", "target=UpLevel");
+			string downLevel = PageHost.Site.Get("Tree.aspx", "target=DownLevel");
+
+			Assert.Contains("igtree_initTree('Tree1')", upLevel);
+			Assert.DoesNotContain("Tree1_1:Collapse", upLevel);
+			Assert.Contains("__doPostBack('Tree1','Tree1_1:Collapse')", downLevel);
+			Assert.DoesNotContain("igtree_initTree", downLevel);
+		}
 	}
 }

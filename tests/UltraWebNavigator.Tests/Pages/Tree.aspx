@@ -1,5 +1,14 @@
 <%@ Page Language="C#" %>
 <%@ Register TagPrefix="ignav" Namespace="Infragistics.WebUI.UltraWebNavigator" Assembly="Infragistics.WebUI.UltraWebNavigator" %>
+<script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		if (Request.QueryString["target"] != null)
+		{
+			Tree1.BrowserTarget = (Infragistics.WebUI.UltraWebNavigator.BrowserTarget)Enum.Parse(typeof(Infragistics.WebUI.UltraWebNavigator.BrowserTarget), Request.QueryString["target"]);
+		}
+	}
+</script>
 <!DOCTYPE html>
 <html>
 <head>

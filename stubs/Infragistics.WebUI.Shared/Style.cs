@@ -78,23 +78,25 @@ namespace Infragistics.WebUI.Shared
 			set { this.ViewState["Cursor"] = value; }
 		}
 
+		private T Tracked<T>(ref T part) where T : StateObject, new()
+		{
+			if (part == null)
+			{
+				part = new T();
+				if (this.IsTrackingViewState)
+				{
+					((IStateManager)part).TrackViewState();
+				}
+			}
+			return part;
+		}
+
 		/// <summary>
 		/// The style's margins.
 		/// </summary>
 		public Margin Margin
 		{
-			get
-			{
-				if (this.margin == null)
-				{
-					this.margin = new Margin();
-					if (this.IsTrackingViewState)
-					{
-						((IStateManager)this.margin).TrackViewState();
-					}
-				}
-				return this.margin;
-			}
+			get { return this.Tracked(ref this.margin); }
 		}
 
 		/// <summary>
@@ -102,18 +104,7 @@ namespace Infragistics.WebUI.Shared
 		/// </summary>
 		public Padding Padding
 		{
-			get
-			{
-				if (this.padding == null)
-				{
-					this.padding = new Padding();
-					if (this.IsTrackingViewState)
-					{
-						((IStateManager)this.padding).TrackViewState();
-					}
-				}
-				return this.padding;
-			}
+			get { return this.Tracked(ref this.padding); }
 		}
 
 		/// <summary>
@@ -129,18 +120,7 @@ namespace Infragistics.WebUI.Shared
 		/// </summary>
 		public BorderDetails BorderDetails
 		{
-			get
-			{
-				if (this.borderDetails == null)
-				{
-					this.borderDetails = new BorderDetails();
-					if (this.IsTrackingViewState)
-					{
-						((IStateManager)this.borderDetails).TrackViewState();
-					}
-				}
-				return this.borderDetails;
-			}
+			get { return this.Tracked(ref this.borderDetails); }
 		}
 
 		public override bool IsEmpty

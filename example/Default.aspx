@@ -1,5 +1,32 @@
 <%@ Page Language="C#" %>
 <%@ Register TagPrefix="ignav" Namespace="Infragistics.WebUI.UltraWebNavigator" Assembly="Infragistics.WebUI.UltraWebNavigator" %>
+<%@ Import Namespace="Infragistics.WebUI.UltraWebNavigator" %>
+<script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		Tree1.BrowserTarget = (BrowserTarget)Enum.Parse(typeof(BrowserTarget), Target.SelectedValue);
+	}
+
+	void Write(string name, Node node)
+	{
+		Events.Text += name + ": " + (node == null ? "" : node.Text) + " ";
+	}
+
+	void Tree1_NodeClicked(object sender, WebTreeNodeEventArgs e) { Write("NodeClicked", e.Node); }
+	void Tree1_NodeExpanded(object sender, WebTreeNodeEventArgs e) { Write("NodeExpanded", e.Node); }
+	void Tree1_NodeCollapsed(object sender, WebTreeNodeEventArgs e) { Write("NodeCollapsed", e.Node); }
+	void Tree1_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { Write("NodeChecked", e.Node); }
+	void Tree1_NodeChanged(object sender, WebTreeNodeEventArgs e) { Write("NodeChanged", e.Node); }
+	void Tree1_NodeSelectionChanged(object sender, WebTreeNodeEventArgs e) { Write("NodeSelectionChanged", e.Node); }
+	void Tree1_NodeDropped(object sender, WebTreeNodeDroppedEventArgs e) { Write("NodeDropped", e.Node); }
+	void Tree1_DemandLoad(object sender, WebTreeNodeEventArgs e)
+	{
+		Write("DemandLoad", e.Node);
+		if (e.Node.Nodes.Count == 0)
+			e.Node.Nodes.Add("Loaded on demand");
+		e.Node.Expanded = true;
+	}
+</script>
 <!DOCTYPE html>
 <html>
 <head>
@@ -7,20 +34,33 @@
 </head>
 <body>
 	<form id="Form1" runat="server">
-		<ignav:UltraWebTree id="Tree1" runat="server">
+		<p>
+			BrowserTarget:
+			<asp:DropDownList id="Target" runat="server" AutoPostBack="true">
+				<asp:ListItem>Auto</asp:ListItem>
+				<asp:ListItem>UpLevel</asp:ListItem>
+				<asp:ListItem>DownLevel</asp:ListItem>
+			</asp:DropDownList>
+			<asp:Label id="Events" runat="server" EnableViewState="false" />
+		</p>
+		<ignav:UltraWebTree id="Tree1" runat="server" LoadOnDemand="Manual" OnNodeClicked="Tree1_NodeClicked" OnNodeExpanded="Tree1_NodeExpanded"
+			OnNodeCollapsed="Tree1_NodeCollapsed" OnNodeChecked="Tree1_NodeChecked" OnNodeChanged="Tree1_NodeChanged"
+			OnNodeSelectionChanged="Tree1_NodeSelectionChanged" OnNodeDropped="Tree1_NodeDropped" OnDemandLoad="Tree1_DemandLoad">
+			<AutoPostBackFlags NodeChecked="true" NodeExpanded="true" NodeCollapsed="true" />
 			<Nodes>
 				<ignav:Node Text="Fruit" Expanded="true">
 					<Nodes>
-						<ignav:Node Text="Apple" />
-						<ignav:Node Text="Pear" />
+						<ignav:Node Text="Apple" CheckBox="True" />
+						<ignav:Node Text="Pear" CheckBox="True" />
 					</Nodes>
 				</ignav:Node>
-				<ignav:Node Text="Vegetables" Expanded="true">
+				<ignav:Node Text="Vegetables">
 					<Nodes>
 						<ignav:Node Text="Carrot" />
 						<ignav:Node Text="Leek" />
 					</Nodes>
 				</ignav:Node>
+				<ignav:Node Text="Nuts (loaded on demand)" ShowExpand="true" />
 			</Nodes>
 		</ignav:UltraWebTree>
 	</form>

@@ -14,11 +14,15 @@ page=$(curl -s "$url")
 echo "$page" | grep -q "Apple" && echo "$page" | grep -q "Vegetables"
 check "the page shows the declared nodes" $?
 
-viewstate=$(echo "$page" | grep -o 'id="__VIEWSTATE" value="[^"]*"' | sed 's/.*value="//; s/"$//')
-after=$(curl -s "$url" --data-urlencode "__VIEWSTATE=$viewstate" --data-urlencode "__EVENTTARGET=Tree1" \
-	--data-urlencode "__EVENTARGUMENT=Tree1_1:Collapse" --data-urlencode "Tree1=")
+field() { echo "$page" | grep -o "id=\"$1\" value=\"[^\"]*\"" | sed 's/.*value="//; s/"$//'; }
+post() { curl -s "$url" --data-urlencode "__VIEWSTATE=$(field __VIEWSTATE)" --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION)" \
+	--data-urlencode "Target=Auto" --data-urlencode "Tree1=" --data-urlencode "__EVENTTARGET=Tree1" --data-urlencode "__EVENTARGUMENT=$1"; }
+after=$(post "Tree1_1:Collapse")
 echo "$after" | grep -q "Vegetables" && ! echo "$after" | grep -q "Apple"
 check "a Collapse postback hides the node's children" $?
+
+post "Tree1_1_2:Clicked" | grep -q "NodeClicked: Pear"
+check "a click on a node's text posts back NodeClicked" $?
 
 curl -sf -o /dev/null "http://127.0.0.1:$port/ig_common/WebNavigator31/ig_treePlus.gif"
 check "the placeholder images are served" $?

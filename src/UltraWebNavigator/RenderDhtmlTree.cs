@@ -350,6 +350,67 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		}
 
 		/// <summary>
+		///  Renders one node: a div named by the node's id holding its line and expand images, check box, image
+		///  and text, then a div with its children, hidden while the node is collapsed so the client can open it.
+		/// </summary>
+		public override void RenderNode(Node node)
+		{
+			int level = node.Level;
+			bool classic = rp.ProjectProps.ComponentTarget == ComponentTarget.ClassicTree;
+			bool hasChildren = node.Nodes.Count > 0 || node.ShowExpand;
+			UpdateState(node);
+			iw("<div id='" + rp.Name + IDFromNode(node) + "' igLevel='" + level + "'");
+			if (hasChildren)
+				w(" igChd='1'");
+			if (node.Hidden)
+				w(" style='display:none;'");
+			w(">");
+			if (classic)
+				WriteLineLevelImage(node, level);
+			if (hasChildren && rp.Expandable)
+			{
+				if (classic)
+					w(node.Expanded ? WriteCollapseImage(node) : WriteExpandImage(node));
+				else
+					w("<img " + _altText + "style='vertical-align:middle;' src='" + resolveImage(node.Expanded ? rp.CollapseImage : rp.ExpandImage) + "' imgType='exp'>");
+			}
+			else if (classic)
+				WriteJoinerImage(node);
+			else
+				w("<img " + _altText + "style='vertical-align:middle;' src='" + resolveImage("ig_treewhite.gif") + "'>");
+			WriteTreeNodeCheckBox(node);
+			w(WriteNodeImage(node, level));
+			w("<span igTxt='1'");
+			writeCssClass(node);
+			writeHoverClass(node);
+			writeHiliteClass(node);
+			WriteTreeNodeLink(node);
+			if (!node.Enabled)
+				w(" igDisabled='1'");
+			if (node.HasStyle)
+				w(" style=\"" + writeStyles(node.Style, "", rp.ImageDirectory) + "\"");
+			w(">" + WriteNodeText(node) + "</span>");
+			wl("</div>");
+
+			if (node.Nodes.Count > 0)
+			{
+				iw("<div id='" + rp.Name + IDFromNode(node) + "_c'" + writeLevelIslandClass(node) + " style='");
+				if (!classic)
+					w("margin-left:" + rp.Indentation + "px;");
+				wl((node.Expanded ? "" : "display:none;") + "'>");
+				indent();
+				this.levelCounters[this._level] = 0;
+				for (Node child = node.Nodes[0]; child != null; child = child.NextNode)
+				{
+					this.levelCounters[this._level]++;
+					RenderNode(child);
+				}
+				outdent();
+				iwl("</div>");
+			}
+		}
+
+		/// <summary>
 		///  This method actually calls other method to render the proper images that will be displayed in the front of
 		///  nodes that.
 		/// </summary>

@@ -83,6 +83,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// Defaults
 			rp.CollapseImage = "ig_treeMinus.gif";
 			rp.ExpandImage = "ig_treePlus.gif";
+			rp.Expandable = true;
 
 			PreRender += new EventHandler(PreRenderTree);
 
@@ -1977,6 +1978,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
             if (Args.Length < 2) return;
 
             Node node = GetNodeFromId(Args[0]);
+            if (node == null) return;
 			// for edit do nothing
 
             if (Args [1] == "Edit")
@@ -2331,7 +2333,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						Triplet tripObj = (Triplet) itemObj;
 						eventType = (EventType) tripObj.First;
 						node  = (Node) tripObj.Second;
-						eventNodeData = (string) tripObj.Third;
+						eventNodeData = tripObj.Third;
 					}
 					
 					switch (eventType)
@@ -2355,8 +2357,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							this.OnNodeChanged(node, (string) eventNodeData);
 							break;
 						case EventType.CheckNode:
-							bool bChecked = node.Checked;
-							OnNodeChecked( node, bChecked );
+							OnNodeChecked( node, (bool) eventNodeData );
 							break;
 						case EventType.DropNode:
 							break;
@@ -2364,6 +2365,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							break;
 					}
 				}
+				// raised once: a deferred DataBind raises them before the page does
+				this.eventList = null;
 
 			}
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
 
@@ -62,6 +63,22 @@ namespace UltraWebNavigator.Tests
 			StringWriter writer = new StringWriter();
 			HttpRuntime.ProcessRequest(new PostRequest(page, query, body, writer));
 			return writer.ToString();
+		}
+
+		/// <summary>
+		/// Posts a page back as its form does: the view state found in html, the event target and argument,
+		/// and further fields given as name, value pairs.
+		/// </summary>
+		public string PostBack(string page, string query, string html, string target, string argument, params string[] fields)
+		{
+			StringBuilder body = new StringBuilder();
+			body.Append("__VIEWSTATE=" + HttpUtility.UrlEncode(Regex.Match(html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value));
+			body.Append("&__EVENTTARGET=" + HttpUtility.UrlEncode(target) + "&__EVENTARGUMENT=" + HttpUtility.UrlEncode(argument));
+			for (int i = 0; i < fields.Length; i += 2)
+			{
+				body.Append("&" + HttpUtility.UrlEncode(fields[i]) + "=" + HttpUtility.UrlEncode(fields[i + 1]));
+			}
+			return this.Post(page, query, body.ToString());
 		}
 
 		private class PostRequest : SimpleWorkerRequest

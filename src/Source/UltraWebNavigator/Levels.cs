@@ -219,6 +219,19 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
+		/// <summary>
+		/// Puts a level, such as one declared in a page, at the place its Index names.
+		/// </summary>
+		public void Add(Level level)
+		{
+			Level replaced = this[level.Index];
+			if (_isTrackingViewState)
+			{
+				((IStateManager)level).TrackViewState();
+			}
+			this.List[level.Index] = level;
+		}
+
 		bool IStateManager.IsTrackingViewState
 		{
 			get { return _isTrackingViewState; }

@@ -5,6 +5,9 @@
 	void Page_Load(object sender, EventArgs e)
 	{
 		Tree1.BrowserTarget = (BrowserTarget)Enum.Parse(typeof(BrowserTarget), Target.SelectedValue);
+		Tree2.BrowserTarget = Tree1.BrowserTarget;
+		if (!IsPostBack)
+			Tree2.DataBind();
 	}
 
 	void Write(string name, Node node)
@@ -63,6 +66,9 @@
 				<ignav:Node Text="Nuts (loaded on demand)" ShowExpand="true" />
 			</Nodes>
 		</ignav:UltraWebTree>
+		<p>Bound by DataBind from Planets.xml:</p>
+		<ignav:UltraWebTree id="Tree2" runat="server" FileUrl="Planets.xml" OnNodeClicked="Tree1_NodeClicked"
+			OnNodeExpanded="Tree1_NodeExpanded" OnNodeCollapsed="Tree1_NodeCollapsed" />
 	</form>
 </body>
 </html>

@@ -5,6 +5,8 @@ using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.Hosting;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace UltraWebNavigator.Tests
 {
 	/// <summary>

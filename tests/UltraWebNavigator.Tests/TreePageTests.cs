@@ -64,6 +64,7 @@ namespace UltraWebNavigator.Tests
 			string html = PageHost.Site.Get("Dhtml.aspx", "");
 
 			Assert.Contains("igtree_Tree1_Tree=[\r\n\"Tree1\",\"Tree1Sel\",\"\",\"/images/ig_treePlus.gif\",\"/images/ig_treeMinus.gif\",true,false,\"/images/\",true,", html);
+			Assert.Contains(",\"\",\"Tree1_2_1\",0,true,", html);
 			Assert.Contains("igtree_Tree1_Levels = [\r\n[1,2,\"second\",,,,,]\r\n];", html);
 			Assert.Contains("[\"nodeClicked\",0]", html);
 			Assert.Contains("igtree_Tree1_Events = [\r\n[\"\",0],[\"\",0],[\"\",0],[\"\",0],[\"\",0],[\"\",0],[\"\",0],[\"\",0],[\"\",1],", html);

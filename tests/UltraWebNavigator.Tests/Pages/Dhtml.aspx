@@ -3,6 +3,11 @@
 <%@ Register TagPrefix="igs" Namespace="Infragistics.WebUI.Shared" Assembly="Infragistics.WebUI.Shared" %>
 <%@ Import Namespace="Infragistics.WebUI.UltraWebNavigator" %>
 <script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		Tree1.ScrollNodeIntoView(Tree1.Nodes[1].Nodes[0]);
+	}
+
 	void Tree1_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { }
 </script>
 <!DOCTYPE html>

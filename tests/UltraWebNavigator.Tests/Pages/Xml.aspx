@@ -1,0 +1,24 @@
+<%@ Page Language="C#" %>
+<%@ Register TagPrefix="ignav" Namespace="Infragistics.WebUI.UltraWebNavigator" Assembly="Infragistics.WebUI.UltraWebNavigator" %>
+<%@ Import Namespace="Infragistics.WebUI.UltraWebNavigator" %>
+<script runat="server">
+	void Page_Load(object sender, EventArgs e)
+	{
+		if (Request.QueryString["flags"] != null)
+			Tree1.FileFlags = (FileFlags)Enum.Parse(typeof(FileFlags), Request.QueryString["flags"]);
+		Tree1.DataBind();
+		Tree2.DataBind();
+		Tree1.WriteXmlFile("copy.xml", true, true);
+		Tree3.ReadXmlFile("copy.xml", true, true);
+	}
+</script>
+<!DOCTYPE html>
+<html>
+<body>
+	<form id="Form1" runat="server">
+		<ignav:UltraWebTree id="Tree1" runat="server" FileUrl="tree.xml" />
+		<ignav:UltraWebTree id="Tree2" runat="server" FileUrl="stars.xml" XslFile="stars.xsl" BrowserTarget="UpLevel" />
+		<ignav:UltraWebTree id="Tree3" runat="server" />
+	</form>
+</body>
+</html>

@@ -1,0 +1,70 @@
+using System.Drawing;
+using System.Web.UI.WebControls;
+using Style = Infragistics.WebUI.Shared.Style;
+using Infragistics.WebUI.UltraWebNavigator;
+using Xunit;
+
+namespace UltraWebNavigator.Tests
+{
+	public class TreeXmlTests
+	{
+		[Fact]
+		public void WrittenTreeReadsBackIntoTheSameTree()
+		{
+			UltraWebTree tree = new UltraWebTree();
+			tree.ID = "Tree1";
+			Node fruit = tree.Nodes.Add("Fruit");
+			fruit.Expanded = true;
+			fruit.ImageUrl = "fruit.gif";
+			Node apple = fruit.Nodes.Add("Apple");
+			apple.TargetUrl = "apple.html";
+			apple.TargetFrame = "main";
+			apple.Checked = true;
+			apple.CssClass = "big";
+			tree.Nodes.Add("Vegetables").Nodes.Add("Leek");
+			Style big = new Style();
+			big.Font.Bold = true;
+			big.BackColor = Color.Yellow;
+			tree.Styles.Add("big", big);
+			tree.Levels[1].LevelClass = "big";
+			tree.Levels[1].LevelImage = "leaf.gif";
+			tree.Margin.Left = Unit.Pixel(3);
+			tree.Padding.Top = Unit.Pixel(4);
+			tree.SingleBranchExpand = true;
+
+			string xml = tree.WriteXmlString(true, true);
+			UltraWebTree copy = new UltraWebTree();
+			copy.ID = "Tree1";
+			copy.ReadXmlString(xml, true, true);
+
+			Assert.Equal(xml, copy.WriteXmlString(true, true));
+			Assert.Equal("Apple", copy.Nodes[0].Nodes[0].Text);
+			Assert.True(copy.Nodes[0].Nodes[0].Checked);
+			Assert.Equal("big", copy.Levels[1].LevelClass);
+			Assert.True(copy.Styles[0].Font.Bold);
+		}
+
+		[Fact]
+		public void PageReadsTheFilesItsPropertiesNameRelativeToTheApplication()
+		{
+			string html = PageHost.Site.Get("Xml.aspx", "");
+
+			Assert.Contains("<span igTxt='1' class=\"big\" style=\"\">Planets</span>", html);
+			Assert.Contains(".big {\r\n font-weight:bold;", html);
+			Assert.Contains("<div id='Tree2_2' igLevel='0'><img style='vertical-align:middle;' src='/ig_common/WebNavigator31/ig_treewhite.gif'><span igTxt='1'>Vega</span>", html);
+			Assert.Contains("<div id='Tree3_1_1' igLevel='1'>", html);
+		}
+
+		[Fact]
+		public void FileFlagsChooseItemsOrStyles()
+		{
+			string items = PageHost.Site.Get("Xml.aspx", "flags=ItemsOnly");
+			string styles = PageHost.Site.Get("Xml.aspx", "flags=StylesOnly");
+
+			Assert.Contains(">Planets</span>", items);
+			Assert.DoesNotContain(".big {", items);
+			Assert.DoesNotContain("Planets", styles);
+			Assert.Contains(".big {", styles);
+		}
+	}
+}

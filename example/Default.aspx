@@ -6,6 +6,8 @@
 	{
 		Tree1.BrowserTarget = (BrowserTarget)Enum.Parse(typeof(BrowserTarget), Target.SelectedValue);
 		Tree2.BrowserTarget = Tree1.BrowserTarget;
+		Menu1.BrowserTarget = Tree1.BrowserTarget;
+		Menu1.WebMenuTarget = (WebMenuTarget)Enum.Parse(typeof(WebMenuTarget), MenuTarget.SelectedValue);
 		if (!IsPostBack)
 			Tree2.DataBind();
 	}
@@ -22,6 +24,16 @@
 	void Tree1_NodeChanged(object sender, WebTreeNodeEventArgs e) { Write("NodeChanged", e.Node); }
 	void Tree1_NodeSelectionChanged(object sender, WebTreeNodeEventArgs e) { Write("NodeSelectionChanged", e.Node); }
 	void Tree1_NodeDropped(object sender, WebTreeNodeDroppedEventArgs e) { Write("NodeDropped", e.Node); }
+	void Menu1_MenuItemClicked(object sender, WebMenuItemEventArgs e)
+	{
+		Events.Text += "MenuItemClicked: " + e.Item.Text + " ";
+	}
+
+	void Menu1_MenuItemChecked(object sender, WebMenuItemCheckedEventArgs e)
+	{
+		Events.Text += "MenuItemChecked: " + e.Item.Text + " (" + e.Item.Checked + ") ";
+	}
+
 	void Tree1_DemandLoad(object sender, WebTreeNodeEventArgs e)
 	{
 		Write("DemandLoad", e.Node);
@@ -44,8 +56,35 @@
 				<asp:ListItem>UpLevel</asp:ListItem>
 				<asp:ListItem>DownLevel</asp:ListItem>
 			</asp:DropDownList>
+			WebMenuTarget:
+			<asp:DropDownList id="MenuTarget" runat="server" AutoPostBack="true">
+				<asp:ListItem>HorizontalMenu</asp:ListItem>
+				<asp:ListItem>VerticalMenu</asp:ListItem>
+				<asp:ListItem>PopupMenu</asp:ListItem>
+			</asp:DropDownList>
 			<asp:Label id="Events" runat="server" EnableViewState="false" />
 		</p>
+		<ignav:UltraWebMenu id="Menu1" runat="server" OnMenuItemClicked="Menu1_MenuItemClicked" OnMenuItemChecked="Menu1_MenuItemChecked">
+			<Items>
+				<ignav:Item Text="File">
+					<Items>
+						<ignav:Item Text="New" />
+						<ignav:Item Text="Open">
+							<Items>
+								<ignav:Item Text="Recent file" />
+							</Items>
+						</ignav:Item>
+						<ignav:Item Separator="true" />
+						<ignav:Item Text="Word wrap" CheckBox="True" />
+					</Items>
+				</ignav:Item>
+				<ignav:Item Text="Help">
+					<Items>
+						<ignav:Item Text="About" />
+					</Items>
+				</ignav:Item>
+			</Items>
+		</ignav:UltraWebMenu>
 		<ignav:UltraWebTree id="Tree1" runat="server" LoadOnDemand="Manual" OnNodeClicked="Tree1_NodeClicked" OnNodeExpanded="Tree1_NodeExpanded"
 			OnNodeCollapsed="Tree1_NodeCollapsed" OnNodeChecked="Tree1_NodeChecked" OnNodeChanged="Tree1_NodeChanged"
 			OnNodeSelectionChanged="Tree1_NodeSelectionChanged" OnNodeDropped="Tree1_NodeDropped" OnDemandLoad="Tree1_DemandLoad">

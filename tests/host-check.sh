@@ -16,13 +16,16 @@ check "the page shows the declared nodes" $?
 
 field() { echo "$page" | grep -o "id=\"$1\" value=\"[^\"]*\"" | sed 's/.*value="//; s/"$//'; }
 post() { curl -s "$url" --data-urlencode "__VIEWSTATE=$(field __VIEWSTATE)" --data-urlencode "__EVENTVALIDATION=$(field __EVENTVALIDATION)" \
-	--data-urlencode "Target=Auto" --data-urlencode "Tree1=" --data-urlencode "__EVENTTARGET=Tree1" --data-urlencode "__EVENTARGUMENT=$1"; }
+	--data-urlencode "Target=Auto" --data-urlencode "Tree1=" --data-urlencode "__EVENTTARGET=${2:-Tree1}" --data-urlencode "__EVENTARGUMENT=$1"; }
 after=$(post "Tree1_1:Collapse")
 echo "$after" | grep -q "Vegetables" && ! echo "$after" | grep -q "Apple"
 check "a Collapse postback hides the node's children" $?
 
 post "Tree1_1_2:Clicked" | grep -q "NodeClicked: Pear"
 check "a click on a node's text posts back NodeClicked" $?
+
+post "Menu1_1_2_1:MenuClick" Menu1 | grep -q "MenuItemClicked: Recent file"
+check "a MenuClick postback names the menu item" $?
 
 curl -sf -o /dev/null "http://127.0.0.1:$port/ig_common/WebNavigator31/ig_treePlus.gif"
 check "the placeholder images are served" $?

@@ -57,19 +57,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 
 		private void OnOkClick(object sender, EventArgs e)
 		{
-			ResetStyles(this.renderProps);
-			switch ((WebTreeStylePresets)this.presetList.SelectedIndex)
-			{
-				case WebTreeStylePresets.StandardTree:
-					DoStandardTree(this.renderProps);
-					break;
-				case WebTreeStylePresets.ClassicTree:
-					DoClassicTree(this.renderProps);
-					break;
-				case WebTreeStylePresets.MSDNTree:
-					DoMSDNTree(this.renderProps);
-					break;
-			}
+			this.renderProps.webTree.SetStylePresets((WebTreeStylePresets)this.presetList.SelectedIndex, true);
 			if (this.AddDefaultItems.Checked)
 			{
 				for (int i = 1; i <= 2; i++)

@@ -58,6 +58,14 @@ namespace UltraWebNavigator.Tests
 		}
 
 		/// <summary>
+		/// Reads a file that a page wrote into the test site.
+		/// </summary>
+		public string ReadFile(string name)
+		{
+			return File.ReadAllText(Path.Combine(HttpRuntime.AppDomainAppPath, name));
+		}
+
+		/// <summary>
 		/// POSTs a url-encoded form body to a page and returns its HTML.
 		/// </summary>
 		public string Post(string page, string query, string body)

@@ -360,7 +360,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					w(imgstr);
 				else
 					w("");
-				w("");
+				w("</td><td");
 
 				if (rp.TopAlignment == TextAlignment.Left)
 					tmpAlign = "left";
@@ -578,16 +578,66 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		#region Table rendering
 
+		// the menu's own table: one row of cells for a horizontal menu, one row per item otherwise
 		private void RenderTopTable(Items items, string suffix)
 		{
+			bool horizontal = rp.projectProps.ComponentTarget == ComponentTarget.HorizontalMenu;
+			iw("<table id='" + rp.Name + suffix + "' cellspacing='0' cellpadding='0' " + writeLevelIslandClass(null));
+			string tableStyle = writeStyles(rp.Style, "", rp.ImageDirectory);
+			if (tableStyle.Length > 0)
+				w(" style=\"" + tableStyle + "\"");
+			RenderScriptHandlers();
+			wl(horizontal ? "><tr>" : ">");
+			this.levelCounters[this._level] = 0;
+			foreach (Item item in items)
+			{
+				this.levelCounters[this._level]++;
+				if (item.Separator)
+					RenderSeparator(item, true);
+				else
+					RenderTopHorizontalItem(item);
+			}
+			iwl(horizontal ? "</tr></table>" : "</table>");
 		}
 
+		// a sub-menu (or a popup menu's top): a table of rows positioned by the client script,
+		// named by the id that its parent's igChildId gives
 		private void RenderTable(Items items, string suffix, bool visible)
 		{
+			iw("<table id='" + rp.Name + suffix + "' cellspacing='0' cellpadding='0' " + writeLevelIslandClass(items.OwnerLeaf));
+			w(" style=\"position:absolute;");
+			if (!visible)
+				w("display:none;");
+			w("\"");
+			RenderScriptHandlers();
+			wl(">");
+			this.levelCounters[this._level] = 0;
+			foreach (Item item in items)
+			{
+				this.levelCounters[this._level]++;
+				if (item.Separator)
+					RenderSeparator(item, false);
+				else
+					RenderItem(item);
+			}
+			iwl("</table>");
 		}
 
+		// writes the table of every sub-menu below these items, depth first
 		private void TraverseLevel(Items items)
 		{
+			foreach (Item item in items)
+			{
+				this.levelCounters[this._level]++;
+				if (item.FirstItem == null || item.Hidden || item.Separator)
+					continue;
+				string suffix = IDFromNode(item) + "M";
+				indent();
+				RenderTable(item.Items, suffix, false);
+				this.levelCounters[this._level] = 0;
+				TraverseLevel(item.Items);
+				outdent();
+			}
 		}
 
 		#endregion Table rendering

@@ -2,7 +2,11 @@
 // Infragistics.WebUI.Shared (namespaces Infragistics.WebUI.Shared and Infragistics.WebUI.Design),
 // which is absent and can't be had. These belong to the host: plain stand-ins that let the project's code run.
 using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
 using System.Drawing.Design;
+using System.IO;
+using System.Web.UI;
 using System.Web.UI.Design;
 
 namespace Infragistics.WebUI.Shared
@@ -81,10 +85,85 @@ namespace Infragistics.WebUI.Design
 	}
 
 	/// <summary>
-	/// Base of the controls' designers.
+	/// Base of the controls' designers. Mono leaves the web ControlDesigner's members unimplemented (even its
+	/// constructor throws, so a host there makes the designer without running constructors): this stand-in
+	/// keeps, itself, the members of ControlDesigner that a designer uses.
 	/// </summary>
 	public class DesignerBase : ControlDesigner
 	{
+		private IComponent component;
+		private bool isDirty;
+
+		/// <summary>
+		/// Takes the control this designer works on.
+		/// </summary>
+		public override void Initialize(IComponent component)
+		{
+			this.component = component;
+		}
+
+		/// <summary>
+		/// The control this designer works on.
+		/// </summary>
+		public new IComponent Component
+		{
+			get { return this.component; }
+		}
+
+		/// <summary>
+		/// Whether the control was changed since the page was last written.
+		/// </summary>
+		public new bool IsDirty
+		{
+			get { return this.isDirty; }
+			set { this.isDirty = value; }
+		}
+
+		/// <summary>
+		/// The control's site answers for the host.
+		/// </summary>
+		protected override object GetService(Type serviceType)
+		{
+			return this.component == null || this.component.Site == null ? null : this.component.Site.GetService(serviceType);
+		}
+
+		/// <summary>
+		/// Tells the host's change service that a member of the control changed.
+		/// </summary>
+		protected new void RaiseComponentChanged(MemberDescriptor member, object oldValue, object newValue)
+		{
+			IComponentChangeService changes = this.GetService(typeof(IComponentChangeService)) as IComponentChangeService;
+			if (changes != null)
+			{
+				changes.OnComponentChanged(this.component, member, oldValue, newValue);
+			}
+		}
+
+		/// <summary>
+		/// A change marks the control dirty.
+		/// </summary>
+		public override void OnComponentChanged(object sender, ComponentChangedEventArgs ce)
+		{
+			this.isDirty = true;
+		}
+
+		/// <summary>
+		/// The host asks for GetDesignTimeHtml again when it shows the control.
+		/// </summary>
+		public override void UpdateDesignTimeHtml()
+		{
+		}
+
+		/// <summary>
+		/// The control rendered as it renders itself.
+		/// </summary>
+		public override string GetDesignTimeHtml()
+		{
+			StringWriter html = new StringWriter();
+			((Control)this.component).RenderControl(new HtmlTextWriter(html));
+			return html.ToString();
+		}
+
 		/// <summary>
 		/// Turns on Visual Studio's HTML Intellisense for the control: nothing to do without Visual Studio.
 		/// </summary>

@@ -49,7 +49,7 @@
 </head>
 <body>
 	<form id="Form1" runat="server">
-		<p>
+		<p style="margin-top:48px">
 			BrowserTarget:
 			<asp:DropDownList id="Target" runat="server" AutoPostBack="true">
 				<asp:ListItem>Auto</asp:ListItem>
@@ -65,6 +65,8 @@
 			<asp:Label id="Events" runat="server" EnableViewState="false" />
 		</p>
 		<ignav:UltraWebMenu id="Menu1" runat="server" OnMenuItemClicked="Menu1_MenuItemClicked" OnMenuItemChecked="Menu1_MenuItemChecked">
+			<IslandStyle BackColor="WhiteSmoke" BorderStyle="Solid" BorderWidth="1px" BorderColor="Gray" />
+			<HoverItemStyle BackColor="DarkBlue" ForeColor="White" />
 			<Items>
 				<ignav:Item Text="File">
 					<Items>

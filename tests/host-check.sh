@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Host check: starts example/run, requests the example page, makes one postback, checks the answers, stops the servers.
+# Host check: starts example/run, requests the example page, makes postbacks, checks the answers (also in Chromium), stops the servers.
 top=$(cd "$(dirname "$0")/.." && pwd)
 port=${PORT:-8180}
 url="http://127.0.0.1:$port/Default.aspx"
@@ -29,6 +29,15 @@ check "a MenuClick postback names the menu item" $?
 
 curl -sf -o /dev/null "http://127.0.0.1:$port/ig_common/WebNavigator31/ig_treePlus.gif"
 check "the placeholder images are served" $?
+
+# the client-script stand-ins in Debian's Chromium: the DHTML tree and menu, and the down-level menu
+browser=$(node "$top/tests/browser/check.js" "$url" 2>&1)
+echo "$browser"
+last=$(echo "$browser" | tail -1)
+case "$last" in
+	*passed*failed) passed=$((passed + $(echo "$last" | sed -E 's/^([0-9]+) passed.*/\1/'))); failed=$((failed + $(echo "$last" | sed -E 's/.* ([0-9]+) failed$/\1/'))) ;;
+	*) failed=$((failed + 1)) ;;
+esac
 
 kill -TERM $server; wait $server 2>/dev/null
 echo "$passed passed, $failed failed"

@@ -227,7 +227,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			bool expanded;
 			int count = parentNodes.Count;
 			int i = node.Index;
-			if( i < count )
+			if( i < count - 1 )
 			{
 				expanded = node.IsExpanded;
 				node.Remove();

@@ -51,13 +51,18 @@ namespace UltraWebNavigator.Tests
 				EditorContext.Click(form, "MoveLeft");
 				Select(form, 0);
 				EditorContext.Click(form, "MoveDown");
+				Select(form, 2);
+				EditorContext.Click(form, "MoveDown");
 				Select(form, 1);
 				EditorContext.Click(form, "MoveRight");
+				TreeView view = (TreeView)form.Controls.Find("TreeView", true)[0];
+				((NodePropertyObject)((IGNode)view.Nodes[1]).Tag).TargetUrl = "child.html";
 				EditorContext.Click(form, "OK");
 			});
 			new NodeEditor().EditValue(context, context, tree.Nodes);
 
 			Assert.Equal("Fruit[Root,],Child,", Texts(tree.Nodes));
+			Assert.Equal("child.html", tree.Nodes[1].TargetUrl);
 			Assert.Equal(1, context.Changes);
 		}
 
@@ -179,7 +184,7 @@ namespace UltraWebNavigator.Tests
 		}
 
 		[Fact]
-		public void PresetsVerbAppliesTheChosenPresetWithSampleNodes()
+		public void PresetsVerbsApplyTheChosenPresetWithSampleItems()
 		{
 			DesignerWindow window = new DesignerWindow();
 
@@ -194,6 +199,14 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal(WebTreeTarget.ClassicTree, window.Tree.WebTreeTarget);
 			Assert.Equal(2, window.Tree.Nodes.Count);
 			Assert.True(window.TreeDesigner.IsDirty);
+			EditorContext.Answer(delegate (Form form)
+			{
+				((ListBox)form.Controls[0]).SelectedIndex = (int)WebMenuStylePresets.Win2000;
+				((Button)form.AcceptButton).PerformClick();
+			});
+			window.MenuDesigner.Verbs[2].Invoke();
+			Assert.Equal(WebMenuStyle.WinClient, window.Menu.WebMenuStyle);
+			Assert.Equal(3, window.Menu.Items.Count);
 		}
 
 		[Fact]

@@ -224,6 +224,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// </summary>
 		public void Add(Level level)
 		{
+			// asking for the place grows the list up to it
 			Level replaced = this[level.Index];
 			if (_isTrackingViewState)
 			{

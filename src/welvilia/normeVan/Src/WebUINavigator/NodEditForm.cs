@@ -193,7 +193,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			bool expanded;
 			int count = parent.Count;
 			int i = node.Index;
-			if (i < count) {
+			if (i < count - 1) {
 				expanded = node.IsExpanded;
 				node.Remove();
 				i++;

@@ -398,14 +398,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (!classic)
 					w("margin-left:" + rp.Indentation + "px;");
 				wl((node.Expanded ? "" : "display:none;") + "'>");
-				indent();
-				this.levelCounters[this._level] = 0;
-				for (Node child = node.Nodes[0]; child != null; child = child.NextNode)
-				{
-					this.levelCounters[this._level]++;
-					RenderNode(child);
-				}
-				outdent();
+				RenderChildren(node);
 				iwl("</div>");
 			}
 		}

@@ -125,14 +125,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if (node.Expanded)
 			{
-				indent();
-				this.levelCounters[this._level] = 0;
-				for (Node child = node.Nodes[0]; child != null; child = child.NextNode)
-				{
-					this.levelCounters[this._level]++;
-					RenderNode(child);
-				}
-				outdent();
+				RenderChildren(node);
 			}
 		}
 

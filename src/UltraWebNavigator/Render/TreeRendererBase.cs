@@ -26,6 +26,21 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 		}
 
+		/// <summary>
+		/// Renders a node's children one level deeper, counting them for their ids.
+		/// </summary>
+		protected void RenderChildren(Node node)
+		{
+			indent();
+			this.levelCounters[this._level] = 0;
+			for (Node child = node.Nodes[0]; child != null; child = child.NextNode)
+			{
+				this.levelCounters[this._level]++;
+				RenderNode(child);
+			}
+			outdent();
+		}
+
 		internal void writeCssClass(Leaf leaf)
 		{
 			string szLeafClass = null;

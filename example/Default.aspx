@@ -23,7 +23,7 @@
 	void Tree1_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { Write("NodeChecked", e.Node); }
 	void Tree1_NodeChanged(object sender, WebTreeNodeEventArgs e) { Write("NodeChanged", e.Node); }
 	void Tree1_NodeSelectionChanged(object sender, WebTreeNodeEventArgs e) { Write("NodeSelectionChanged", e.Node); }
-	void Tree1_NodeDropped(object sender, WebTreeNodeDroppedEventArgs e) { Write("NodeDropped", e.Node); }
+	void Tree1_NodeDropped(object sender, WebTreeNodeDroppedEventArgs e) { Write("NodeDropped(" + e.SourceName + " " + e.SourceData + ")", e.Node); }
 	void Menu1_MenuItemClicked(object sender, WebMenuItemEventArgs e)
 	{
 		Events.Text += "MenuItemClicked: " + e.Item.Text + " ";
@@ -87,10 +87,10 @@
 				</ignav:Item>
 			</Items>
 		</ignav:UltraWebMenu>
-		<ignav:UltraWebTree id="Tree1" runat="server" LoadOnDemand="Manual" OnNodeClicked="Tree1_NodeClicked" OnNodeExpanded="Tree1_NodeExpanded"
+		<ignav:UltraWebTree id="Tree1" runat="server" LoadOnDemand="Manual" AllowDrop="true" Editable="true" OnNodeClicked="Tree1_NodeClicked" OnNodeExpanded="Tree1_NodeExpanded"
 			OnNodeCollapsed="Tree1_NodeCollapsed" OnNodeChecked="Tree1_NodeChecked" OnNodeChanged="Tree1_NodeChanged"
 			OnNodeSelectionChanged="Tree1_NodeSelectionChanged" OnNodeDropped="Tree1_NodeDropped" OnDemandLoad="Tree1_DemandLoad">
-			<AutoPostBackFlags NodeChecked="true" NodeExpanded="true" NodeCollapsed="true" />
+			<AutoPostBackFlags NodeChecked="true" NodeExpanded="true" NodeCollapsed="true" NodeDropped="true" />
 			<Nodes>
 				<ignav:Node Text="Fruit" Expanded="true">
 					<Nodes>
@@ -107,8 +107,8 @@
 				<ignav:Node Text="Nuts (loaded on demand)" ShowExpand="true" />
 			</Nodes>
 		</ignav:UltraWebTree>
-		<p>Bound by DataBind from Planets.xml:</p>
-		<ignav:UltraWebTree id="Tree2" runat="server" FileUrl="Planets.xml" OnNodeClicked="Tree1_NodeClicked"
+		<p>Bound by DataBind from Planets.xml (drag its nodes onto the tree above):</p>
+		<ignav:UltraWebTree id="Tree2" runat="server" FileUrl="Planets.xml" AllowDrag="true" OnNodeClicked="Tree1_NodeClicked"
 			OnNodeExpanded="Tree1_NodeExpanded" OnNodeCollapsed="Tree1_NodeCollapsed" />
 	</form>
 </body>

@@ -999,14 +999,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					
 					if (level.ColumnName != null && level.ColumnName.Trim().Length > 0)
 					{
-						XmlNode colNode = xmlDoc.CreateElement("", "Column", "");
+						XmlNode colNode = xmlDoc.CreateElement("", "ColumnName", "");
 						colNode.InnerText = level.ColumnName;
 						levelNode.AppendChild(colNode);
 					}
 
 					if (level.RelationName != null && level.RelationName.Trim().Length > 0)
 					{
-						XmlNode relNode = xmlDoc.CreateElement("", "Relation", "");
+						XmlNode relNode = xmlDoc.CreateElement("", "RelationName", "");
 						relNode.InnerText = level.RelationName;
 						levelNode.AppendChild(relNode);
 					}

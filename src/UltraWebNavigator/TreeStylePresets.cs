@@ -148,6 +148,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			rp.TreeProps.HoverNodeStyle.ForeColor = Color.FromArgb(0, 51, 204);
 			rp.TreeProps.HoverNodeStyle.Font.Underline = true;
 			rp.TreeProps.SelectedNodeStyle.BackColor = Color.FromArgb(204, 204, 204);
+			rp.TreeProps.SelectedNodeStyle.ForeColor = Color.Black;
 			rp.TreeProps.SelectedNodeStyle.BorderStyle = System.Web.UI.WebControls.BorderStyle.Solid;
 			rp.TreeProps.SelectedNodeStyle.BorderWidth = Unit.Pixel(1);
 			rp.TreeProps.SelectedNodeStyle.BorderColor = Color.Gray;

@@ -1367,6 +1367,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// To be compatible with netscape and IE "ID" property should be set to
 			// "tree" + UniqueID without all special characters.
 			rp.Name = rp.Name.Replace(":","");
+			rp.Name = rp.Name.Replace("$","");
 			rp.Name = rp.Name.Replace("_","");
             rp.UniqueID = this.UniqueID;
 			rp.webTree = this;
@@ -1865,7 +1866,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public void WriteXmlDoc(XmlDocument xmlDoc, bool bWriteData, bool bWriteStyles )
 		{
 			if(rp.Name == null || rp.Name.Length == 0)
-				rp.Name = this.UniqueID.Replace(":","");
+				rp.Name = this.UniqueID.Replace(":","").Replace("$","");
 			XmlWrite xmlWrite = new XmlWrite();
 			xmlWrite.WriteXmlDoc(bWriteData, bWriteStyles, xmlDoc, rp.projectProps, rp);
 		}
@@ -2246,10 +2247,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 									{
 										treeNode.Parent.Nodes.Remove(treeNode);
 									}
-									treeNode = null;
 								}
 								Pair pair = new Pair(EventType.RemoveNode, treeNode);
 								this.eventList.Add(pair);
+								treeNode = null;
 							}
 							else if (childNode.Attributes["Drop"] != null)
 							{

@@ -120,6 +120,7 @@ namespace UltraWebNavigator.Tests
 			Assert.Empty(tree.Styles);
 			Assert.Equal(12, tree.Indentation);
 			Assert.False(tree.RootNodeStyle.Font.Bold);
+			Assert.Equal(System.Drawing.Color.Black, tree.SelectedNodeStyle.ForeColor);
 			tree.SetStylePresets(WebTreeStylePresets.StandardTree, true);
 			Assert.Equal(20, tree.Indentation);
 			Assert.True(tree.HoverNodeStyle.Font.Underline);

@@ -15,9 +15,9 @@ namespace UltraWebNavigator.Tests
 		{
 			string html = Bind("source=set");
 
-			Assert.Contains(">Fruit(1);Apple();Pear();Vegetables(2);Leek();</span>", html);
+			Assert.Contains(">Fruit(1);Apple();Pear();Conference();Vegetables(2);Leek();Musselburgh();</span>", html);
 			Assert.Contains("<input type=checkbox igchk='1' class='igt_align' checked><img igimg='1' align='absmiddle' src='/ig_common/WebNavigator31/fruit.gif'><span style=\"width:4px;\">&nbsp;</span><span igTxt='1' igUrl=\"fruit.html\" igFrame='main'>Fruit</span>", html);
-			Assert.Contains("<div id='Tree1_2_1' igLevel='1'>", html);
+			Assert.Contains("<div id='Tree1_2_1' igLevel='1' igChd='1'>", html);
 		}
 
 		[Fact]
@@ -27,12 +27,14 @@ namespace UltraWebNavigator.Tests
 
 			Assert.Contains(">Fruit(1);Vegetables(2);</span>", html);
 			Assert.DoesNotContain("Apple", html);
+			Assert.Contains(">Fruit(1);Apple();Pear();Vegetables(2);Leek();</span>", Bind("source=set&depth=1"));
+			Assert.Contains(">Fruit(1);Apple();Pear();Conference();Vegetables(2);Leek();Musselburgh();</span>", Bind("source=set&depth=2"));
 		}
 
 		[Fact]
 		public void DataViewAndListsBindTheirRows()
 		{
-			Assert.Contains(">Vegetables(2);Leek();</span>", Bind("source=view"));
+			Assert.Contains(">Vegetables(2);Leek();Musselburgh();</span>", Bind("source=view"));
 			Assert.Contains(">one();two();</span>", Bind("source=list"));
 		}
 

@@ -145,10 +145,23 @@ namespace UltraWebNavigator.Tests
 				"<WebTree SelectedNode=\"Tree1_2_1\"><Nodes><Tree1_1 Expanded=\"false\"/><Tree1_1_1 Checked=\"true\"/><Tree1_2_2 Text=\"Onion\"/>"
 				+ "<Tree1_2_3 Add=\"-1\" Text=\"Bean\"/><Tree1_1_2 Remove=\"1\"/></Nodes></WebTree>");
 
-			Assert.Contains("NodeCollapsed:Fruit;NodeChecked(False):Apple;NodeChanged(Leek):Onion;NodeAdded:Bean;NodeChanged():Bean;NodeRemoved:;NodeSelectionChanged:Carrot;", html);
+			Assert.Contains("NodeCollapsed:Fruit;NodeChecked(False):Apple;NodeChanged(Leek):Onion;NodeAdded:Bean;NodeChanged():Bean;NodeRemoved:Pear;NodeSelectionChanged:Carrot;", html);
 			Assert.Contains("<div id='Tree1_1_c' style='margin-left:20px;display:none;'>", html);
-			Assert.DoesNotContain("Pear", html);
+			Assert.DoesNotContain("<span igTxt='1'>Pear</span>", html);
 			Assert.Contains("<span igTxt='1'>Bean</span>", html);
+		}
+
+		[Fact]
+		public void ATreeInAUserControlNamesItsNodesSoItsClientStateParses()
+		{
+			string html = PageHost.Site.Get("UserControl.aspx", "");
+			string posted = PageHost.Site.PostBack("UserControl.aspx", "", html, "", "", "W$Tree1", HttpUtility.UrlEncode(
+				"<WebTree SelectedNode=\"WTree1_2\"><Nodes><WTree1_1 Expanded=\"false\"/><WTree1_1_1 Checked=\"true\"/></Nodes></WebTree>"));
+
+			Assert.Contains("<div id='WTree1_1_1' igLevel='1'>", html);
+			Assert.Contains("<div id='WTree1_1_c' style='margin-left:20px;display:none;'>", posted);
+			Assert.Contains("class='igt_align' checked>", posted);
+			Assert.Contains(",\"WTree1_2\",", posted);
 		}
 
 		[Fact]

@@ -28,6 +28,8 @@ namespace UltraWebNavigator.Tests
 			tree.Styles.Add("big", big);
 			tree.Levels[1].LevelClass = "big";
 			tree.Levels[1].LevelImage = "leaf.gif";
+			tree.Levels[0].ColumnName = "Name";
+			tree.Levels[0].RelationName = "CategoryProducts";
 			tree.Margin.Left = Unit.Pixel(3);
 			tree.Padding.Top = Unit.Pixel(4);
 			tree.SingleBranchExpand = true;
@@ -41,6 +43,8 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal("Apple", copy.Nodes[0].Nodes[0].Text);
 			Assert.True(copy.Nodes[0].Nodes[0].Checked);
 			Assert.Equal("big", copy.Levels[1].LevelClass);
+			Assert.Equal("Name", copy.Levels[0].ColumnName);
+			Assert.Equal("CategoryProducts", copy.Levels[0].RelationName);
 			Assert.True(copy.Styles[0].Font.Bold);
 		}
 
@@ -53,6 +57,7 @@ namespace UltraWebNavigator.Tests
 			Assert.Contains(".big {\r\n font-weight:bold;", html);
 			Assert.Contains("<div id='Tree2_2' igLevel='0'><img style='vertical-align:middle;' src='/ig_common/WebNavigator31/ig_treewhite.gif'><span igTxt='1'>Vega</span>", html);
 			Assert.Contains("<div id='Tree3_1_1' igLevel='1'>", html);
+			Assert.Contains(">NodeExpanded:Sun;</span>", html);
 		}
 
 		[Fact]

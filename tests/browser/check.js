@@ -1,5 +1,6 @@
-// Drives the example site in Debian's Chromium (headless, through playwright-core): the DHTML tree and
-// menu with BrowserTarget UpLevel, the down-level menu with DownLevel. Ends with "N passed, N failed".
+// Drives the example site in Debian's Chromium (headless, through playwright-core): the down-level tree that
+// Auto picks, the DHTML trees and menu with BrowserTarget UpLevel, the down-level menu with DownLevel.
+// Ends with "N passed, N failed".
 const { chromium } = require("playwright-core");
 
 const url = process.argv[2];
@@ -34,6 +35,13 @@ async function postBack(page, action) {
 	});
 	const page = await browser.newPage();
 	await page.goto(url);
+
+	await check("with BrowserTarget Auto, a tick on the down-level tree's check box posts NodeChecked and stays", async () => {
+		await postBack(page, () => page.click("input[onclick*='Tree1_1_1:Checked']"));
+		expect((await page.textContent("#Events")).includes("NodeChecked: Apple"), "no NodeChecked: Apple");
+		expect(await page.isChecked("input[onclick*='Tree1_1_1:Unchecked']"), "Apple's check box is not ticked");
+	});
+
 	await postBack(page, () => page.selectOption("#Target", "UpLevel"));
 
 	await check("a click on a DHTML node's expand image closes and opens it", async () => {
@@ -47,6 +55,22 @@ async function postBack(page, action) {
 	await check("a click on a DHTML node's text posts back NodeClicked", async () => {
 		await postBack(page, () => page.click("#Tree1_1_2 span[igTxt]"));
 		expect((await page.textContent("#Events")).includes("NodeClicked: Pear"), "no NodeClicked: Pear");
+	});
+
+	await check("Enter in the node edit box posts nothing; the next postback carries the new text", async () => {
+		await page.dispatchEvent("#Tree1_1_2 > span[igTxt]", "dblclick");
+		await page.fill("#Tree1_tb", "Nashi");
+		await page.evaluate(() => window.addEventListener("keydown", e => window.enterKept = e.defaultPrevented));
+		await page.press("#Tree1_tb", "Enter");
+		expect(await page.evaluate(() => window.enterKept), "Enter is left to submit the form");
+		expect(await page.isHidden("#Tree1_tb"), "the edit box stays open");
+		await postBack(page, () => page.click("#Tree1_1_1 > span[igTxt]"));
+		expect((await page.textContent("#Events")).includes("NodeChanged: Nashi"), "no NodeChanged: Nashi");
+	});
+
+	await check("a node dragged from the AllowDrag tree onto a node of the AllowDrop tree posts NodeDropped", async () => {
+		await postBack(page, () => page.dragAndDrop("#Tree2_2 > span[igTxt]", "#Tree1_2 > span[igTxt]"));
+		expect((await page.textContent("#Events")).includes("NodeDropped(Tree2 Tree2_2): Vegetables"), "no NodeDropped from Tree2_2 on Vegetables");
 	});
 
 	await check("the DHTML menu shows sub-menus on hover and a click posts back MenuItemClicked", async () => {

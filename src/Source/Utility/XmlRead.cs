@@ -139,6 +139,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						if( child.Name == "Nodes" )
 						{
+							WebControl control = rp.leafs.Control;
 							if( pp.IsMenu() ) 
 							{
 								rp.Items = new Items();
@@ -149,6 +150,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								rp.Nodes = new Nodes();
 								ParseNodes( rp.Nodes, child );
 							}
+							rp.leafs.setControl( control );
 						}
 						child = child.NextSibling;
 					}

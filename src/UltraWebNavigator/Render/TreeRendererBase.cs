@@ -116,7 +116,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (node.Checked == true)
 					w(" checked");
 
-				if (rp.ProjectProps.BrowserTarget == BrowserTarget.DownLevel)
+				if (this is RenderDownLevelClassicTree)
 				{
 					w(" onclick=\"javascript:__doPostBack('" + rp.UniqueID + "','" + rp.Name + IDFromNode(node));
 						if (node.Checked)

@@ -3,7 +3,8 @@
 // markup: a click on an expand image opens or closes the node, a click on the text selects it, a check box
 // records Checked, an edit records Text. The record is the client-state XML that UltraWebTree.LoadPostData
 // reads (<WebTree SelectedNode="..."><Nodes><id Expanded="true"/>...</Nodes></WebTree>), kept URL-encoded
-// in the hidden field named by the tree's UniqueID. Where the rendered event flags ask, the form posts back.
+// in the hidden field named by the tree's UniqueID. Where the rendered event flags ask, the form posts back,
+// as a drop on a node does.
 
 var igtree_trees = {};
 
@@ -22,6 +23,11 @@ function igtree_initTree(name) {
 		editing: null
 	};
 	igtree_trees[name] = tree;
+	if (tree.props[21]) {
+		var texts = document.getElementById("T_" + name).querySelectorAll("span[igTxt]");
+		for (var i = 0; i < texts.length; i++)
+			texts[i].draggable = true;
+	}
 	var selected = tree.props[15];
 	if (selected && document.getElementById(selected))
 		igtree_select(tree, document.getElementById(selected), false);
@@ -220,10 +226,10 @@ function igtree_endedit(accept) {
 }
 
 function igtree_editKeyDown(event, name) {
-	if (event.keyCode == 13)
-		igtree_endedit(true);
-	else if (event.keyCode == 27)
-		igtree_endedit(false);
+	if (event.keyCode != 13 && event.keyCode != 27)
+		return;
+	event.preventDefault();
+	igtree_endedit(event.keyCode == 13);
 }
 
 function igtree_hover(event, name, on) {
@@ -267,10 +273,49 @@ function igtree_contextmenu(event, name) { }
 function igtree_selectStart() { }
 function igtree_editKeyUp(event, name) { }
 function igtree_editClickHandler() { }
-function igtree_dragstart(event, name) { }
-function igtree_drag(event, name) { }
-function igtree_dragend(event, name) { }
-function igtree_dragenter(event, name) { }
-function igtree_dragover(event, name) { }
-function igtree_dragleave(event, name) { }
-function igtree_drop(event, name) { }
+
+// Drag and drop: the node dragged from a tree with AllowDrag, dropped on a node of a tree with AllowDrop.
+var igtree_dragged = null;
+
+// The node under the pointer, unless the page's handler for client event number index cancels.
+function igtree_dragEvent(event, name, index, args) {
+	var node = igtree_nodeOf(event.target || event.srcElement, name);
+	if (!node || !igtree_dragged || igtree_fire(igtree_trees[name], index, [node.id].concat(args || [])))
+		return null;
+	return node;
+}
+
+function igtree_dragstart(event, name) {
+	var node = igtree_nodeOf(event.target || event.srcElement, name);
+	if (!node || igtree_fire(igtree_trees[name], 23, [node.id])) {
+		event.preventDefault();
+		return;
+	}
+	igtree_dragged = { tree: name, node: node.id };
+	event.dataTransfer.setData("text", node.id);
+}
+
+function igtree_drag(event, name) { igtree_dragEvent(event, name, 18); }
+function igtree_dragend(event, name) {
+	igtree_dragEvent(event, name, 19);
+	igtree_dragged = null;
+}
+// A node that takes the drop says so by cancelling dragenter and dragover.
+function igtree_dragenter(event, name) {
+	if (igtree_dragEvent(event, name, 20))
+		event.preventDefault();
+}
+function igtree_dragover(event, name) {
+	if (igtree_dragEvent(event, name, 22))
+		event.preventDefault();
+}
+function igtree_dragleave(event, name) { igtree_dragEvent(event, name, 21); }
+
+// Posts <target id>:Dropped:<source tree>:<dragged id>, which UltraWebTree.RaisePostBackEvent reads.
+function igtree_drop(event, name) {
+	event.preventDefault();
+	var source = igtree_dragged;
+	var node = igtree_dragEvent(event, name, 24, source && [source.tree, source.node]);
+	if (node && igtree_trees[name].events[24][1])
+		igtree_postback(igtree_trees[name], node.id + ":Dropped:" + source.tree + ":" + source.node);
+}

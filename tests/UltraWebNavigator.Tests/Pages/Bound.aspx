@@ -22,6 +22,12 @@
 		products.Rows.Add(1, "Pear");
 		products.Rows.Add(2, "Leek");
 		shop.Relations.Add("CategoryProducts", categories.Columns["Id"], products.Columns["CategoryId"]);
+		DataTable varieties = shop.Tables.Add("Varieties");
+		varieties.Columns.Add("Product");
+		varieties.Columns.Add("Name");
+		varieties.Rows.Add("Pear", "Conference");
+		varieties.Rows.Add("Leek", "Musselburgh");
+		shop.Relations.Add("ProductVarieties", products.Columns["Name"], varieties.Columns["Product"]);
 		return shop;
 	}
 
@@ -86,7 +92,8 @@
 			<Levels>
 				<ignav:Level Index="0" ColumnName="Name" RelationName="CategoryProducts" LevelKeyField="Id" TargetUrlName="Url"
 					TargetFrameName="Frame" ImageColumnName="Image" CheckboxColumnName="Checked" LevelCheckBoxes="True" />
-				<ignav:Level Index="1" ColumnName="Name" />
+				<ignav:Level Index="1" ColumnName="Name" RelationName="ProductVarieties" />
+				<ignav:Level Index="2" ColumnName="Name" />
 			</Levels>
 		</ignav:UltraWebTree>
 	</form>

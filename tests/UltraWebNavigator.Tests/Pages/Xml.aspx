@@ -8,8 +8,14 @@
 			Tree1.FileFlags = (FileFlags)Enum.Parse(typeof(FileFlags), Request.QueryString["flags"]);
 		Tree1.DataBind();
 		Tree2.DataBind();
+		Tree2.Nodes[0].Expand(false);
 		Tree1.WriteXmlFile("copy.xml", true, true);
 		Tree3.ReadXmlFile("copy.xml", true, true);
+	}
+
+	void Tree2_NodeExpanded(object sender, WebTreeNodeEventArgs e)
+	{
+		Events.Text += "NodeExpanded:" + e.Node.Text + ";";
 	}
 </script>
 <!DOCTYPE html>
@@ -17,8 +23,9 @@
 <body>
 	<form id="Form1" runat="server">
 		<ignav:UltraWebTree id="Tree1" runat="server" FileUrl="tree.xml" />
-		<ignav:UltraWebTree id="Tree2" runat="server" FileUrl="stars.xml" XslFile="stars.xsl" BrowserTarget="UpLevel" />
+		<ignav:UltraWebTree id="Tree2" runat="server" FileUrl="stars.xml" XslFile="stars.xsl" BrowserTarget="UpLevel" OnNodeExpanded="Tree2_NodeExpanded" />
 		<ignav:UltraWebTree id="Tree3" runat="server" />
+		<asp:Label id="Events" runat="server" />
 	</form>
 </body>
 </html>

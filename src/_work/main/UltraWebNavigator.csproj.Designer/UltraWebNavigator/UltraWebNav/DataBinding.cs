@@ -188,7 +188,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						if (RelationName != null && RelationName.Length > 0 && (rp.MaxDataBindDepth <= -1 || bindLevel < rp.MaxDataBindDepth))
 						{
 							//get all child rows for the specified relation
-							bindLevel ++;
 							System.Data.DataRow[] childRows = r.GetChildRows(RelationName);
 							if (childRows != null && childRows.Length > 0)
 							{
@@ -318,7 +317,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							if (rp.MaxDataBindDepth <= -1 || bindLevel < rp.MaxDataBindDepth)
 							{
 								//get all child rows for the specified relation
-								bindLevel ++;
 
 								System.Data.DataRow[] childRows = r.GetChildRows(RelationName);
 								if (childRows != null && childRows.Length > 0)
@@ -334,6 +332,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private void BindLevel(LeafCollection leafs, DataRow[] rows, int level)
 		{
+			bindLevel ++;
 			string ColName = rp.Levels[level].ColumnName;
 			string TargetUrlName = rp.Levels[level].TargetUrlName;
 			string TargetFrameName = rp.Levels[level].TargetFrameName;
@@ -460,7 +459,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						if (RelationName != null && RelationName.Length > 0 && (rp.MaxDataBindDepth <= -1 || bindLevel < rp.MaxDataBindDepth))
 						{
 							//get all child rows for the specified relation
-							bindLevel ++;
 							System.Data.DataRow[] childRows = r.GetChildRows(RelationName);
 							if (childRows != null && childRows.Length > 0)
 							{
@@ -589,7 +587,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							if (rp.MaxDataBindDepth <= -1 || bindLevel < rp.MaxDataBindDepth)
 							{
 								//get all child rows for the specified relation
-								bindLevel ++;
 								System.Data.DataRow[] childRows = r.GetChildRows(RelationName);
 								if (childRows != null && childRows.Length > 0)
 								{

@@ -78,6 +78,11 @@
 						</ignav:Item>
 						<ignav:Item Separator="true" />
 						<ignav:Item Text="Word wrap" CheckBox="True" />
+						<ignav:Item Text="Export">
+							<Items>
+								<ignav:Item Text="As text" />
+							</Items>
+						</ignav:Item>
 					</Items>
 				</ignav:Item>
 				<ignav:Item Text="Help">

@@ -59,27 +59,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		
 		internal string IDFromNode(Leaf node)
 		{			
-			string retVal = "";
-			int i = node.Index +1;
-			retVal += i.ToString();
-			Leaf tmp;
-			for(tmp = node.Owner; tmp!= null; tmp = tmp.Owner)
-			{
-				i = tmp.Index +1;	
-				retVal = retVal +"_" + i.ToString() ;
-			}
-            
-			retVal += "_";
-			
-			char[] leftArray = retVal.ToCharArray();
-			char[] rightArray = retVal.ToCharArray();
-			int k =0;
-			for(int j= leftArray.Length -1; j >=0; j--)
-			{
-				rightArray[k]=leftArray[j];
-				k++;
-			}
-			return new string(rightArray);            			    
+			return node.GetIdString();
 		}
 		
 		private void RenderIsland(Items nodes, string name, int level )
@@ -128,13 +108,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			wl("]");			
 
+			int written = 0;
 			for(int i=0; i < nodes.Count; i++)
 			{
+				if(nodes[i].Hidden || nodes[i].Separator)
+					continue;
+				written++;
 				if(nodes[i].FirstItem == null)
 					continue;
 
 				Items itemChild = nodes[i].Items;
-				string tmpName = name + "_" + (i+1).ToString();
+				string tmpName = name + "_" + written.ToString();
 
 				RenderIsland( itemChild, tmpName, level+1 );
 
@@ -172,6 +156,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if(rp.HoverClass !=null && rp.HoverClass.Length >0)
 				s_hover = rp.Styles.StyleFromKey(rp.HoverClass);
+			else
+				s_hover = rp.MenuProps.HoverItemStyle;
 			
 			if(s_hover!=null && !s_hover.ForeColor.IsEmpty)
 				wl("\"#" + tohex(s_hover.ForeColor.ToArgb()) + "\",\t// mouseover foreground color");

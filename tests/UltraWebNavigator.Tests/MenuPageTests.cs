@@ -58,7 +58,26 @@ namespace UltraWebNavigator.Tests
 			Assert.Contains("<script language=\"javascript\" src=\"/ig_scripts2/HM_Loader.js\"></script>", html);
 			Assert.Contains("[\"File\",\"javascript:__doPostBack('Menu1', 'Menu1_1:MenuClick');\", 1,0,1],", arrays);
 			Assert.Contains("HM_Array1_1 = [\r\n[],\r\n[\"Open\",\"open.html\", 1,0,1],\r\n[\"Wrap\",", arrays);
-			Assert.Contains("HM_Array1_1_4 = [", arrays);
+			Assert.Contains("HM_Array1_1_3 = [", arrays);
+			Assert.Contains("\"#FFFF00\",\t// mouseover foreground color", arrays);
+			Assert.Contains("\"#000080\",\t// mouseover background color", arrays);
+		}
+
+		[Fact]
+		public void DownLevelItemsPastTheNinthPostTheirOwnIds()
+		{
+			Get("target=DownLevel&months=1");
+			string arrays = PageHost.Site.ReadFile("HM_Arrays.js");
+
+			Assert.Contains("[\"M10\",\"javascript:__doPostBack('Menu1', 'Menu1_3_10:MenuClick');\", 1,0,1]", arrays);
+			Assert.Contains("[\"M12\",\"javascript:__doPostBack('Menu1', 'Menu1_3_12:MenuClick');\", 1,0,1]", arrays);
+		}
+
+		[Fact]
+		public void AnAbsolutelyPlacedMenuWritesItsPlaceOnItsTopTable()
+		{
+			Assert.Contains("<table id='Menu1_Main' cellspacing='0' cellpadding='0'  style=\"position:absolute;left:200px; top:120px; cursor:Default;\"", Get("target=UpLevel&absolute=1"));
+			Assert.Contains("<table id='Menu1_Main' cellspacing='0' cellpadding='0'  style=\"position:absolute;left:200px; top:120px;\"", Get("target=UpLevel&absolute=1&menu=PopupMenu"));
 		}
 
 		[Fact]

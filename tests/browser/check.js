@@ -82,10 +82,12 @@ async function postBack(page, action) {
 		expect((await page.textContent("#Events")).includes("MenuItemClicked: Recent file"), "no MenuItemClicked");
 	});
 
-	await check("the down-level menu shows from its arrays and a click posts back MenuItemClicked", async () => {
+	await check("the down-level menu shows its sub-menus from its arrays and a click posts back MenuItemClicked", async () => {
 		await postBack(page, () => page.selectOption("#Target", "DownLevel"));
 		await page.hover("#HM_Array1 >> text=File");
 		expect(await page.isVisible("#HM_Array1_1"), "File's sub-menu hidden");
+		await page.hover("#HM_Array1_1 >> text=Export");
+		expect(await page.isVisible("#HM_Array1_1_4"), "the sub-menu of Export, after the separator, hidden");
 		await postBack(page, () => page.click("#HM_Array1_1 >> text=New"));
 		expect((await page.textContent("#Events")).includes("MenuItemClicked: New"), "no MenuItemClicked: New");
 	});

@@ -584,6 +584,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			bool horizontal = rp.projectProps.ComponentTarget == ComponentTarget.HorizontalMenu;
 			iw("<table id='" + rp.Name + suffix + "' cellspacing='0' cellpadding='0' " + writeLevelIslandClass(null));
 			string tableStyle = writeStyles(rp.Style, "", rp.ImageDirectory);
+			if (rp.Position == "absolute")
+				tableStyle = "position:absolute;left:" + rp.Left + "; top:" + rp.Top + ";" + tableStyle;
 			if (tableStyle.Length > 0)
 				w(" style=\"" + tableStyle + "\"");
 			RenderScriptHandlers();
@@ -606,6 +608,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			iw("<table id='" + rp.Name + suffix + "' cellspacing='0' cellpadding='0' " + writeLevelIslandClass(items.OwnerLeaf));
 			w(" style=\"position:absolute;");
+			if (visible && rp.Position == "absolute")
+				w("left:" + rp.Left + "; top:" + rp.Top + ";");
 			if (!visible)
 				w("display:none;");
 			w("\"");

@@ -10,12 +10,20 @@
 		if (Request.QueryString["menu"] != null)
 			Menu1.WebMenuTarget = (WebMenuTarget)Enum.Parse(typeof(WebMenuTarget), Request.QueryString["menu"]);
 		Menu1.EnableViewState = Request.QueryString["noviewstate"] == null;
+		if (Request.QueryString["absolute"] != null)
+			Menu1.Attributes["style"] = "position:absolute; left:200px; top:120px";
 	}
 
 	void Page_Load(object sender, EventArgs e)
 	{
 		if (!IsPostBack && Request.QueryString["add"] != null)
 			Menu1.Items[0].Items.Add("Added").CheckBox = CheckBoxes.True;
+		if (!IsPostBack && Request.QueryString["months"] != null)
+		{
+			Item months = Menu1.Items.Add("Months");
+			for (int month = 1; month <= 12; month++)
+				months.Items.Add("M" + month);
+		}
 	}
 
 	void Menu1_MenuItemClicked(object sender, WebMenuItemEventArgs e)
@@ -36,6 +44,7 @@
 		<ignav:UltraWebMenu id="Menu1" runat="server" OnMenuItemClicked="Menu1_MenuItemClicked" OnMenuItemChecked="Menu1_MenuItemChecked"
 			ImageDirectory="/images/" ItemClass="item">
 			<MenuClientSideEvents ItemClick="itemClicked" />
+			<HoverItemStyle BackColor="Navy" ForeColor="Yellow" />
 			<Levels>
 				<ignav:Level Index="1" LevelClass="sub" LevelImage="sub.gif" />
 			</Levels>

@@ -23,6 +23,11 @@
 			Menu1.DataSource = shop;
 			Menu1.DataMember = source == "set" ? "Categories" : null;
 		}
+		else if (source == "list")
+		{
+			Menu1.DataSource = new[] { new { Id = 1, Name = "Fruit" }, new { Id = 2, Name = "Vegetables" } };
+			Menu1.DataMember = "Name";
+		}
 		else
 			Menu1.DataSource = new string[] { "Red", "Green" };
 		try

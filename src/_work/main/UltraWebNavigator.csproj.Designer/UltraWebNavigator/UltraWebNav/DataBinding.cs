@@ -660,6 +660,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							Item item = null;
 							item = new Item(pd.GetValue(itemValue).ToString(), (Infragistics.WebUI.Shared.Style)null);
 							ins.Add(item);
+							if (pdKey != null)
+							{
+								item.DataKey = pdKey.GetValue(itemValue);
+							}
 							((UltraWebMenu)serverTree).OnMenuItemBound(item);
 						}
 					}

@@ -39,6 +39,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 					nodeEditor.Context = context;
 					
 					nodeEditor.ShowDialog();
+					nodeEditor.Dispose();
 				}
 				else if( context.Instance is UltraWebMenu )
 				{
@@ -52,6 +53,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 					ClassUIEditor.SetStyles(uwmenu.Styles);
 
 					itemEditor.ShowDialog();
+					itemEditor.Dispose();
 				}	
 			}
 			

@@ -268,6 +268,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				node.Remove();
 				int i = parentNodes.IndexOf( parentNode );
 				parentNodes.Insert( i + 1, node );
+				TreeView.SelectedNode = node;
 			}
 		}
 
@@ -285,6 +286,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				nodes = prevNode.Nodes;
 				node.Remove();
 				nodes.Add( node );
+				TreeView.SelectedNode = node;
 			}
 		}
 

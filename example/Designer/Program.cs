@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Runtime.Serialization;
+using System.Threading;
 using System.Windows.Forms;
 using Infragistics.WebUI.UltraWebNavigator;
 
@@ -75,6 +76,7 @@ namespace UltraWebNavigator.Designer
 		private FlowLayoutPanel verbs = new FlowLayoutPanel();
 		private TextBox html = new TextBox();
 		private ComboBox choice = new ComboBox();
+		private System.Windows.Forms.Timer refresh = new System.Windows.Forms.Timer();
 
 		public DesignerWindow()
 		{
@@ -93,7 +95,6 @@ namespace UltraWebNavigator.Designer
 			this.choice.SelectedIndexChanged += new EventHandler(this.Show);
 			this.grid.SetBounds(8, 40, 300, 552);
 			this.grid.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
-			this.grid.PropertyValueChanged += new PropertyValueChangedEventHandler(this.ShowHtml);
 			this.verbs.SetBounds(316, 8, 576, 64);
 			this.verbs.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			this.html.SetBounds(316, 80, 576, 512);
@@ -103,6 +104,10 @@ namespace UltraWebNavigator.Designer
 			this.html.ScrollBars = ScrollBars.Both;
 			this.Controls.AddRange(new Control[] { this.choice, this.grid, this.verbs, this.html });
 			this.choice.SelectedIndex = 0;
+			// the pane follows the control after any edit, also one that the grid announces to no one (Mono's collection editors)
+			this.refresh.Interval = 500;
+			this.refresh.Tick += new EventHandler(this.ShowHtml);
+			this.refresh.Start();
 		}
 
 		/// <summary>
@@ -138,15 +143,24 @@ namespace UltraWebNavigator.Designer
 			this.ShowHtml(null, null);
 		}
 
+		private string shown;
+
 		private void ShowHtml(object sender, EventArgs e)
 		{
-			this.html.Text = this.Current.GetDesignTimeHtml();
+			string text = this.Current.GetDesignTimeHtml();
+			if (text != this.shown)
+				this.html.Text = this.shown = text;
 		}
 
 		[STAThread]
 		public static void Main()
 		{
 			Application.EnableVisualStyles();
+			// as Visual Studio does, an exception thrown by an editor or a verb is shown, and the designer goes on
+			Application.ThreadException += delegate (object sender, ThreadExceptionEventArgs e)
+			{
+				MessageBox.Show(e.Exception.Message, "UltraWebNavigator designer");
+			};
 			Application.Run(new DesignerWindow());
 		}
 	}

@@ -112,6 +112,14 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			mp.TopSelectedStyle.ForeColor = hoverFore;
 			mp.DisabledStyle.ForeColor = Color.Gray;
 			rp.Style.BackColor = back;
+			// the top items' class, as the default menu styles give it: the design-time HTML takes item styles from classes
+			Style top = rp.Styles.StyleFromKey("TopClass");
+			if (top == null)
+				top = rp.Styles.Add("TopClass", new Style());
+			top.ForeColor = fore;
+			top.Font.Name = font;
+			top.Font.Size = FontUnit.Point(8);
+			rp.Levels[0].LevelClass = "TopClass";
 		}
 
 		/// <summary>

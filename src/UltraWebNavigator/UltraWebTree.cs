@@ -1516,6 +1516,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected override void Render(HtmlTextWriter output)
 		{
             rp.UniqueID = this.UniqueID;
+			// Visual Studio's designer runs no PreRender: name the tree as PreRenderTree does, and write each design-time HTML afresh
+			if (this.Site != null && this.Site.DesignMode)
+			{
+				rp.Name = this.UniqueID.Replace(":","").Replace("$","").Replace("_","");
+				renderer = null;
+			}
 			if (renderer == null)
 			{
 				renderer = getRenderer();

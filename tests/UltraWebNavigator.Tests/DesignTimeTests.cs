@@ -39,9 +39,11 @@ namespace UltraWebNavigator.Tests
 			UltraWebTree tree = new UltraWebTree();
 			tree.Nodes.Add("Fruit");
 			EditorContext context = new EditorContext(tree);
+			Form shown = null;
 
 			EditorContext.Answer(delegate (Form form)
 			{
+				shown = form;
 				Select(form, 0);
 				EditorContext.Click(form, "AddChild");
 				EditorContext.Click(form, "AddRoot");
@@ -55,6 +57,8 @@ namespace UltraWebNavigator.Tests
 				EditorContext.Click(form, "MoveDown");
 				Select(form, 1);
 				EditorContext.Click(form, "MoveRight");
+				EditorContext.Click(form, "MoveLeft");
+				EditorContext.Click(form, "MoveRight");
 				TreeView view = (TreeView)form.Controls.Find("TreeView", true)[0];
 				((NodePropertyObject)((IGNode)view.Nodes[1]).Tag).TargetUrl = "child.html";
 				EditorContext.Click(form, "OK");
@@ -64,6 +68,7 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal("Fruit[Root,],Child,", Texts(tree.Nodes));
 			Assert.Equal("child.html", tree.Nodes[1].TargetUrl);
 			Assert.Equal(1, context.Changes);
+			Assert.True(shown.IsDisposed);
 		}
 
 		[Fact]
@@ -87,6 +92,9 @@ namespace UltraWebNavigator.Tests
 				Select(form, 0, 0);
 				EditorContext.Click(form, "Remove");
 				EditorContext.Click(form, "AddRoot");
+				Select(form, 1);
+				EditorContext.Click(form, "MoveRight");
+				EditorContext.Click(form, "MoveLeft");
 				EditorContext.Click(form, "OK");
 			});
 			new NodeEditor().EditValue(context, context, menu.Items);
@@ -169,6 +177,8 @@ namespace UltraWebNavigator.Tests
 
 			string tree = window.TreeDesigner.GetDesignTimeHtml();
 			Assert.Contains(">Child Node3</span>", tree);
+			Assert.Contains("<div id='UltraWebTree1_1' igLevel='0'", tree);
+			Assert.Equal(tree, window.TreeDesigner.GetDesignTimeHtml());
 			Assert.Empty(window.Tree.Nodes);
 			string menu = window.MenuDesigner.GetDesignTimeHtml();
 			Assert.Contains("<td style=\"font-weight:bold;\" align=\"center\">UltraWebMenu1</td>", menu);
@@ -199,14 +209,17 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal(WebTreeTarget.ClassicTree, window.Tree.WebTreeTarget);
 			Assert.Equal(2, window.Tree.Nodes.Count);
 			Assert.True(window.TreeDesigner.IsDirty);
+			Assert.Contains("<span igTxt='1' class=\"UltraWebTree1Root\">", window.TreeDesigner.GetDesignTimeHtml());
 			EditorContext.Answer(delegate (Form form)
 			{
-				((ListBox)form.Controls[0]).SelectedIndex = (int)WebMenuStylePresets.Win2000;
+				((ListBox)form.Controls[0]).SelectedIndex = (int)WebMenuStylePresets.JetBlack;
 				((Button)form.AcceptButton).PerformClick();
 			});
 			window.MenuDesigner.Verbs[2].Invoke();
-			Assert.Equal(WebMenuStyle.WinClient, window.Menu.WebMenuStyle);
 			Assert.Equal(3, window.Menu.Items.Count);
+			string menu = window.MenuDesigner.GetDesignTimeHtml();
+			Assert.Contains("style=\" font-family:Verdana;  font-size:8pt;  font-weight:normal; color:#FFFFFF;\"", menu);
+			Assert.DoesNotContain("TopHover", menu);
 		}
 
 		[Fact]

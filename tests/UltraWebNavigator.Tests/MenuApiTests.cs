@@ -58,7 +58,8 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal(Color.Navy, menu.HoverItemStyle.BackColor);
 			menu.SetStylePresets(WebMenuStylePresets.JetBlack, true);
 			Assert.Equal(WebMenuStyle.WebStandard, menu.WebMenuStyle);
-			Assert.Empty(menu.Styles);
+			Assert.Single(menu.Styles);
+			Assert.Equal("TopClass", menu.Levels[0].LevelClass);
 			Assert.Null(menu.HoverClass);
 			Assert.Equal(Color.Black, menu.IslandStyle.BackColor);
 		}

@@ -1,4 +1,7 @@
+using System;
 using System.Drawing;
+using System.IO;
+using System.Xml;
 using System.Web.UI.WebControls;
 using Style = Infragistics.WebUI.Shared.Style;
 using Infragistics.WebUI.UltraWebNavigator;
@@ -46,6 +49,20 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal("Name", copy.Levels[0].ColumnName);
 			Assert.Equal("CategoryProducts", copy.Levels[0].RelationName);
 			Assert.True(copy.Styles[0].Font.Bold);
+		}
+
+		[Fact]
+		public void AProjectOfTheOtherControlIsRefusedWithItsMessage()
+		{
+			XmlDocument menu = new XmlDocument();
+			menu.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Pages", "menu.xml"));
+			XmlDocument tree = new XmlDocument();
+			tree.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Pages", "tree.xml"));
+
+			Assert.Equal("A menu project can only be loaded into an UltraWebMenu.",
+				Assert.Throws<NotSupportedException>(() => new UltraWebTree().ReadXmlDoc(menu, true, true)).Message);
+			Assert.Equal("A tree project can only be loaded into an UltraWebTree.",
+				Assert.Throws<NotSupportedException>(() => new UltraWebMenu().ReadXmlDoc(tree, true, true)).Message);
 		}
 
 		[Fact]

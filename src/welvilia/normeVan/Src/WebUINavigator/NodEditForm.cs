@@ -226,6 +226,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			    selectedNode.Remove();
 				int idx = parent.IndexOf(prn);		
 			    parent.Insert(idx+1,selectedNode);
+				TreeView.SelectedNode = selectedNode;
 			}
 		}
 
@@ -238,6 +239,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				TreeNodeCollection parent = prv.Nodes;
 			    node.Remove();
 			    parent.Add(node);
+				TreeView.SelectedNode = node;
 			}
 
 		}

@@ -82,6 +82,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					this.IsDirty = true;
 					this.UpdateDesignTimeHtml();
 				}
+				editor.Dispose();
 			}
 			else if(this.Component is UltraWebMenu)
 			{
@@ -95,6 +96,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					this.IsDirty = true;
 					this.UpdateDesignTimeHtml();
 				}
+				editor.Dispose();
 			}
 		}
 		
@@ -111,6 +113,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					this.IsDirty = true;
 					this.UpdateDesignTimeHtml();
 				}
+				editor.Dispose();
 			}
 			else if(this.Component is UltraWebMenu)
 			{
@@ -123,6 +126,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					this.IsDirty = true;
 					this.UpdateDesignTimeHtml();
 				}
+				editor.Dispose();
 			}
 		}
 
@@ -139,6 +143,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if(wt.rp.Nodes.Count == 0)
 		            editor.AddDefaultItems.Checked = true;
 				result = editor.ShowDialog();
+				editor.Dispose();
 			}
 			else
 			{
@@ -150,6 +155,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		            editor.AddDefaultItems.Checked = true;
 
 				result = editor.ShowDialog();
+				editor.Dispose();
 			}
 
 			if(result == DialogResult.OK)

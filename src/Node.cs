@@ -313,7 +313,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (Expanded)
 			{
 				toggle(false, all);
-				UltraWebTree tree = (UltraWebTree)_ownerLeafs.Control;
+				UltraWebTree tree = _ownerLeafs != null ? (UltraWebTree)_ownerLeafs.Control : null;
 				if (tree != null) tree.OnNodeCollapse(this);
 			}
 		}
@@ -328,7 +328,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				toggle(true, all);
 				
-				UltraWebTree tree = (UltraWebTree)_ownerLeafs.Control;
+				UltraWebTree tree = _ownerLeafs != null ? (UltraWebTree)_ownerLeafs.Control : null;
 				if (tree != null) tree.OnNodeExpand(this);
 			}
 		}

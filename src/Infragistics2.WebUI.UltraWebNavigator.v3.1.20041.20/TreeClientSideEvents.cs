@@ -32,7 +32,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		[NotifyParentProperty( true )]
 		[Editor( typeof( Infragistics.WebUI.Design.ClientSideEventEditor ), typeof( UITypeEditor ) )]
 		[Infragistics.WebUI.Design.ClientSideEventArguments("oTree, oNode, oDataTransfer, oEvent")]
-		[LocalizedDescription("LD_TreeClientSideEvents_P_AfterBeginNodeEdit")]
+		[LocalizedDescription("LD_TreeClientSideEvents_P_DragStart")]
 		public string DragStart
 		{
 			get
@@ -696,6 +696,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			this.NodeCollapse = "";
 			this.NodeExpand = "";
 			this.DemandLoad = "";
+			this.DragStart = "";
+			this.Drag = "";
+			this.Drop = "";
+			this.DragEnd = "";
+			this.DragEnter = "";
+			this.DragLeave = "";
+			this.DragOver = "";
 		}
 
 		/// <summary>
@@ -721,6 +728,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			this.NodeCollapse = passin.NodeCollapse;
 			this.NodeExpand = passin.NodeExpand;
 			this.DemandLoad = passin.DemandLoad;
+			this.DragStart = passin.DragStart;
+			this.Drag = passin.Drag;
+			this.Drop = passin.Drop;
+			this.DragEnd = passin.DragEnd;
+			this.DragEnter = passin.DragEnter;
+			this.DragLeave = passin.DragLeave;
+			this.DragOver = passin.DragOver;
 
 			return passin;
 		}
@@ -767,6 +781,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				this.NodeExpand = passin.NodeExpand;
 			if (passin.DemandLoad != null)
 				this.DemandLoad = passin.DemandLoad;
+			if (passin.DragStart != null)
+				this.DragStart = passin.DragStart;
+			if (passin.Drag != null)
+				this.Drag = passin.Drag;
+			if (passin.Drop != null)
+				this.Drop = passin.Drop;
+			if (passin.DragEnd != null)
+				this.DragEnd = passin.DragEnd;
+			if (passin.DragEnter != null)
+				this.DragEnter = passin.DragEnter;
+			if (passin.DragLeave != null)
+				this.DragLeave = passin.DragLeave;
+			if (passin.DragOver != null)
+				this.DragOver = passin.DragOver;
 
 			return passin;
 		}

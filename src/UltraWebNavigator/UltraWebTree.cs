@@ -1300,7 +1300,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                     if ( cols.Length > 0 )
                         browserMajor = Convert.ToInt32( cols[0] );
                 }
-                catch ( InvalidCastException ) {}
+                catch ( Exception ) {}
 				
 				if (name == "IE") 
 				{

@@ -123,7 +123,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{ 
 			get 
 			{
-				return (Item)this._ownerLeafs.prevSibling(this); 
+				if (null!=this._ownerLeafs)
+					return (Item)this._ownerLeafs.prevSibling(this); 
+				return null;
 			}
 		}
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)] 

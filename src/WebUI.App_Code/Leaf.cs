@@ -311,7 +311,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{ 
 			get 
 			{
-				return this._ownerLeafs.prevSibling(this); 
+				if (null!=this._ownerLeafs)
+					return this._ownerLeafs.prevSibling(this); 
+				return null;
 			}
 		}
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)] 
@@ -423,48 +425,48 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (this._viewState != null) 
 			{
 				baseState = ((IStateManager) this._viewState).SaveViewState();
-				if (this.HasLeafs)
+			}
+			if (this.HasLeafs)
+			{
+				leafState = ((IStateManager)this.leafsCollection).SaveViewState();
+			}
+			if (this.HasStyle)
+			{
+				styleState = ((IStateManager)this.Style).SaveViewState(); 
+			}
+			if (this is Node)
+			{
+				Node node	= (Node)this;
+				if (node.HasMargin)
 				{
-					leafState = ((IStateManager)this.leafsCollection).SaveViewState();
+					marginState = ((IStateManager)node.Margin).SaveViewState();
 				}
-				if (this.HasStyle)
+				if (node.HasPadding)
 				{
-					styleState = ((IStateManager)this.Style).SaveViewState(); 
+					paddingState = ((IStateManager)node.Padding).SaveViewState();
 				}
+			}
+
+			if (baseState != null || leafState != null || styleState != null || marginState != null  || paddingState != null)
+			{
+				object[] state;
 				if (this is Node)
 				{
-					Node node	= (Node)this;
-					if (node.HasMargin)
-					{
-						marginState = ((IStateManager)node.Margin).SaveViewState();
-					}
-					if (node.HasPadding)
-					{
-						paddingState = ((IStateManager)node.Padding).SaveViewState();
-					}
+					state		= new object[5];
 				}
-
-				if (baseState != null || leafState != null || styleState != null || marginState != null  || paddingState != null)
+				else
 				{
-					object[] state;
-					if (this is Node)
-					{
-						state		= new object[5];
-					}
-					else
-					{
-						state		= new object[3];
-					}
-					state[0]	= baseState;
-					state[1]	= leafState;
-					state[2]	= styleState;
-					if (this is Node)
-					{
-						state[3]	= marginState;
-						state[4]	= paddingState;
-					}
-					return state;
+					state		= new object[3];
 				}
+				state[0]	= baseState;
+				state[1]	= leafState;
+				state[2]	= styleState;
+				if (this is Node)
+				{
+					state[3]	= marginState;
+					state[4]	= paddingState;
+				}
+				return state;
 			}
 
 			return null;

@@ -38,6 +38,22 @@ namespace UltraWebNavigator.Tests
 		}
 
 		[Fact]
+		public void LeftHandDisplayTurnedOffStaysOffOnLaterPostbacks()
+		{
+			string on = Get("target=UpLevel&left=1");
+			string off = PageHost.Site.PostBack("Menu.aspx", "target=UpLevel&left=0", on, "", "", "Menu1", "");
+			string later = PageHost.Site.PostBack("Menu.aspx", "target=UpLevel", off, "", "", "Menu1", "");
+
+			Assert.Equal(Props(off), Props(later));
+			Assert.NotEqual(Props(on), Props(later));
+		}
+
+		private static string Props(string html)
+		{
+			return System.Text.RegularExpressions.Regex.Match(html, "igmenu_Menu1_Menu=\\[[^\\]]*").Value;
+		}
+
+		[Fact]
 		public void VerticalAndPopupMenusWriteTopItemsAsRows()
 		{
 			string vertical = Get("target=UpLevel&menu=VerticalMenu");

@@ -1,4 +1,6 @@
 using System.Collections;
+using System.ComponentModel;
+using System.Web.UI;
 using Infragistics.WebUI.UltraWebNavigator;
 using Xunit;
 
@@ -44,6 +46,7 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal("apple", tree.FindNext(tree.Nodes[0].Nodes[0], (object)2).Text);
 			Assert.Equal("Apple", tree.FindByTargetURL("APPLE.HTML", false).Text);
 			Assert.Null(tree.FindByTargetURL("APPLE.HTML", true));
+			Assert.Equal("Fruit", tree.Find((object)null).Text);
 		}
 
 		[Fact]
@@ -124,6 +127,61 @@ namespace UltraWebNavigator.Tests
 			tree.SetStylePresets(WebTreeStylePresets.StandardTree, true);
 			Assert.Equal(20, tree.Indentation);
 			Assert.True(tree.HoverNodeStyle.Font.Underline);
+		}
+
+		[Fact]
+		public void DetachedNodesExpandAndHaveNoPreviousSibling()
+		{
+			Node node = new Node();
+
+			node.Expand(false);
+			Assert.True(node.Expanded);
+			node.Collapse(false);
+			Assert.False(node.Expanded);
+			Assert.Null(node.PrevNode);
+			Assert.Null(new Item().PrevItem);
+		}
+
+		[Fact]
+		public void CopyToFillsArraysOfTheElements()
+		{
+			UltraWebTree tree = MakeTree();
+			tree.Styles.Add("big", new Infragistics.WebUI.Shared.Style());
+			Leaf[] nodes = new Leaf[3];
+			Infragistics.WebUI.Shared.Style[] styles = new Infragistics.WebUI.Shared.Style[1];
+
+			tree.Nodes.CopyTo(nodes, 1);
+			tree.Styles.CopyTo(styles, 0);
+			Assert.Same(tree.Nodes[1], nodes[2]);
+			Assert.Same(tree.Styles[0], styles[0]);
+		}
+
+		[Fact]
+		public void ANodeWithoutOwnPropertiesKeepsItsChildrenInViewState()
+		{
+			Node node = new Node();
+			((IStateManager)node).TrackViewState();
+			node.Nodes.Add("Child");
+			Node copy = new Node();
+
+			((IStateManager)copy).LoadViewState(((IStateManager)node).SaveViewState());
+			Assert.Equal("Child", copy.Nodes[0].Text);
+		}
+
+		[Fact]
+		public void ClientSideEventsCopyAndResetTheDragHandlers()
+		{
+			TreeClientSideEvents events = new TreeClientSideEvents();
+			events.DragStart = "start";
+			events.DragOver = "over";
+			TreeClientSideEvents copy = new TreeClientSideEvents();
+
+			copy.CopyFrom(events);
+			Assert.Equal("start", copy.DragStart);
+			Assert.Equal("over", copy.DragOver);
+			copy.Reset();
+			Assert.Equal("", copy.Drop);
+			Assert.Contains("drag start", TypeDescriptor.GetProperties(copy)["DragStart"].Description);
 		}
 
 		[Fact]

@@ -142,13 +142,14 @@ namespace UltraWebNavigator.Tests
 		public void PostedClientStateChangesTheTreeAndRaisesItsEvents()
 		{
 			string html = PostState("target=UpLevel", Get("target=UpLevel"),
-				"<WebTree SelectedNode=\"Tree1_2_1\"><Nodes><Tree1_1 Expanded=\"false\"/><Tree1_1_1 Checked=\"true\"/><Tree1_2_2 Text=\"Onion\"/>"
+				"<WebTree SelectedNode=\"Tree1_2_1\"><Nodes><Tree1_1 Expanded=\"false\"/><Tree1_2><style cssclass=\"x\"/></Tree1_2><Tree1_1_1 Checked=\"true\"/><Tree1_2_2 Text=\"Onion\"/>"
 				+ "<Tree1_2_3 Add=\"-1\" Text=\"Bean\"/><Tree1_1_2 Remove=\"1\"/></Nodes></WebTree>");
 
 			Assert.Contains("NodeCollapsed:Fruit;NodeChecked(False):Apple;NodeChanged(Leek):Onion;NodeAdded:Bean;NodeChanged():Bean;NodeRemoved:Pear;NodeSelectionChanged:Carrot;", html);
 			Assert.Contains("<div id='Tree1_1_c' style='margin-left:20px;display:none;'>", html);
 			Assert.DoesNotContain("<span igTxt='1'>Pear</span>", html);
 			Assert.Contains("<span igTxt='1'>Bean</span>", html);
+			Assert.Contains("<span igTxt='1' class=\"x\" style=\"\">Vegetables</span>", html);
 		}
 
 		[Fact]

@@ -121,7 +121,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>
 		/// Copies the specified styles to the collection. This method is not recommended - use Add instead.
 		/// </summary>
-		public void CopyTo(Styles[] styles, int index)
+		public void CopyTo(Style[] styles, int index)
 		{
 			((ICollection)this.List).CopyTo(styles, index);
 		}

@@ -24,6 +24,8 @@
 			for (int month = 1; month <= 12; month++)
 				months.Items.Add("M" + month);
 		}
+		if (Request.QueryString["left"] != null)
+			Menu1.LeftHandDisplay = Request.QueryString["left"] == "1";
 	}
 
 	void Menu1_MenuItemClicked(object sender, WebMenuItemEventArgs e)

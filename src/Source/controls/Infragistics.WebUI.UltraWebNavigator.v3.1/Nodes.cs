@@ -339,7 +339,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (text == null)
 				{
 					// if they only specified a node tag, we're only going to search on that.
-					if (dataTag.Equals(searchNode.Tag))
+					if (Object.Equals(dataTag, searchNode.Tag))
 						return searchNode;
 				}
 				else

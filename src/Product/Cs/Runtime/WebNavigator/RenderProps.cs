@@ -1965,15 +1965,27 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     this.ViewState["BorderCollapse"] = true;
                 }
+                else
+                {
+                    this.ViewState["BorderCollapse"] = false;
+                }
 
                 if (this.MenuProps.leftHandDisplay)
                 {
                     this.ViewState["LeftHandDisplay"] = true;
                 }
+                else
+                {
+                    this.ViewState["LeftHandDisplay"] = false;
+                }
 
                 if (!this.MenuProps.hideDropDowns)
                 {
                     this.ViewState["HideDropDowns"] = false;
+                }
+                else
+                {
+                    this.ViewState["HideDropDowns"] = true;
                 }
 
                 if (this.MenuProps.XpSpacerImage != "ig_menuXPSpacer1.gif")
@@ -2030,7 +2042,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                         s1 = s1 + s;
                     }
                     this.selectedNodeString = s1;
-                    this.ViewState["SelectedNode"] = this.selectedNodeString;
+                    this.ViewState["SelectedNodeString"] = this.selectedNodeString;
                 }
             }
 

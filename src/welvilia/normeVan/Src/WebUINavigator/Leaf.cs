@@ -89,7 +89,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return List.IndexOf(leaf);
 		}
 
-		public void CopyTo(LeafCollection[] leafs, int index) 
+		public void CopyTo(Leaf[] leafs, int index) 
 		{
 			((ICollection)List).CopyTo(leafs, index);
 		}

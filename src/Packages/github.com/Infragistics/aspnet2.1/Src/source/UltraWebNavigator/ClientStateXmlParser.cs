@@ -104,7 +104,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		
 				if (propInfo != null)
 				{			
-					ProcessXmlData(webTree, nextChildXmlNode, propInfo.GetValue(currentObj), eventList);					
+					ProcessXmlData(webTree, nextChildXmlNode, propInfo.GetValue(currentObj), ignoreCase, eventList);					
 				}
 
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Web;
 using System.Web.UI;
 using System.Text;
 using Infragistics.WebUI.Shared;
@@ -80,11 +81,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			    if( node.Separator )
 				    continue;
 			    w("[\"");
-			    w(node.Text);
+			    w(HttpUtility.JavaScriptStringEncode(node.Text));
 			    w("\",\"");
 			    if(node.TargetUrl != null && node.TargetUrl.Length > 0 )
 			    {
-				    w(node.TargetUrl);
+				    w(HttpUtility.JavaScriptStringEncode(node.TargetUrl));
 			    }
 			    else if(rp.FireMenuItemClickedEvent)
 			    {

@@ -571,14 +571,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected void WriteJoinerImage(Node node)
 		{
 			string retString = "";
-		
+			Node next = node.NextNode;
+			while (next != null && next.Hidden)
+				next = next.NextNode;
 			
 			retString += @"<img " + this._altText + @"style=""vertical-align:middle;"" src='";
 			if (node.Parent == null && node.PrevNode == null)
 			{
 				retString += this.resolveImage("ig_treeF.gif");
 			}
-			else if (node.NextNode == null)
+			else if (next == null)
 			{
 				retString += this.resolveImage("ig_treeL.gif");
 			}

@@ -288,7 +288,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			retString = retString + rp.Name + this.IDFromNode(node) + ":Collapse')\">";
 						
 			retString += "<img align='top' border='0' src='";
-			if(node.PrevNode == null)
+			if(node.Parent == null && node.PrevNode == null)
 			{
 				retString += this.resolveImage("ig_treefminus.gif");
 			}
@@ -319,7 +319,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			retString = retString + rp.Name + this.IDFromNode(node) + ":Expand')\">";
 						
 			retString += "<img align='top' border='0' src='";
-			if(node.PrevNode == null)
+			if(node.Parent == null && node.PrevNode == null)
 			{
 				retString += this.resolveImage("ig_treefplus.gif");
 			}

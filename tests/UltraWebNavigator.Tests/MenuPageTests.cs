@@ -38,6 +38,15 @@ namespace UltraWebNavigator.Tests
 		}
 
 		[Fact]
+		public void AnchorsFallBackToTheMenusUrlAndAnUncheckedItemShowsTheUncheckedImage()
+		{
+			string html = Get("target=UpLevel&anchors=1");
+
+			Assert.Contains("<a href=\"home.html\">Help</a>", html);
+			Assert.Contains("<img igchkimg='1' style='float:left;margin-left:2;' src='/images/off.gif'>", html);
+		}
+
+		[Fact]
 		public void LeftHandDisplayTurnedOffStaysOffOnLaterPostbacks()
 		{
 			string on = Get("target=UpLevel&left=1");
@@ -77,6 +86,14 @@ namespace UltraWebNavigator.Tests
 			Assert.Contains("HM_Array1_1_3 = [", arrays);
 			Assert.Contains("\"#FFFF00\",\t// mouseover foreground color", arrays);
 			Assert.Contains("\"#000080\",\t// mouseover background color", arrays);
+		}
+
+		[Fact]
+		public void DownLevelArraysEscapeTheItemsText()
+		{
+			Get("target=DownLevel&anchors=1");
+
+			Assert.Contains("[\"Say \\\"hi\\\"\\\\\",", PageHost.Site.ReadFile("HM_Arrays.js"));
 		}
 
 		[Fact]

@@ -50,12 +50,21 @@ namespace UltraWebNavigator.Tests
 
 			Assert.Contains("<div id='Tree1_1' igLevel='0' igChd='1'><img style='vertical-align:middle;' src='/images/ig_treefminus.gif' imgType='exp'><img igimg='1' align='absmiddle' src='/images/fruit.gif'>", html);
 			Assert.Contains("<input type=checkbox igchk='1' class='igt_align' checked><img igimg='1' align='absmiddle' src='/images/leaf.gif'><span style=\"width:4px;\">&nbsp;</span><span igTxt='1' class=\"second\" igUrl=\"apple.html\" igFrame='main'>Apple</span>", html);
-			Assert.Contains("src='/images/ig_treeT.gif'><img igimg='1' align='absmiddle' src='/images/leaf.gif'><span style=\"width:4px;\">&nbsp;</span><span igTxt='1' class=\"second\">Pear</span>", html);
+			Assert.Contains("src='/images/ig_treeL.gif'><img igimg='1' align='absmiddle' src='/images/leaf.gif'><span style=\"width:4px;\">&nbsp;</span><span igTxt='1' class=\"second\">Pear</span>", html);
 			Assert.Contains("<div id='Tree1_1_3' igLevel='1' style='display:none;'>", html);
 			Assert.Contains("<input type=checkbox igchk='1' class='igt_align' disabled>", html);
 			Assert.Contains("class=\"Tree1Disabled\" igDisabled='1'>Carrot</span>", html);
 			Assert.Contains("<span igTxt='1' class=\"big\">Vegetables</span>", html);
 			Assert.Contains("<div id='Tree1_2_1_c' style='display:none;'>", html);
+			Assert.Contains(" margin:2px 0 3px 0 ; padding:1px 0 0 4px ;", html);
+		}
+
+		[Fact]
+		public void ClassicDownLevelTreeGivesAnOnlyChildTheLastGlyph()
+		{
+			string html = PageHost.Site.Get("Dhtml.aspx", "target=DownLevel");
+
+			Assert.Contains("'Tree1_2_1:Collapse')\"><img align='top' border='0' src='/images/ig_treelminus.gif'>", html);
 		}
 
 		[Fact]
@@ -63,7 +72,7 @@ namespace UltraWebNavigator.Tests
 		{
 			string html = PageHost.Site.Get("Dhtml.aspx", "");
 
-			Assert.Contains("igtree_Tree1_Tree=[\r\n\"Tree1\",\"Tree1Sel\",\"\",\"/images/ig_treePlus.gif\",\"/images/ig_treeMinus.gif\",true,false,\"/images/\",true,", html);
+			Assert.Contains("igtree_Tree1_Tree=[\r\n\"Tree1\",\"Tree1Sel\",\"Tree1Hover hov\",\"/images/ig_treePlus.gif\",\"/images/ig_treeMinus.gif\",true,false,\"/images/\",true,", html);
 			Assert.Contains(",\"\",\"Tree1_2_1\",0,true,", html);
 			Assert.Contains("igtree_Tree1_Levels = [\r\n[1,2,\"second\",,,,,]\r\n];", html);
 			Assert.Contains("[\"nodeClicked\",0]", html);
@@ -90,6 +99,7 @@ namespace UltraWebNavigator.Tests
 
 			Assert.Contains("NodeClicked:Pear;", html);
 			Assert.Contains(",\"Tree1_1_2\",", html);
+			Assert.Contains("ig_treewhite.gif'><span igTxt='1' class=\"Tree1Sel\">Pear</span>", html);
 		}
 
 		[Fact]

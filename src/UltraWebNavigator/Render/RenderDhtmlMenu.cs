@@ -547,7 +547,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				}
 				else
 				{
-					if ( rp.CheckedImage == null || rp.CheckedImage.Length == 0)
+					if ( rp.UncheckedImage == null || rp.UncheckedImage.Length == 0)
 						return "<span igchkimg='1' style='float:left;font-family:webdings'></span>";
 					else
 						itemImage = rp.UncheckedImage;

@@ -55,8 +55,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 				else
 				{
-					if (rp.TreeProps.NodeClass != null && rp.TreeProps.NodeClass.Length > 0)
-						szLeafClass = rp.TreeProps.NodeClass;
+					if (rp.TreeProps.SelectedNodeClass != null && rp.TreeProps.SelectedNodeClass.Length > 0)
+						szLeafClass = rp.TreeProps.SelectedNodeClass;
 				}
 			}
 		
@@ -145,7 +145,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					selImage = rp.TreeProps.DefaultSelectedImage;
 				if (selImage == null)
 					selImage = getLeafImage(node, level);
-				if (selImage != null && selImage.Length > 0)
+				if (selImage != null && selImage.Length > 0 && selImage != "None")
 				{
 					nodeImgStr += "<img " + _altText + "igimg='1' style=\"vertical-align:middle;\" src='" + EncodeAttribute(resolveImage(selImage)) + "'>";
 					nodeImgStr += "<span style=\"width:4px;\">&nbsp;</span>";

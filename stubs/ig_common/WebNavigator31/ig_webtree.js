@@ -123,18 +123,18 @@ function igtree_expandImageOf(node) {
 	return null;
 }
 
-// The class a node's text has when it is neither hovered nor selected.
-function igtree_baseClass(text) {
+// The class a node's text has when it is neither hovered nor selected; none for the node written selected.
+function igtree_baseClass(tree, text) {
 	if (text.getAttribute("igClass") == null)
-		text.setAttribute("igClass", text.className);
+		text.setAttribute("igClass", text.className == tree.props[1] ? "" : text.className);
 	return text.getAttribute("igClass");
 }
 
 function igtree_select(tree, node, changed) {
 	if (tree.selected)
-		igtree_textOf(tree.selected).className = igtree_baseClass(igtree_textOf(tree.selected));
+		igtree_textOf(tree.selected).className = igtree_baseClass(tree, igtree_textOf(tree.selected));
 	var text = igtree_textOf(node);
-	igtree_baseClass(text);
+	igtree_baseClass(tree, text);
 	text.className = text.getAttribute("HiliteClass") || tree.props[1];
 	tree.selected = node;
 	if (changed) {
@@ -239,7 +239,7 @@ function igtree_hover(event, name, on) {
 		return;
 	var hover = target.getAttribute("HoverClass") || tree.props[2];
 	if (hover && igtree_nodeOf(target, name) != tree.selected)
-		target.className = on ? hover : igtree_baseClass(target);
+		target.className = on ? hover : igtree_baseClass(tree, target);
 }
 
 function igtree_mouseover(event, name) {

@@ -6,6 +6,11 @@
 	void Page_Load(object sender, EventArgs e)
 	{
 		Tree1.ScrollNodeIntoView(Tree1.Nodes[1].Nodes[0]);
+		if (Request.QueryString["target"] != null)
+		{
+			Tree1.BrowserTarget = (BrowserTarget)Enum.Parse(typeof(BrowserTarget), Request.QueryString["target"]);
+			Tree1.ExpandAll();
+		}
 	}
 
 	void Tree1_NodeChecked(object sender, WebTreeNodeCheckedEventArgs e) { }
@@ -19,8 +24,9 @@
 			<ClientSideEvents NodeClick="nodeClicked" />
 			<AutoPostBackFlags NodeChecked="true" />
 			<Styles>
-				<igs:Style CssClass="big" Font-Bold="true" />
+				<igs:Style CssClass="big" Font-Bold="true" Margin-Top="2px" Margin-Bottom="3px" Padding-Top="1px" Padding-Left="4px" />
 			</Styles>
+			<HoverNodeStyle CssClass="hov" />
 			<Levels>
 				<ignav:Level Index="1" LevelCheckBoxes="True" LevelClass="second" />
 			</Levels>

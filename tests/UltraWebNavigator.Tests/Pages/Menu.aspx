@@ -26,6 +26,15 @@
 		}
 		if (Request.QueryString["left"] != null)
 			Menu1.LeftHandDisplay = Request.QueryString["left"] == "1";
+		if (Request.QueryString["anchors"] != null)
+		{
+			Menu1.RenderAnchors = true;
+			Menu1.TargetUrl = "home.html";
+			Menu1.Items[1].TargetUrl = "";
+			Menu1.UncheckedImage = "off.gif";
+			Menu1.Items[0].Items[2].Checked = false;
+			Menu1.Items[0].Text = "Say \"hi\"\\";
+		}
 	}
 
 	void Menu1_MenuItemClicked(object sender, WebMenuItemEventArgs e)

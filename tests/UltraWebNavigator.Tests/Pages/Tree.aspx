@@ -69,7 +69,7 @@
 				<ignav:Node Text="Fruit" Expanded="true">
 					<Nodes>
 						<ignav:Node Text="Apple" />
-						<ignav:Node Text="Pear" />
+						<ignav:Node Text="Pear" ImageUrl="None" />
 					</Nodes>
 				</ignav:Node>
 				<ignav:Node Text="Vegetables" Expanded="true">

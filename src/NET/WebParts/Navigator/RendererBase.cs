@@ -148,7 +148,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
             {
                 sb.Append("margin-left:");
                 sb.Append(t.ToString());
-                sb.Append(";");
+                sb.Append("px;");
             }
 
             return sb.ToString();
@@ -396,32 +396,36 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 sb.Append(margin.Top.ToString());
                 sb.Append(" ");
             }
+            else
+            {
+                sb.Append("0 ");
+            }
             if (margin.Right != Unit.Empty)
             {
-                if (margin.Top == Unit.Empty)
-                {
-                    sb.Append("0 ");
-                }
                 sb.Append(margin.Right.ToString());
                 sb.Append(" ");
             }
+            else
+            {
+                sb.Append("0 ");
+            }
             if (margin.Bottom != Unit.Empty)
             {
-                if (margin.Top == Unit.Empty && margin.Right == Unit.Empty)
-                {
-                    sb.Append("0 0 ");
-                }
                 sb.Append(margin.Bottom.ToString());
                 sb.Append(" ");
             }
+            else
+            {
+                sb.Append("0 ");
+            }
             if (margin.Left != Unit.Empty)
             {
-                if (margin.Top == Unit.Empty && margin.Right == Unit.Empty && margin.Bottom == Unit.Empty)
-                {
-                    sb.Append("0 0 0 ");
-                }
                 sb.Append(margin.Left.ToString());
                 sb.Append(" ");
+            }
+            else
+            {
+                sb.Append("0 ");
             }
 
             sb.Append(";");
@@ -450,32 +454,36 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 sb.Append(padding.Top.ToString());
                 sb.Append(" ");
             }
+            else
+            {
+                sb.Append("0 ");
+            }
             if (padding.Right != Unit.Empty)
             {
-                if (padding.Top == Unit.Empty)
-                {
-                    sb.Append("0 ");
-                }
                 sb.Append(padding.Right.ToString());
                 sb.Append(" ");
             }
+            else
+            {
+                sb.Append("0 ");
+            }
             if (padding.Bottom != Unit.Empty)
             {
-                if (padding.Top == Unit.Empty && padding.Right == Unit.Empty)
-                {
-                    sb.Append("0 0 ");
-                }
                 sb.Append(padding.Bottom.ToString());
                 sb.Append(" ");
             }
+            else
+            {
+                sb.Append("0 ");
+            }
             if (padding.Left != Unit.Empty)
             {
-                if (padding.Top == Unit.Empty && padding.Right == Unit.Empty && padding.Bottom == Unit.Empty)
-                {
-                    sb.Append("0 0 0 ");
-                }
                 sb.Append(padding.Left.ToString());
                 sb.Append(" ");
+            }
+            else
+            {
+                sb.Append("0 ");
             }
 
             sb.Append(";");

@@ -298,10 +298,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						rp.TreeProps.DisabledClass += " "+rp.TreeProps.DisabledStyle.CssClass;
 					}
 				}
-				if(rp.TreeProps.HoverNodeStyle.CssClass!=null&&rp.TreeProps.HoverNodeStyle.CssClass.Length>0)
-				{
-					rp.TreeProps.HoverNodeClass += " "+rp.TreeProps.HoverNodeStyle.CssClass;
-				}
 			
 			
 			}
@@ -345,7 +341,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						string targetUrl = null;
 						string targetFrame = null;
 						//determine the target url if the node specifies one use it
-						if(node.TargetUrl!=null)
+						if(node.TargetUrl!=null && node.TargetUrl.Length>0)
 						{
 							targetUrl = node.TargetUrl;
 						}
@@ -355,7 +351,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							targetUrl = rp.TargetUrl;
 						}
 						//determine the target Frame if the node specifies one use it
-						if(node.TargetFrame!=null)
+						if(node.TargetFrame!=null && node.TargetFrame.Length>0)
 						{
 							targetFrame = node.TargetFrame;	
 						}

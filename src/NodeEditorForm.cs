@@ -93,6 +93,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				this.Top    = (int)     key.GetValue( "Top",    100 );
 				this.Width  = (int)     key.GetValue( "Width",  150 );
 				this.Height = (int)     key.GetValue( "Height", 200 );
+				key.Close();
 			}
 		}
 
@@ -107,6 +108,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				key.SetValue( "Top",	this.Top	);
 				key.SetValue( "Width",	this.Width	);
 				key.SetValue( "Height",	this.Height	);
+				key.Close();
 			}
 			
 			if( disposing )
@@ -181,6 +183,8 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		{
 			System.Windows.Forms.TreeNode node = TreeView.SelectedNode;
 			System.Windows.Forms.TreeNodeCollection parentNodes;
+			if( node == null )
+				return;
 			System.Windows.Forms.TreeNode parentNode = node.Parent;
 
 			if( parentNode == null )
@@ -215,6 +219,8 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		{
 			System.Windows.Forms.TreeNode node = TreeView.SelectedNode;
 			System.Windows.Forms.TreeNodeCollection parentNodes;
+			if( node == null )
+				return;
 			System.Windows.Forms.TreeNode parentNode = node.Parent;
 			
 			if( parentNode == null )
@@ -252,6 +258,8 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			System.Windows.Forms.TreeNodeCollection parentNodes = null;
 
 			node = TreeView.SelectedNode;
+			if( node == null )
+				return;
 			System.Windows.Forms.TreeNode parentNode = node.Parent;
 
 			if( parentNode != null && parentNode.Parent == null )
@@ -279,6 +287,8 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			System.Windows.Forms.TreeNodeCollection nodes;
 
 			node = TreeView.SelectedNode;
+			if( node == null )
+				return;
 
 			prevNode = node.PrevNode;
 			if( prevNode != null)

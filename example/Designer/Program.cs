@@ -130,7 +130,10 @@ namespace UltraWebNavigator.Designer
 		private void Show(object sender, EventArgs e)
 		{
 			this.grid.SelectedObject = this.Current.Component;
-			this.verbs.Controls.Clear();
+			while (this.verbs.Controls.Count > 0)
+			{
+				this.verbs.Controls[0].Dispose();
+			}
 			foreach (DesignerVerb verb in this.Current.Verbs)
 			{
 				Button button = new Button();

@@ -32,6 +32,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				{
 					context.OnComponentChanged();
 				}
+				editor.Dispose();
 			}
 			return value;
 		}

@@ -23,6 +23,14 @@ namespace UltraWebNavigator.Tests
 			view.SelectedNode = node;
 		}
 
+		private static void MoveAll(Form form)
+		{
+			foreach (string button in new string[] { "MoveUp", "MoveDown", "MoveLeft", "MoveRight" })
+			{
+				EditorContext.Click(form, button);
+			}
+		}
+
 		private static string Texts(Nodes nodes)
 		{
 			string texts = "";
@@ -44,6 +52,8 @@ namespace UltraWebNavigator.Tests
 			EditorContext.Answer(delegate (Form form)
 			{
 				shown = form;
+				Select(form);
+				MoveAll(form);
 				Select(form, 0);
 				EditorContext.Click(form, "AddChild");
 				EditorContext.Click(form, "AddRoot");
@@ -80,6 +90,8 @@ namespace UltraWebNavigator.Tests
 
 			EditorContext.Answer(delegate (Form form)
 			{
+				Select(form);
+				MoveAll(form);
 				EditorContext.Click(form, "AddRoot");
 				EditorContext.Click(form, "Cancel");
 			});
@@ -107,7 +119,9 @@ namespace UltraWebNavigator.Tests
 		[Fact]
 		public void TextEditorReturnsTheNewTextOnOkAndTheOldOnCancel()
 		{
-			EditorContext context = new EditorContext(new NodePropertyObject());
+			NodePropertyObject node = new NodePropertyObject();
+			EditorContext context = new EditorContext(node);
+			Assert.False(System.ComponentModel.TypeDescriptor.GetProperties(node)["Title"].ShouldSerializeValue(node));
 
 			EditorContext.Answer(delegate (Form form)
 			{
@@ -168,6 +182,8 @@ namespace UltraWebNavigator.Tests
 			context.Pick = 1;
 
 			Assert.Equal("small", new ClassUIEditor().EditValue(context, context, "big"));
+			context.Pick = -1;
+			Assert.Equal("gone", new ClassUIEditor().EditValue(context, context, "gone"));
 		}
 
 		[Fact]
@@ -190,7 +206,8 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal(System.Drawing.Color.DarkBlue, window.Menu.HoverItemStyle.BackColor);
 			DesignerVerbCollection verbs = window.TreeDesigner.Verbs;
 			Assert.Equal("Edit Nodes", verbs[0].Text);
-			Assert.Equal(5, verbs.Count);
+			Assert.Equal(6, verbs.Count);
+			Assert.Equal("Enable HTML Intellisense", verbs[5].Text);
 		}
 
 		[Fact]

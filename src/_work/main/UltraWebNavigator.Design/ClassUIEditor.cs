@@ -104,7 +104,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					System.Windows.Forms.ListBox lb = CreateListBox (context, value);
 					edSvc.DropDownControl (lb);
-					value = lb.SelectedItem;
+					if (lb.SelectedItem != null)
+						value = lb.SelectedItem;
+					lb.Dispose();
 				}
 			}
 			return value;	

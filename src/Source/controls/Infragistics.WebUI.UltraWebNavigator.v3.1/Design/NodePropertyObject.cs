@@ -16,7 +16,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		private bool bExpanded = false;
 		private bool bShowExpand = false;
 
-		[DefaultValue(false), LocalizedCategory("LC_Appearance")]
+		[DefaultValue(null), LocalizedCategory("LC_Appearance")]
 		[LocalizedDescription("LD_NodePropertyObject_P_Title")]
 		public string Title
 		{

@@ -72,6 +72,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				subkeyIs.SetValue("Top",this.Top);
 				subkeyIs.SetValue("Width",this.Width);
 				subkeyIs.SetValue("Height", this.Height);
+				subkeyIs.Close();
 			}
 			
 			
@@ -115,6 +116,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				this.Top = (int)subkeyIs.GetValue("Top",100);
 				this.Width = (int)subkeyIs.GetValue("Width",150);
 				this.Height = (int)subkeyIs.GetValue("Height",200);
+				subkeyIs.Close();
 			}
 
 		}
@@ -161,6 +163,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		{
 			TreeNode node = TreeView.SelectedNode;
 			TreeNodeCollection parent;
+			if (node == null) return;
 			TreeNode pnode = node.Parent;
 			if (pnode == null) parent = TreeView.Nodes;
 			else parent = pnode.Nodes;
@@ -187,6 +190,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		{
 			TreeNode node = TreeView.SelectedNode;
 			TreeNodeCollection parent;
+			if (node == null) return;
 			TreeNode pnode = node.Parent;
 			if (pnode == null) parent = TreeView.Nodes;
 			else parent = pnode.Nodes;
@@ -216,6 +220,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			TreeNodeCollection parent = null;
 			
 			selectedNode = TreeView.SelectedNode;
+			if (selectedNode == null) return;
 			TreeNode prn = selectedNode.Parent;
 	        if (prn != null && prn.Parent == null) 
 				parent = TreeView.Nodes;
@@ -233,7 +238,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		private void MoveRight_Click(object sender, System.EventArgs e)
 		{
 			TreeNode node = TreeView.SelectedNode;
-			
+			if (node == null) return;
 			TreeNode prv = node.PrevNode;
 			if (prv != null)  {
 				TreeNodeCollection parent = prv.Nodes;

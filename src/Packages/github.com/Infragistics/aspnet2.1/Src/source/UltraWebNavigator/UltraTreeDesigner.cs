@@ -53,7 +53,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				verbs.Add(new DesignerVerb(SR.GetString("LoadTemplate"), new EventHandler(OnTemplatesClick)));
 				verbs.Add(new DesignerVerb(SR.GetString("LoadUltraNavStudioProject"), new EventHandler(OnProjectClick)));
 
-                new DesignerVerb("Enable HTML Intellisense", new EventHandler(OnEnableIntellisenseClick));
+                verbs.Add(new DesignerVerb("Enable HTML Intellisense", new EventHandler(OnEnableIntellisenseClick)));
 
                 if (helper == null)
                 {
@@ -292,8 +292,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// case where the reg entry can't be found
 			if(subkey == null)
 			{
-				Registry.ClassesRoot.
-					CreateSubKey(@"Infragistics.UltraWebNavigator.NET\Version2\InstallDir");
+				try
+				{
+					Registry.ClassesRoot.
+						CreateSubKey(@"Infragistics.UltraWebNavigator.NET\Version2\InstallDir").Close();
+				}
+				catch(UnauthorizedAccessException)
+				{
+				}
+				catch(System.Security.SecurityException)
+				{
+				}
 				subkey = Registry.ClassesRoot.
 					   OpenSubKey(@"Infragistics.Web.UltraWebNavigator\Version2\InstallDir");
 				if(subkey == null)
@@ -301,6 +310,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 
 			object obj = subkey.GetValue(null);
+			subkey.Close();
 			return (string)obj;
 		}
 		

@@ -22,7 +22,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			                     ,RenderProps rp)
 		{
 			XmlTextWriter xml = new XmlTextWriter(filename, null);
-			this.WriteXmlText(bWriteNodes, bWriteStyles, xml, pp, rp);
+			try
+			{
+				this.WriteXmlText(bWriteNodes, bWriteStyles, xml, pp, rp);
+			}
+			finally
+			{
+				xml.Close();
+			}
 		}
 
 		public void WriteXmlText(bool bWriteNodes

@@ -1485,14 +1485,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			string xmlFileName = "";
 			string application_path = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string prevCurrentDirectory = Directory.GetCurrentDirectory()  ;
-			Directory.SetCurrentDirectory( application_path );			
 			xmlFileName += filename;
-			XmlTextReader xmlReader = new XmlTextReader(xmlFileName);
-			int ret = ReadXmlText(xmlReader,bReadData,bReadStyles);
-			xmlReader.Close();
-			Directory.SetCurrentDirectory(prevCurrentDirectory);
-			return ret;
+			XmlTextReader xmlReader = new XmlTextReader(new Uri(new Uri(application_path), xmlFileName).AbsoluteUri);
+			try
+			{
+				return ReadXmlText(xmlReader,bReadData,bReadStyles);
+			}
+			finally
+			{
+				xmlReader.Close();
+			}
 		}
     
 		public int ReadXmlText(XmlTextReader xmlReader, bool bReadData, bool bReadStyles)
@@ -1518,13 +1520,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			string application_path = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
 
-			string prevCurrentDirectory = Directory.GetCurrentDirectory()  ;
-
-			Directory.SetCurrentDirectory( application_path );
+			Uri root = new Uri(application_path);
 
 			XmlRead xmlRead = new XmlRead();
-			xmlRead.TransformXmlDocIn(xslFile, dataUrl, rp.projectProps, rp);
-			Directory.SetCurrentDirectory(prevCurrentDirectory);           
+			xmlRead.TransformXmlDocIn(new Uri(root, xslFile).AbsoluteUri, new Uri(root, dataUrl).AbsoluteUri, rp.projectProps, rp);
 		}
 
 		public Item Find(string text, bool caseSensitive)		

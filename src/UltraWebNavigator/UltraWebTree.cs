@@ -1742,15 +1742,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			string path = "";
 			string rootPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curPath = Directory.GetCurrentDirectory();
 
-			Directory.SetCurrentDirectory(rootPath);
 			path += filename;
-			XmlTextReader xmlReader = new XmlTextReader(path);
+			XmlTextReader xmlReader = new XmlTextReader(new Uri(new Uri(rootPath), path).AbsoluteUri);
 			xmlReader.XmlResolver = null;
-			this.ReadXmlText(xmlReader, bReadData, bReadStyles );
-			xmlReader.Close();
-			Directory.SetCurrentDirectory(curPath);
+			try
+			{
+				this.ReadXmlText(xmlReader, bReadData, bReadStyles );
+			}
+			finally
+			{
+				xmlReader.Close();
+			}
 		}
 
 		/// <summary>
@@ -1810,13 +1813,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			this.Nodes.Clear();
 
             string rootPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-			string curPath = Directory.GetCurrentDirectory();
-
-			Directory.SetCurrentDirectory(rootPath);
+			Uri root = new Uri(rootPath);
 			
 			XmlRead xmlRead = new XmlRead();
-			xmlRead.TransformXmlDocIn(xslFile, dataUrl, rp.projectProps, rp);
-			Directory.SetCurrentDirectory(curPath);
+			xmlRead.TransformXmlDocIn(new Uri(root, xslFile).AbsoluteUri, new Uri(root, dataUrl).AbsoluteUri, rp.projectProps, rp);
 		}
 		#endregion
 		#region XmlTextWriter
@@ -1829,14 +1829,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public void WriteXmlFile( string fileName, bool bWriteData, bool bWriteStyles )
 		{
             string rootPath = this.Page.Request.ServerVariables["APPL_PHYSICAL_PATH"];
-            string curPath = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory( rootPath );
 
-			XmlTextWriter writer = new XmlTextWriter( fileName, System.Text.Encoding.UTF8 );
-			WriteXmlText( writer, bWriteData, bWriteStyles );
-
-			Directory.SetCurrentDirectory( curPath );
-			writer.Close();
+			XmlTextWriter writer = new XmlTextWriter( Path.Combine( rootPath, fileName ), System.Text.Encoding.UTF8 );
+			try
+			{
+				WriteXmlText( writer, bWriteData, bWriteStyles );
+			}
+			finally
+			{
+				writer.Close();
+			}
 		}
 
 		/// <summary>

@@ -80,8 +80,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			int ret;
 			XmlTextReader r	= new XmlTextReader(filename);
 			r.XmlResolver = null;
-			ret	= this.ReadXmlText(r);
-			r.Close();
+			try
+			{
+				ret	= this.ReadXmlText(r);
+			}
+			finally
+			{
+				r.Close();
+			}
 			return ret;
 		}
 		public int	ReadXmlText(XmlTextReader xmlReader)

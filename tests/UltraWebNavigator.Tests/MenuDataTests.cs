@@ -18,7 +18,7 @@ namespace UltraWebNavigator.Tests
 		public void ListsBindWithTheirKeysAndADataSetWithoutDataMemberFails()
 		{
 			Assert.Contains(">Red();Green();</span>", PageHost.Site.Get("MenuData.aspx", ""));
-			Assert.Contains(">Fruit(1);Vegetables(2);</span>", PageHost.Site.Get("MenuData.aspx", "source=list"));
+			Assert.Contains(">Fruit(1);Vegetables(2);(3);</span>", PageHost.Site.Get("MenuData.aspx", "source=list"));
 			Assert.Contains(">There is no explicit DataMember set for the DataSet data source.</span>", PageHost.Site.Get("MenuData.aspx", "source=nomember"));
 		}
 

@@ -49,6 +49,35 @@ namespace UltraWebNavigator.Tests
 			Assert.Equal("Name", copy.Levels[0].ColumnName);
 			Assert.Equal("CategoryProducts", copy.Levels[0].RelationName);
 			Assert.True(copy.Styles[0].Font.Bold);
+			UltraWebTree commented = new UltraWebTree();
+			commented.ID = "Tree1";
+			commented.ReadXmlString(xml.Replace("<Node>", "<!-- node --><Node>"), true, true);
+			Assert.Equal(xml, commented.WriteXmlString(true, true));
+		}
+
+		private static RenderProps MakeProps()
+		{
+			RenderProps props = new RenderProps();
+			props.Nodes = new Nodes();
+			props.Styles = new Styles();
+			props.Levels = new Levels();
+			props.ProjectProps = new ProjectProps();
+			return props;
+		}
+
+		[Fact]
+		public void ReadXmlFileReadsOnlyWhatItsFlagsAsk()
+		{
+			string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Pages", "tree.xml");
+			RenderProps nodes = MakeProps();
+			RenderProps styles = MakeProps();
+
+			new XmlRead().ReadXmlFile(false, true, file, nodes.ProjectProps, nodes);
+			new XmlRead().ReadXmlFile(true, false, file, styles.ProjectProps, styles);
+			Assert.Equal("Planets", nodes.Nodes[0].Text);
+			Assert.Empty(nodes.Styles);
+			Assert.Empty(styles.Nodes);
+			Assert.Equal("big", styles.Styles[0].CssClass);
 		}
 
 		[Fact]
@@ -75,6 +104,9 @@ namespace UltraWebNavigator.Tests
 			Assert.Contains("<div id='Tree2_2' igLevel='0'><img style='vertical-align:middle;' src='/ig_common/WebNavigator31/ig_treewhite.gif'><span igTxt='1'>Vega</span>", html);
 			Assert.Contains("<div id='Tree3_1_1' igLevel='1'>", html);
 			Assert.Contains(">NodeExpanded:Sun;</span>", html);
+			string current = Directory.GetCurrentDirectory();
+			Assert.Contains("Sun;missing.xml;</span>", PageHost.Site.Get("Xml.aspx", "missing=1"));
+			Assert.Equal(current, Directory.GetCurrentDirectory());
 		}
 
 		[Fact]

@@ -211,14 +211,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			try 
 			{
 				xmlDoc.Load(xmlReader);
-				this.ReadXmlDoc( bParseStyles, bParseNodes, xmlDoc, pp, rp );
-				xmlReader.Close();
+				this.ReadXmlDoc( bParseNodes, bParseStyles, xmlDoc, pp, rp );
 			}
 			catch(Exception e) 
 			{
 				// rethrow FNF exception since this is is user friendly.
 				throw e;
 			} 
+			finally
+			{
+				xmlReader.Close();
+			}
 		}
 
 		public void ParseProjectProperties( ProjectProps pp, XmlNode xmlNodes )
@@ -423,8 +426,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public void ParseLeafs( LeafCollection leafs, XmlNode xmlNodes, bool bIsMenu )
 		{	
 			XmlNode child = xmlNodes.FirstChild;
-			while( child != null && child.Name == (string) "Node" )
+			while( child != null )
 			{
+				if( child.Name != (string) "Node" )
+				{
+					child = child.NextSibling;
+					continue;
+				}
 				Leaf leaf;
 				if( bIsMenu ) 
 					leaf = new Item();
@@ -912,12 +920,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 				XmlTextReader sourceReader = new XmlTextReader(xmlSource);
 				sourceReader.XmlResolver = null;
-				XPathDocument xpd= new XPathDocument(sourceReader);
-				sourceReader.Close();
+				XPathDocument xpd;
+				try
+				{
+					xpd= new XPathDocument(sourceReader);
+				}
+				finally
+				{
+					sourceReader.Close();
+				}
 				XmlReader reader = xslTran.Transform( xpd, null);
 
 				XmlDocument newDoc = new XmlDocument();
 				newDoc.Load(reader);
+				reader.Close();
 
 				ReadXmlDoc( true, false, newDoc, pp, rp );
 			}

@@ -25,7 +25,7 @@
 		}
 		else if (source == "list")
 		{
-			Menu1.DataSource = new[] { new { Id = 1, Name = "Fruit" }, new { Id = 2, Name = "Vegetables" } };
+			Menu1.DataSource = new[] { new { Id = 1, Name = "Fruit" }, new { Id = 2, Name = "Vegetables" }, new { Id = 3, Name = (string)null } };
 			Menu1.DataMember = "Name";
 		}
 		else

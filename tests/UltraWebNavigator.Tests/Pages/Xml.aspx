@@ -11,6 +11,17 @@
 		Tree2.Nodes[0].Expand(false);
 		Tree1.WriteXmlFile("copy.xml", true, true);
 		Tree3.ReadXmlFile("copy.xml", true, true);
+		if (Request.QueryString["missing"] != null)
+		{
+			try
+			{
+				Tree3.ReadXmlFile("missing.xml", true, true);
+			}
+			catch (System.IO.IOException)
+			{
+				Events.Text += "missing.xml;";
+			}
+		}
 	}
 
 	void Tree2_NodeExpanded(object sender, WebTreeNodeEventArgs e)

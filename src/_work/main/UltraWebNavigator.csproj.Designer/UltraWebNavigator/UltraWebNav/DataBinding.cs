@@ -645,7 +645,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							Nodes ns = (Nodes)leafs;
 							Node node = null;
-							node = new Node(pd.GetValue(itemValue).ToString().ToString(), (Infragistics.WebUI.Shared.Style)null);
+							node = new Node(Convert.ToString(pd.GetValue(itemValue)), (Infragistics.WebUI.Shared.Style)null);
 							ns.Add(node);
 							if (pdKey != null)
 							{
@@ -658,7 +658,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							Items ins = (Items)leafs;
 							Item item = null;
-							item = new Item(pd.GetValue(itemValue).ToString(), (Infragistics.WebUI.Shared.Style)null);
+							item = new Item(Convert.ToString(pd.GetValue(itemValue)), (Infragistics.WebUI.Shared.Style)null);
 							ins.Add(item);
 							if (pdKey != null)
 							{
@@ -718,6 +718,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						Item item = null;
 						item = new Item(pd.GetValue(row).ToString(), (Infragistics.WebUI.Shared.Style)null);
 						ins.Add(item);
+						if (pdKey != null)
+						{
+							item.DataKey = pdKey.GetValue(row);
+						}
 						((UltraWebMenu)serverTree).OnMenuItemBound(item);
 					}
 				}

@@ -1961,32 +1961,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
             if (this.IsMenu())
             {
-                if (this.MenuProps.borderCollapse)
-                {
-                    this.ViewState["BorderCollapse"] = true;
-                }
-                else
-                {
-                    this.ViewState["BorderCollapse"] = false;
-                }
+                this.ViewState["BorderCollapse"] = this.MenuProps.borderCollapse;
 
-                if (this.MenuProps.leftHandDisplay)
-                {
-                    this.ViewState["LeftHandDisplay"] = true;
-                }
-                else
-                {
-                    this.ViewState["LeftHandDisplay"] = false;
-                }
+                this.ViewState["LeftHandDisplay"] = this.MenuProps.leftHandDisplay;
 
-                if (!this.MenuProps.hideDropDowns)
-                {
-                    this.ViewState["HideDropDowns"] = false;
-                }
-                else
-                {
-                    this.ViewState["HideDropDowns"] = true;
-                }
+                this.ViewState["HideDropDowns"] = this.MenuProps.hideDropDowns;
 
                 if (this.MenuProps.XpSpacerImage != "ig_menuXPSpacer1.gif")
                 {

@@ -72,8 +72,8 @@ namespace UltraWebNavigator.Tests
 			RenderProps nodes = MakeProps();
 			RenderProps styles = MakeProps();
 
-			new XmlRead().ReadXmlFile(false, true, file, nodes.ProjectProps, nodes);
-			new XmlRead().ReadXmlFile(true, false, file, styles.ProjectProps, styles);
+			new XmlRead().ReadXmlFile(true, false, file, nodes.ProjectProps, nodes);
+			new XmlRead().ReadXmlFile(false, true, file, styles.ProjectProps, styles);
 			Assert.Equal("Planets", nodes.Nodes[0].Text);
 			Assert.Empty(nodes.Styles);
 			Assert.Empty(styles.Nodes);

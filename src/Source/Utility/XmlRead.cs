@@ -201,7 +201,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			return 1;
 		}
 
-		public void ReadXmlFile( bool bParseStyles, bool bParseNodes, string filename, ProjectProps pp, RenderProps rp )
+		public void ReadXmlFile( bool bParseNodes, bool bParseStyles, string filename, ProjectProps pp, RenderProps rp )
 		{
 			//Load the file into the XML Document
 			string FilePath = filename;

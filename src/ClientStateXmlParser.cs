@@ -42,10 +42,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							bool checkVal = treeNode.Checked;
 							propInfo.SetValue(currentObj, newVal);
 
-							Triplet oldVal2 = new Triplet( EventType.CheckNode, 
+							Triplet triplet = new Triplet( EventType.CheckNode, 
 								treeNode,
 								checkVal);
-							eventList.Add(oldVal2);
+							eventList.Add(triplet);
 						}
 						if (attrib.Name == "Expanded")
 						{						
@@ -57,16 +57,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								bool val = (System.Boolean)newVal;
 								if(val)
 								{
-									Triplet oldVal2 = new Triplet( EventType.ExpandNode, 
+									Triplet triplet = new Triplet( EventType.ExpandNode, 
 										treeNode, 
 										xmlNode.Name);
-									eventList.Add(oldVal2);
+									eventList.Add(triplet);
 								}
 								else
 								{
-									Pair oldVal2 = new Pair( EventType.CollapseNode, 
+									Pair pair = new Pair( EventType.CollapseNode, 
 										treeNode);
-									eventList.Add(oldVal2);
+									eventList.Add(pair);
 								}
 						
 							}
@@ -79,9 +79,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							string textVal = treeNode.Text;
 							propInfo.SetValue(currentObj, newVal);
 
-							Triplet oldVal2 = new Triplet( EventType.EditNode, 
+							Triplet triplet = new Triplet( EventType.EditNode, 
 								 treeNode, textVal);
-							eventList.Add(oldVal2);
+							eventList.Add(triplet);
 						}
 						else if  (attrib.Name == "CssClass")
 						{			

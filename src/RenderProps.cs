@@ -67,10 +67,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Section508"];
-                if (obj2 != null)
+                object obj = this.ViewState["Section508"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -84,10 +84,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["TargetUrl"];
-                if (obj2 != null)
+                object obj = this.ViewState["TargetUrl"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -101,10 +101,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["TargetFrame"];
-                if (obj2 != null)
+                object obj = this.ViewState["TargetFrame"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -155,50 +155,50 @@ namespace Infragistics.WebUI.UltraWebNavigator
             }
             if (this.HoverClass != null)
             {
-                Infragistics.WebUI.Shared.Style style2 = this.Styles.Lookup(this.HoverClass);
-                if (style2 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.HoverClass);
+                if (style != null)
                 {
-                    this.TreeProps.HoverNodeStyle.CopyFrom(style2);
+                    this.TreeProps.HoverNodeStyle.CopyFrom(style);
                     this.TreeProps.HoverNodeStyle.CssClass = "";
                 }
                 this.HoverClass = null;
             }
             if (this.DefaultIslandClass != null)
             {
-                Infragistics.WebUI.Shared.Style style3 = this.Styles.Lookup(this.DefaultIslandClass);
-                if (style3 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.DefaultIslandClass);
+                if (style != null)
                 {
-                    this.TreeProps.IslandStyle.CopyFrom(style3);
+                    this.TreeProps.IslandStyle.CopyFrom(style);
                     this.TreeProps.IslandStyle.CssClass = "";
                 }
                 this.DefaultIslandClass = null;
             }
             if (this.DefaultItemClass != null)
             {
-                Infragistics.WebUI.Shared.Style style4 = this.Styles.Lookup(this.DefaultItemClass);
-                if (style4 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.DefaultItemClass);
+                if (style != null)
                 {
-                    this.TreeProps.NodeStyle.CopyFrom(style4);
+                    this.TreeProps.NodeStyle.CopyFrom(style);
                     this.TreeProps.NodeStyle.CssClass = "";
                 }
                 this.DefaultItemClass = null;
             }
             if (this.DisabledClass != null)
             {
-                Infragistics.WebUI.Shared.Style style5 = this.Styles.Lookup(this.DisabledClass);
-                if (style5 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.DisabledClass);
+                if (style != null)
                 {
-                    this.TreeProps.DisabledStyle.CopyFrom(style5);
+                    this.TreeProps.DisabledStyle.CopyFrom(style);
                     this.TreeProps.DisabledStyle.CssClass = "";
                 }
                 this.DisabledClass = null;
             }
             if (this.NodeEditClass != null)
             {
-                Infragistics.WebUI.Shared.Style style6 = this.Styles.Lookup(this.NodeEditClass);
-                if (style6 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.NodeEditClass);
+                if (style != null)
                 {
-                    this.TreeProps.NodeEditStyle.CopyFrom(style6);
+                    this.TreeProps.NodeEditStyle.CopyFrom(style);
                     this.TreeProps.NodeEditStyle.CssClass = "";
                 }
                 this.NodeEditClass = null;
@@ -256,10 +256,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
             }
             if (this.DefaultItemClass != null)
             {
-                Infragistics.WebUI.Shared.Style style2 = this.Styles.Lookup(this.DefaultItemClass);
-                if (style2 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.DefaultItemClass);
+                if (style != null)
                 {
-                    this.MenuProps.ItemStyle.CopyFrom(style2);
+                    this.MenuProps.ItemStyle.CopyFrom(style);
                     this.MenuProps.ItemStyle.CssClass = "";
                     this.Styles.Remove(this.DefaultItemClass);
                 }
@@ -267,10 +267,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
             }
             if (this.DefaultIslandClass != null)
             {
-                Infragistics.WebUI.Shared.Style style3 = this.Styles.Lookup(this.DefaultIslandClass);
-                if (style3 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.DefaultIslandClass);
+                if (style != null)
                 {
-                    this.MenuProps.IslandStyle.CopyFrom(style3);
+                    this.MenuProps.IslandStyle.CopyFrom(style);
                     this.MenuProps.IslandStyle.CssClass = "";
                     this.Styles.Remove(this.DefaultIslandClass);
                 }
@@ -278,10 +278,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
             }
             if (this.DisabledClass != null)
             {
-                Infragistics.WebUI.Shared.Style style4 = this.Styles.Lookup(this.DisabledClass);
-                if (style4 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.DisabledClass);
+                if (style != null)
                 {
-                    this.MenuProps.DisabledStyle.CopyFrom(style4);
+                    this.MenuProps.DisabledStyle.CopyFrom(style);
                     this.MenuProps.DisabledStyle.CssClass = "";
                     this.Styles.Remove(this.DisabledClass);
                 }
@@ -289,10 +289,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
             }
             if (this.MenuProps.TopSelectedClass != null)
             {
-                Infragistics.WebUI.Shared.Style style5 = this.Styles.Lookup(this.MenuProps.TopSelectedClass);
-                if (style5 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.MenuProps.TopSelectedClass);
+                if (style != null)
                 {
-                    this.MenuProps.TopSelectedStyle.CopyFrom(style5);
+                    this.MenuProps.TopSelectedStyle.CopyFrom(style);
                     this.MenuProps.TopSelectedStyle.CssClass = "";
                     this.Styles.Remove(this.MenuProps.TopSelectedClass);
                 }
@@ -300,10 +300,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
             }
             if (this.SeparatorClass != null)
             {
-                Infragistics.WebUI.Shared.Style style6 = this.Styles.Lookup(this.SeparatorClass);
-                if (style6 != null)
+                Infragistics.WebUI.Shared.Style style = this.Styles.Lookup(this.SeparatorClass);
+                if (style != null)
                 {
-                    this.MenuProps.SeparatorStyle.CopyFrom(style6);
+                    this.MenuProps.SeparatorStyle.CopyFrom(style);
                     this.MenuProps.SeparatorStyle.CssClass = "";
                     this.Styles.Remove(this.SeparatorClass);
                 }
@@ -339,10 +339,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["InitialExpandDepth"];
-                if (obj2 != null)
+                object obj = this.ViewState["InitialExpandDepth"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
                 return 0;
             }
@@ -356,10 +356,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["MaxDataBindDepth"];
-                if (obj2 != null)
+                object obj = this.ViewState["MaxDataBindDepth"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
                 return -1;
             }
@@ -373,10 +373,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["LeafNodeImageUrl"];
-                if (obj2 != null)
+                object obj = this.ViewState["LeafNodeImageUrl"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -390,10 +390,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ParentNodeImageUrl"];
-                if (obj2 != null)
+                object obj = this.ViewState["ParentNodeImageUrl"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -407,10 +407,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["RootNodeImageUrl"];
-                if (obj2 != null)
+                object obj = this.ViewState["RootNodeImageUrl"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -424,10 +424,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Enabled"];
-                if (obj2 != null)
+                object obj = this.ViewState["Enabled"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -525,10 +525,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["TopAlignment"];
-                if (obj2 != null)
+                object obj = this.ViewState["TopAlignment"];
+                if (obj != null)
                 {
-                    return (TextAlignment) obj2;
+                    return (TextAlignment) obj;
                 }
                 return TextAlignment.Left;
             }
@@ -578,10 +578,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["DefaultItemClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["DefaultItemClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -595,10 +595,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["NodeEditClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["NodeEditClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -612,10 +612,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = base.JavaScriptFileNameCommon;
-                if (obj2 != null)
+                string fileName = base.JavaScriptFileNameCommon;
+                if (fileName != null)
                 {
-                    return (string) obj2;
+                    return fileName;
                 }
                 return "/ig_common/scripts/ig_csom.js";
             }
@@ -637,10 +637,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["DefaultImage"];
-                if (obj2 != null)
+                object obj = this.ViewState["DefaultImage"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -678,10 +678,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["RenderAnchors"];
-                if (obj2 != null)
+                object obj = this.ViewState["RenderAnchors"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -695,10 +695,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Editable"];
-                if (obj2 != null)
+                object obj = this.ViewState["Editable"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -712,10 +712,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["LoadOnDemand"];
-                if (obj2 != null)
+                object obj = this.ViewState["LoadOnDemand"];
+                if (obj != null)
                 {
-                    return (LoadOnDemand) obj2;
+                    return (LoadOnDemand) obj;
                 }
                 return LoadOnDemand.NotSet;
             }
@@ -729,10 +729,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["SingleBranchExpand"];
-                if (obj2 != null)
+                object obj = this.ViewState["SingleBranchExpand"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -746,10 +746,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["CheckBoxes"];
-                if (obj2 != null)
+                object obj = this.ViewState["CheckBoxes"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -763,12 +763,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["CheckedImage"];
-                if (obj2 != null)
+                object obj = this.ViewState["CheckedImage"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
-                return "";
+                return checkedImageDefault;
             }
             set
             {
@@ -780,12 +780,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["UncheckedImage"];
-                if (obj2 != null)
+                object obj = this.ViewState["UncheckedImage"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
-                return "";
+                return uncheckedImageDefault;
             }
             set
             {
@@ -797,10 +797,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["SeparatorClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["SeparatorClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -814,10 +814,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["DisabledClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["DisabledClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -855,10 +855,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["AutoPostBack"];
-                if (obj2 != null)
+                object obj = this.ViewState["AutoPostBack"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -872,10 +872,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Selectable"];
-                if (obj2 != null)
+                object obj = this.ViewState["Selectable"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return true;
             }
@@ -889,10 +889,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Visible"];
-                if (obj2 != null)
+                object obj = this.ViewState["Visible"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return true;
             }
@@ -958,12 +958,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Indentation"];
-                if (obj2 != null)
+                object obj = this.ViewState["Indentation"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
-                return 20;
+                return indentationDefault;
             }
             set
             {
@@ -975,10 +975,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ItemPaddingTop"];
-                if (obj2 != null)
+                object obj = this.ViewState["ItemPaddingTop"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
                 return 2;
             }
@@ -992,10 +992,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ItemSpacingTop"];
-                if (obj2 != null)
+                object obj = this.ViewState["ItemSpacingTop"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
                 return 1;
             }
@@ -1009,10 +1009,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ItemPaddingSubMenus"];
-                if (obj2 != null)
+                object obj = this.ViewState["ItemPaddingSubMenus"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
                 return 2;
             }
@@ -1026,10 +1026,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ItemSpacingSubMenus"];
-                if (obj2 != null)
+                object obj = this.ViewState["ItemSpacingSubMenus"];
+                if (obj != null)
                 {
-                    return (int) obj2;
+                    return (int) obj;
                 }
                 return 0;
             }
@@ -1043,10 +1043,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Left"];
-                if (obj2 != null)
+                object obj = this.ViewState["Left"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1060,10 +1060,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Top"];
-                if (obj2 != null)
+                object obj = this.ViewState["Top"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1077,10 +1077,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Position"];
-                if (obj2 != null)
+                object obj = this.ViewState["Position"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1106,10 +1106,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["CssClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["CssClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1123,10 +1123,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["DefaultIslandClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["DefaultIslandClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1140,10 +1140,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["HiliteClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["HiliteClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1157,10 +1157,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["HoverClass"];
-                if (obj2 != null)
+                object obj = this.ViewState["HoverClass"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1174,10 +1174,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["CollapseImage"];
-                if (obj2 != null)
+                object obj = this.ViewState["CollapseImage"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
                 return null;
             }
@@ -1191,12 +1191,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ImageDirectory"];
-                if (obj2 != null)
+                object obj = this.ViewState["ImageDirectory"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
-                return "/ig_common/WebNavigator31/";
+                return imageDirectoryDefault;
             }
             set
             {
@@ -1205,7 +1205,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     if (str == "/ig_Images2/")
                     {
-                        str = "/ig_common/WebNavigator31/";
+                        str = imageDirectoryDefault;
                     }
                     str = str.Replace('\\', '/');
                     if (((str != null) && (str.Length > 0)) && (!str.EndsWith(@"\") && !str.EndsWith("/")))
@@ -1221,10 +1221,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["Expandable"];
-                if (obj2 != null)
+                object obj = this.ViewState["Expandable"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -1238,10 +1238,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["DataKeyOnClient"];
-                if (obj2 != null)
+                object obj = this.ViewState["DataKeyOnClient"];
+                if (obj != null)
                 {
-                    return (bool) obj2;
+                    return (bool) obj;
                 }
                 return false;
             }
@@ -1255,12 +1255,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
             get
             {
-                object obj2 = this.ViewState["ExpandImage"];
-                if (obj2 != null)
+                object obj = this.ViewState["ExpandImage"];
+                if (obj != null)
                 {
-                    return (string) obj2;
+                    return (string) obj;
                 }
-                return "";
+                return expandImageDefault;
             }
             set
             {
@@ -1277,7 +1277,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     return str;
                 }
-                return "ig_menuTri.gif";
+                return subMenuImageDefault;
             }
             set
             {
@@ -1299,7 +1299,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     return str;
                 }
-                return "ig_menu_scrollup.gif";
+                return scrollImageTopDefault;
             }
             set
             {
@@ -1321,7 +1321,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     return str;
                 }
-                return "ig_menu_scrolldown.gif";
+                return scrollImageBottomDefault;
             }
             set
             {
@@ -1343,7 +1343,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     return str;
                 }
-                return "ig_menu_scrollup_disabled.gif";
+                return scrollImageTopDisabledDefault;
             }
             set
             {
@@ -1365,7 +1365,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                 {
                     return str;
                 }
-                return "ig_menu_scrolldown_disabled.gif";
+                return scrollImageBottomDisabledDefault;
             }
             set
             {
@@ -1585,7 +1585,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if (this.SubMenuImage == null || this.SubMenuImage.Length == 0)
 			{
-				this.SubMenuImage = "ig_menuTri.gif";
+				this.SubMenuImage = subMenuImageDefault;
 			}
 
 		}
@@ -1745,14 +1745,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
         void IStateManager.LoadViewState(object savedState)
         {
-            object x = null;
+            object baseState = null;
             object[] state = null;
             if (savedState != null)
             {
                 state = (object[]) savedState;
-                x = state[0];
+                baseState = state[0];
             }
-            ((IStateManager) ViewState).LoadViewState(x);
+            ((IStateManager) ViewState).LoadViewState(baseState);
 
             if (state != null)
             {
@@ -1967,7 +1967,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
                 this.ViewState["HideDropDowns"] = this.MenuProps.hideDropDowns;
 
-                if (this.MenuProps.XpSpacerImage != "ig_menuXPSpacer1.gif")
+                if (this.MenuProps.XpSpacerImage != MenuRenderProps.defaultXPSpacerImage)
                 {
                     this.ViewState["XPSpacerImage"] = this.MenuProps.XpSpacerImage;
                 }
@@ -1987,7 +1987,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
                     this.ViewState["TopSelectedClass"] = this.MenuProps.topSelectedClass;
                 }
 
-                if (this.MenuProps.JavaScriptFileName != "/ig_common/WebNavigator31/ig_webmenu.js")
+                if (this.MenuProps.JavaScriptFileName != MenuRenderProps.javaScriptFileNameMenuDefault)
                 {
                     this.ViewState["JSFileName"] = this.MenuProps.JavaScriptFileName;
                 }
@@ -1999,155 +1999,152 @@ namespace Infragistics.WebUI.UltraWebNavigator
                     this.ViewState["DefaultSelectedImage"] = this.TreeProps.DefaultSelectedImage;
                 }
 
-                if (this.TreeProps.JavaScriptFileName != "/ig_common/WebNavigator31/ig_webtree.js")
+                if (this.TreeProps.JavaScriptFileName != TreeRenderProps.javaScriptFileNameTreeDefault)
                 {
                     this.ViewState["JSFileName"] = this.TreeProps.JavaScriptFileName;
                 }
 
                 if (this.SelectedNode != null)
                 {
-                    ArrayList list1 = new ArrayList();
+                    ArrayList positions = new ArrayList();
                     for (Leaf owner = this.SelectedNode; owner != null; owner = owner.Owner)
                     {
-                        int num = owner.Index;
-                        num += 1;
-                        list1.Add(num.ToString());
+                        positions.Add((owner.Index + 1).ToString());
                     }
-                    string s1 = "";
-                    for (int num1 = list1.Count - 1; num1 >= 0; num1--)
+                    string path = "";
+                    for (int i = positions.Count - 1; i >= 0; i--)
                     {
-                        string s = (string) list1[num1];
-                        s1 = s1 + "_";
-                        s1 = s1 + s;
+                        path = path + "_";
+                        path = path + positions[i];
                     }
-                    this.selectedNodeString = s1;
+                    this.selectedNodeString = path;
                     this.ViewState["SelectedNodeString"] = this.selectedNodeString;
                 }
             }
 
-            object x = null;
-            object obj3 = null;
-            object obj4 = null;
-            object obj5 = null;
-            object obj6 = null;
-            object obj7 = null;
-            object obj8 = null;
-            object obj9 = null;
-            object obj10 = null;
-            object obj11 = null;
-            object obj12 = null;
+            object baseState = null;
+            object expandEffectsState = null;
+            object styleState = null;
+            object stylesState = null;
+            object menuEventsState = null;
+            object treeEventsState = null;
+            object itemsState = null;
+            object nodesState = null;
+            object nodeMarginsState = null;
+            object nodePaddingsState = null;
+            object levelsState = null;
 
-            x = ((IStateManager) ViewState).SaveViewState();
-            obj3 = ((IStateManager) this.ExpandEffects).SaveViewState();
-            obj4 = ((IStateManager) this.Style).SaveViewState();
-            obj5 = ((IStateManager) this.Styles).SaveViewState();
+            baseState = ((IStateManager) ViewState).SaveViewState();
+            expandEffectsState = ((IStateManager) this.ExpandEffects).SaveViewState();
+            styleState = ((IStateManager) this.Style).SaveViewState();
+            stylesState = ((IStateManager) this.Styles).SaveViewState();
 
             if (this.IsMenu())
             {
-                obj6 = ((IStateManager) this.MenuClientSideEvents).SaveViewState();
-                obj8 = ((IStateManager) this.Items).SaveViewState();
+                menuEventsState = ((IStateManager) this.MenuClientSideEvents).SaveViewState();
+                itemsState = ((IStateManager) this.Items).SaveViewState();
             }
             else
             {
-                obj7 = ((IStateManager) this.TreeClientSideEvents).SaveViewState();
-                obj9 = ((IStateManager) this.Nodes).SaveViewState();
-                obj10 = ((IStateManager) this.NodeMargins).SaveViewState();
-                obj11 = ((IStateManager) this.NodePaddings).SaveViewState();
+                treeEventsState = ((IStateManager) this.TreeClientSideEvents).SaveViewState();
+                nodesState = ((IStateManager) this.Nodes).SaveViewState();
+                nodeMarginsState = ((IStateManager) this.NodeMargins).SaveViewState();
+                nodePaddingsState = ((IStateManager) this.NodePaddings).SaveViewState();
             }
 
-            obj12 = ((IStateManager) this.Levels).SaveViewState();
+            levelsState = ((IStateManager) this.Levels).SaveViewState();
 
             if (this.IsMenu())
             {
-                object[] objArray2;
-                objArray2 = new object[13];
-                objArray2[0] = x;
-                objArray2[1] = obj3;
-                objArray2[2] = obj4;
-                objArray2[3] = obj5;
-                objArray2[4] = obj6;
-                objArray2[5] = obj8;
-                objArray2[6] = obj12;
+                object[] state;
+                state = new object[13];
+                state[0] = baseState;
+                state[1] = expandEffectsState;
+                state[2] = styleState;
+                state[3] = stylesState;
+                state[4] = menuEventsState;
+                state[5] = itemsState;
+                state[6] = levelsState;
 
                 if (this.MenuProps.HasDisabledStyle)
                 {
-                    objArray2[7] = ((IStateManager) this.MenuProps.DisabledStyle).SaveViewState();
+                    state[7] = ((IStateManager) this.MenuProps.DisabledStyle).SaveViewState();
                 }
                 if (this.MenuProps.HasHoverItemStyle)
                 {
-                    objArray2[8] = ((IStateManager) this.MenuProps.HoverItemStyle).SaveViewState();
+                    state[8] = ((IStateManager) this.MenuProps.HoverItemStyle).SaveViewState();
                 }
                 if (this.MenuProps.HasIslandStyle)
                 {
-                    objArray2[9] = ((IStateManager) this.MenuProps.IslandStyle).SaveViewState();
+                    state[9] = ((IStateManager) this.MenuProps.IslandStyle).SaveViewState();
                 }
                 if (this.MenuProps.HasItemStyle)
                 {
-                    objArray2[10] = ((IStateManager) this.MenuProps.ItemStyle).SaveViewState();
+                    state[10] = ((IStateManager) this.MenuProps.ItemStyle).SaveViewState();
                 }
                 if (this.MenuProps.HasSeparatorStyle)
                 {
-                    objArray2[11] = ((IStateManager) this.MenuProps.SeparatorStyle).SaveViewState();
+                    state[11] = ((IStateManager) this.MenuProps.SeparatorStyle).SaveViewState();
                 }
                 if (this.MenuProps.HasTopSelectedStyle)
                 {
-                    objArray2[12] = ((IStateManager) this.MenuProps.TopSelectedStyle).SaveViewState();
+                    state[12] = ((IStateManager) this.MenuProps.TopSelectedStyle).SaveViewState();
                 }
 
-                return objArray2;
+                return state;
             }
             else
             {
-                object[] objArray1;
-                objArray1 = new object[18];
-                objArray1[0] = x;
-                objArray1[1] = obj3;
-                objArray1[2] = obj4;
-                objArray1[3] = obj5;
-                objArray1[4] = obj7;
-                objArray1[5] = obj9;
-                objArray1[6] = obj12;
-                objArray1[7] = obj10;
-                objArray1[8] = obj11;
+                object[] state;
+                state = new object[18];
+                state[0] = baseState;
+                state[1] = expandEffectsState;
+                state[2] = styleState;
+                state[3] = stylesState;
+                state[4] = treeEventsState;
+                state[5] = nodesState;
+                state[6] = levelsState;
+                state[7] = nodeMarginsState;
+                state[8] = nodePaddingsState;
 
                 if (this.TreeProps.HasDisabledStyle)
                 {
-                    objArray1[9] = ((IStateManager) this.TreeProps.DisabledStyle).SaveViewState();
+                    state[9] = ((IStateManager) this.TreeProps.DisabledStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasHoverNodeStyle)
                 {
-                    objArray1[10] = ((IStateManager) this.TreeProps.HoverNodeStyle).SaveViewState();
+                    state[10] = ((IStateManager) this.TreeProps.HoverNodeStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasIslandStyle)
                 {
-                    objArray1[11] = ((IStateManager) this.TreeProps.IslandStyle).SaveViewState();
+                    state[11] = ((IStateManager) this.TreeProps.IslandStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasLeafNodeStyle)
                 {
-                    objArray1[12] = ((IStateManager) this.TreeProps.LeafNodeStyle).SaveViewState();
+                    state[12] = ((IStateManager) this.TreeProps.LeafNodeStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasNodeEditStyle)
                 {
-                    objArray1[13] = ((IStateManager) this.TreeProps.NodeEditStyle).SaveViewState();
+                    state[13] = ((IStateManager) this.TreeProps.NodeEditStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasNodeStyle)
                 {
-                    objArray1[14] = ((IStateManager) this.TreeProps.NodeStyle).SaveViewState();
+                    state[14] = ((IStateManager) this.TreeProps.NodeStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasParentNodeStyle)
                 {
-                    objArray1[15] = ((IStateManager) this.TreeProps.ParentNodeStyle).SaveViewState();
+                    state[15] = ((IStateManager) this.TreeProps.ParentNodeStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasRootNodeStyle)
                 {
-                    objArray1[16] = ((IStateManager) this.TreeProps.RootNodeStyle).SaveViewState();
+                    state[16] = ((IStateManager) this.TreeProps.RootNodeStyle).SaveViewState();
                 }
                 if (this.TreeProps.HasSelectedNodeStyle)
                 {
-                    objArray1[17] = ((IStateManager) this.TreeProps.SelectedNodeStyle).SaveViewState();
+                    state[17] = ((IStateManager) this.TreeProps.SelectedNodeStyle).SaveViewState();
                 }
 
-                return objArray1;
+                return state;
             }
         }
     }

@@ -1109,7 +1109,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{              
 				// allowing an old 3.0 project to upgrade easier into 3.1
 				if (value == "/ig_scripts2/ig_webmenu2.js")
-					rp.MenuProps.JavaScriptFileName = "/ig_common/WebNavigator31/ig_webmenu.js";
+					rp.MenuProps.JavaScriptFileName = MenuRenderProps.javaScriptFileNameMenuDefault;
 				else
 
 					rp.MenuProps.JavaScriptFileName = value;
@@ -1262,7 +1262,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					return null;
 				}
-				i = (Item)curItems[k];
+				i = curItems[k];
 				if (i == null) 
 				{
 					// unexpected
@@ -1289,7 +1289,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					return null;
 				}
-				i = (Item)curItems[k];
+				i = curItems[k];
 				if (i == null) 
 				{
 					// unexpected
@@ -1364,23 +1364,21 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						bVal = false;
 					}
 				}
-				string str2 = str.Substring(0,str.IndexOf(":"));
+				string id = str.Substring(0,str.IndexOf(":"));
 				char [] delimiterChars = {'_'};
-				string s = str2;
         
-				string [] items = s.Split(delimiterChars);
+				string [] items = id.Split(delimiterChars);
 				int cnt = items.Length;
 				Items curItems = this.Items;
 				for (int j = 1; j < cnt; j++) 
 				{
-					string str3 = items[j];
-					int n = Convert.ToInt16(str3);
+					int n = Convert.ToInt16(items[j]);
 					if (n < 1 || n > curItems.Count) 
 					{
 						node = null;
 						break;
 					}
-					node = (Item)curItems[n-1];
+					node = curItems[n-1];
 					if (node != null) 
 					{
 						curItems = node.Items;
@@ -1433,12 +1431,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					}
 					DataSet ds = (DataSet)dataSource;
 					DataView dv = ds.Tables[dataMember].DefaultView;					 
-					this.dataBinding.DataBind((IEnumerable)dv, this.dataMember, (LeafCollection)rp.Items);
+					this.dataBinding.DataBind(dv, this.dataMember, rp.Items);
 				}
 				else if (dataSource is IEnumerable) 
 				{
 					IEnumerable enumer = (IEnumerable)dataSource;					
-					this.dataBinding.DataBind(enumer, this.dataMember, (LeafCollection)rp.Items);
+					this.dataBinding.DataBind(enumer, this.dataMember, rp.Items);
 				}
 			}
 		}
@@ -1574,11 +1572,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		private bool compare(string a, string b, bool bCase)
 		{
-			bool cmpResult = false;							
-
-			cmpResult = (String.Compare(a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture) == 0);
-
-			return cmpResult;
+			return (String.Compare(a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture) == 0);
 		}
 
 		public Item FindNext(Item startAfterItem, object dataTag) 
@@ -1626,15 +1620,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			else 
 			{
 				string app    = this.Page.Request.Browser.Browser;
-				string sVerFull = this.Page.Request.Browser.Version;
+				string version = this.Page.Request.Browser.Version;
 				char [] delimiterChars = {'.'};     
-				string [] verFullItems = sVerFull.Split(delimiterChars);
+				string [] versionItems = version.Split(delimiterChars);
 				int verNum = 0;
 				try 
 				{
-					if (verFullItems.Length > 0) 
+					if (versionItems.Length > 0) 
 					{
-						verNum = Convert.ToInt32(verFullItems[0]);            
+						verNum = Convert.ToInt32(versionItems[0]);            
 					}
 				}
 				catch (System.Exception)

@@ -106,7 +106,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
         {
 			if(null != license) 
 			{
-				((License)license).Dispose();
+				license.Dispose();
 				license = null;
 			}
             base.Dispose();
@@ -1040,9 +1040,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			set
 			{
 				if (value=="/ig_scripts2/ig_webtree2.js")
-					rp.TreeProps.JavaScriptFileName = "/ig_common/WebNavigator31/ig_webtree.js";
+					rp.TreeProps.JavaScriptFileName = TreeRenderProps.javaScriptFileNameTreeDefault;
 				else if (value=="/ig_common/WebNavigator3/ig_webtree.js")
-					rp.TreeProps.JavaScriptFileName = "/ig_common/WebNavigator31/ig_webtree.js";
+					rp.TreeProps.JavaScriptFileName = TreeRenderProps.javaScriptFileNameTreeDefault;
 				else
 					rp.TreeProps.JavaScriptFileName = value;
 			}
@@ -1565,13 +1565,13 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				ViewState["SelectedNode"] = selectedNodeString;
 			}
 
-			object ViewStateObj		= base.SaveViewState();
+			object baseViewStateObj	= base.SaveViewState();
 			object rpViewStateObj	= ((IStateManager)(rp)).SaveViewState();
-			if ( ViewStateObj != null || rpViewStateObj != null)
+			if ( baseViewStateObj != null || rpViewStateObj != null)
 			{
 				object[] obj = new object[2];
 
-				obj[0] = ViewStateObj;
+				obj[0] = baseViewStateObj;
 				obj[1] = rpViewStateObj;
 				return obj;
 			}
@@ -1585,7 +1585,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected override void LoadViewState(object savedState)
 		{
 
-			object		pvsViewStateObj = null;
+			object		baseViewStateObj = null;
 			object[]	obj				= null;
 			if ( savedState != null )
 			{
@@ -1594,9 +1594,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					throw new ArgumentException(SR.GetString("InvalidViewState"));
 				}
-				pvsViewStateObj  = obj[0];
+				baseViewStateObj  = obj[0];
 			}
-			base.LoadViewState(pvsViewStateObj);
+			base.LoadViewState(baseViewStateObj);
 
 
 			if ( obj != null && obj[1] != null)
@@ -1663,14 +1663,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						DataSet ds = (DataSet)dataSource;
 						System.Data.DataView dv = ds.Tables[dataMember].DefaultView;
-						dataBinding.DataBind( dv, dataMember, (LeafCollection)rp.Nodes, expandList );
+						dataBinding.DataBind( dv, dataMember, rp.Nodes, expandList );
 					}
 				}
 				else if (dataSource is IEnumerable)
 				{
 					// List support
 					IEnumerable enumer = (IEnumerable)dataSource;
-					dataBinding.DataBind(enumer, dataMember, (LeafCollection)rp.Nodes );
+					dataBinding.DataBind(enumer, dataMember, rp.Nodes );
 				}
 				if ( this.bDeferPostDataProcessing ) 
 					this.ProcessPostData( xmlPostDataNode );
@@ -1782,8 +1782,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			XmlDocument xmlDoc = new XmlDocument();
 			xmlDoc.Load(xmlReader);
 			
-			int retval = this.ReadXmlDoc(xmlDoc, bReadData, bReadStyles);
-			return retval;
+			return this.ReadXmlDoc(xmlDoc, bReadData, bReadStyles);
 		}
 
 		/// <summary>
@@ -1797,9 +1796,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			XmlRead xmlRead = new XmlRead();
 
-			int retval = xmlRead.ReadXmlDoc(bReadData, bReadStyles, xmlDoc, rp.projectProps, rp );
-			
-			return retval;
+			return xmlRead.ReadXmlDoc(bReadData, bReadStyles, xmlDoc, rp.projectProps, rp );
 		}
 
 
@@ -1953,11 +1950,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			Node node = null;
 			for (int i = 1; i < colCount; i++)
 			{				
-				int retVal = Convert.ToInt16 (cols[i]) - 1;
-				if (retVal < 0 || retVal >= nodes.Count)
+				int index = Convert.ToInt16 (cols[i]) - 1;
+				if (index < 0 || index >= nodes.Count)
 					return null;
 
-				node = nodes[retVal];
+				node = nodes[index];
 				if (node == null)
 					return null;
 				nodes = node.Nodes;
@@ -2265,16 +2262,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								treeNode = GetNodeFromId(childNode.Name);
 								if (treeNode != null)
 								{
-									XmlAttribute ptIDAttr = childNode.Attributes["nodeData"];
+									XmlAttribute nodeDataAttr = childNode.Attributes["nodeData"];
 									
 									string nodeData = null;
-									if(ptIDAttr!= null)
+									if(nodeDataAttr!= null)
 									{
-										nodeData = ptIDAttr.Value;													
+										nodeData = nodeDataAttr.Value;													
 									}
 
-									Triplet tp = new Triplet(EventType.DropNode, treeNode, nodeData);
-									this.eventList.Add(tp);
+									Triplet triplet = new Triplet(EventType.DropNode, treeNode, nodeData);
+									this.eventList.Add(triplet);
 								}
 							}
 							else

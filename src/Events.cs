@@ -131,9 +131,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// Creates an instance of WebTreeNodeDroppedEventArgs.
 		/// </summary>
 		/// <param name="node">The associated node that the user dropped on.</param>
-		internal WebTreeNodeDroppedEventArgs(Node node, string srouceName, string sourceData) 
+		internal WebTreeNodeDroppedEventArgs(Node node, string sourceName, string sourceData) 
 		{ 
-			this.sourceName = srouceName;
+			this.sourceName = sourceName;
 			this.sourceData = sourceData;
 			this.node = node;
 		}
@@ -374,7 +374,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (o != null)                       
 					return (int)o;             
 				else                           
-					return 300;         
+					return MenuRenderProps.defExpandEffectDuration;         
 
 			}
 			set 
@@ -396,7 +396,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (o != null)                       
 					return (int)o;             
 				else                           
-					return 100;         
+					return MenuRenderProps.defExpandEffectOpacity;         
 
 			}
 			set 
@@ -439,7 +439,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (o != null)                       
 					return (int)o;             
 				else                           
-					return 5;         
+					return MenuRenderProps.defExpandEffectShadowWidth;         
 
 			}
 			set 
@@ -461,7 +461,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (o != null)                       
 					return (int)o;             
 				else                           
-					return 200;         
+					return MenuRenderProps.defExpandEffectDelay;         
 
 			}
 			set 

@@ -65,8 +65,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			if (this.Text == null || this.Text.Length == 0)
 			{
-				string stringMenuItem = SR.GetString("MenuItem");
-				return	stringMenuItem;
+				return	SR.GetString("MenuItem");
 			}
 			return	this.Text;
 		}
@@ -142,7 +141,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{ 
 			get 
 			{
-				return (Item)this.Items[0];
+				return this.Items[0];
 			}
 		}
 
@@ -157,27 +156,24 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			if (null==menu)
 			{
-				string stringReferencedParentControl = SR.GetString("LE_V2_Exception_2");
-				throw new Exception(stringReferencedParentControl);
+				throw new Exception(SR.GetString("LE_V2_Exception_2"));
 			}
 			if (null!=dataSource)
 			{
-				DataBinding db = new DataBinding(menu);
+				DataBinding dataBinding = new DataBinding(menu);
 				if (dataSource is System.Data.DataSet)
 				{
 					if( null == dataMember || dataMember.Length < 1)
 					{
-						string stringThereIsNoExplicitDataMember = SR.GetString("LE_V2_Exception_3");
-						throw new DataException(stringThereIsNoExplicitDataMember);
+						throw new DataException(SR.GetString("LE_V2_Exception_3"));
 					}
 					System.Data.DataSet dataset			= (System.Data.DataSet)dataSource;
 					System.Data.DataView  dataView		= dataset.Tables[dataMember].DefaultView;
-					db.DataBind (dataView, dataMember, this.Items);
+					dataBinding.DataBind (dataView, dataMember, this.Items);
 				}
 				else
 				{
-					System.Collections.IEnumerable enumerable = dataSource;
-					db.DataBind (enumerable, dataMember, this.Items);
+					dataBinding.DataBind (dataSource, dataMember, this.Items);
 				}
 			}
 		}

@@ -15,7 +15,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		internal LeafCollection _ownerLeafs = null;
 		internal LeafCollection leafsCollection;
 		private Infragistics.WebUI.Shared.Style style = null;
-		private bool IsTrackingViewState = false;
+		private bool isTrackingViewState = false;
 		private	StateBag		_viewState = null;
 
 		protected abstract void CreateLeafs();
@@ -66,12 +66,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		public string GetIdString()
 		{
 			string sid = "";
-			string s = "";
-			int level = this.Level;
 			for (Leaf item = this; null!= item; item = item.Owner)
 			{
-				s = "_" + (item.Index+1).ToString();
-				sid = sid.Insert(0, s);
+				sid = sid.Insert(0, "_" + (item.Index+1).ToString());
 			}
 			return sid;
 		}
@@ -233,7 +230,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			get	{
 					if      (null == style)	
 					{
-						style = new  Infragistics.WebUI.Shared.Style(this.IsTrackingViewState);
+						style = new  Infragistics.WebUI.Shared.Style(this.isTrackingViewState);
 						if (((IStateManager)this).IsTrackingViewState)
 							((IStateManager)style).TrackViewState();
 					}
@@ -372,7 +369,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if (this._viewState == null)
 				{
 					this._viewState = new StateBag(false);
-					if (IsTrackingViewState)
+					if (isTrackingViewState)
 						((IStateManager)this._viewState).TrackViewState();
 				}
 
@@ -385,29 +382,28 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			if (null!=this._viewState)
 			{
-				System.Collections.ICollection k = _viewState.Keys;
-				foreach(string e in k)
+				foreach(string key in _viewState.Keys)
 				{
-					this._viewState.SetItemDirty(e, true);
+					this._viewState.SetItemDirty(key, true);
 				}
 				if (this.HasStyle)
 				{
-					((System.Web.UI.WebControls.Style)this.Style).BackColor = ((System.Web.UI.WebControls.Style)this.Style).BackColor;
+					this.Style.BackColor = this.Style.BackColor;
 					this.Style.BackgroundImage = this.Style.BackgroundImage;
-					((System.Web.UI.WebControls.Style)this.Style).BorderColor = ((System.Web.UI.WebControls.Style)this.Style).BorderColor;
-					((System.Web.UI.WebControls.Style)this.Style).BorderStyle = ((System.Web.UI.WebControls.Style)this.Style).BorderStyle;
-					((System.Web.UI.WebControls.Style)this.Style).BorderWidth = ((System.Web.UI.WebControls.Style)this.Style).BorderWidth;
-					((System.Web.UI.WebControls.Style)this.Style).CssClass = ((System.Web.UI.WebControls.Style)this.Style).CssClass;
+					this.Style.BorderColor = this.Style.BorderColor;
+					this.Style.BorderStyle = this.Style.BorderStyle;
+					this.Style.BorderWidth = this.Style.BorderWidth;
+					this.Style.CssClass = this.Style.CssClass;
 					this.Style.Cursor = this.Style.Cursor;
 					this.Style.CustomRules	= this.Style.CustomRules;
-					((System.Web.UI.WebControls.Style)this.Style).Font.Bold = ((System.Web.UI.WebControls.Style)this.Style).Font.Bold;
-					((System.Web.UI.WebControls.Style)this.Style).Font.Italic = ((System.Web.UI.WebControls.Style)this.Style).Font.Italic;
-					((System.Web.UI.WebControls.Style)this.Style).Font.Name = ((System.Web.UI.WebControls.Style)this.Style).Font.Name;
-					((System.Web.UI.WebControls.Style)this.Style).Font.Size = ((System.Web.UI.WebControls.Style)this.Style).Font.Size;
-					((System.Web.UI.WebControls.Style)this.Style).Font.Underline = ((System.Web.UI.WebControls.Style)this.Style).Font.Underline;
-					((System.Web.UI.WebControls.Style)this.Style).ForeColor = ((System.Web.UI.WebControls.Style)this.Style).ForeColor;
-					((System.Web.UI.WebControls.Style)this.Style).Height = ((System.Web.UI.WebControls.Style)this.Style).Height;
-					((System.Web.UI.WebControls.Style)this.Style).Width = ((System.Web.UI.WebControls.Style)this.Style).Width;
+					this.Style.Font.Bold = this.Style.Font.Bold;
+					this.Style.Font.Italic = this.Style.Font.Italic;
+					this.Style.Font.Name = this.Style.Font.Name;
+					this.Style.Font.Size = this.Style.Font.Size;
+					this.Style.Font.Underline = this.Style.Font.Underline;
+					this.Style.ForeColor = this.Style.ForeColor;
+					this.Style.Height = this.Style.Height;
+					this.Style.Width = this.Style.Width;
 				}
 			}
 		}
@@ -416,7 +412,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			get
 			{
-				return IsTrackingViewState;
+				return isTrackingViewState;
 			}
 		}
 
@@ -480,7 +476,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		void IStateManager.TrackViewState()
 		{
-			IsTrackingViewState = true;
+			isTrackingViewState = true;
 
 			if (this._viewState != null) {
 				((IStateManager)this._viewState).TrackViewState();
@@ -512,7 +508,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		void IStateManager.LoadViewState(object savedState)
 		{
 			object[]	state = null;
-			object		baseState2 = null;
+			object		baseState = null;
 			if (savedState != null) 
 			{
 				state		= (object[])savedState;
@@ -530,9 +526,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						throw new  System.ArgumentException("Invalid ViewState"); 
 					}
 				}
-				baseState2	= state[0];
+				baseState	= state[0];
 			}
-			((IStateManager)this.ViewState).LoadViewState(baseState2);
+			((IStateManager)this.ViewState).LoadViewState(baseState);
 			if (state != null && state[1] != null) 
 			{
 				((IStateManager)this.Leafs).LoadViewState(state[1]);

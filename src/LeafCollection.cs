@@ -73,7 +73,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		{
 			leaf._ownerLeafs = this; 
 			InnerList.Add(leaf);
-			return (Leaf )leaf;
+			return leaf;
 		}
 		public Leaf Insert(int index, Leaf leaf) {
 			List.Insert(index, leaf);
@@ -245,8 +245,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			for ( int i = 0; i < count; i++ )
 			{
 				// create a new item for every item in viewstate.
-				Item item = null;
-				item = new Item();
+				Item item = new Item();
 					
 				if (_isTrackingViewState) ((IStateManager)item).TrackViewState();
 				

@@ -456,18 +456,18 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <param name="dataMember">The appropriate data member to access (in case of DataSource)</param>
 		public void DataBind(System.Collections.ICollection dataSource, string dataMember)
 		{
-			UltraWebTree utree = null;
+			UltraWebTree tree = null;
 			if(_ownerLeafs != null)
-				utree = (UltraWebTree)_ownerLeafs.Control;
+				tree = (UltraWebTree)_ownerLeafs.Control;
 
-			if(utree == null)
+			if(tree == null)
 			{
 				throw new Exception(SR.GetString("LE_V2_Exception_4"));
 			}
 
 			if(dataSource != null)
 			{
-				DataBinding dataBinding = new DataBinding(utree);
+				DataBinding dataBinding = new DataBinding(tree);
 				if(dataSource is System.Data.DataSet)
 				{
 					if(dataMember == null || dataMember.Length==0)
@@ -477,12 +477,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 					DataSet dataset = (DataSet)dataSource;
 					DataView dataView = dataset.Tables[dataMember].DefaultView;
-					dataBinding.DataBind((IEnumerable)dataView, dataMember, this.Nodes);	
+					dataBinding.DataBind(dataView, dataMember, this.Nodes);	
 				}
 				else
 				{
-					System.Collections.IEnumerable d = (System.Collections.IEnumerable)dataSource;
-					dataBinding.DataBind(d, dataMember, this.Nodes);
+					dataBinding.DataBind(dataSource, dataMember, this.Nodes);
 				}
 			}
 		}

@@ -276,11 +276,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// </returns> 
 		protected int Compare(Leaf leaf, Leaf pivot, bool bCaseSensitive)
 		{	
-			int comparison = 0;
-
-			comparison = String.Compare(leaf.Text, pivot.Text, !bCaseSensitive, System.Globalization.CultureInfo.CurrentCulture);
-            
-			return comparison;		
+			return String.Compare(leaf.Text, pivot.Text, !bCaseSensitive, System.Globalization.CultureInfo.CurrentCulture);		
 		}
 
 		/// <summary> 
@@ -301,11 +297,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		private bool compare(string a, string b, bool bCase) 
 		{
 
-			bool theReturn = false; 
-            
-			theReturn = (String.Compare(a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture) == 0);
-            
-			return theReturn; 
+			return (String.Compare(a, b, !bCase, System.Globalization.CultureInfo.CurrentCulture) == 0);
 		}
 		
 		/// <summary> 
@@ -409,18 +401,16 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			for (int i = 0; i < count; i++)
 			{
-				Node iConfig = null;
-
-				iConfig = new Node();
+				Node node = new Node();
 
 				if (this._isTrackingViewState)
 				{
-					((IStateManager)iConfig).TrackViewState();
+					((IStateManager)node).TrackViewState();
 				}
 				
-				this.Add(iConfig);
+				this.Add(node);
 
-				((IStateManager)iConfig).LoadViewState(savedList[i]);
+				((IStateManager)node).LoadViewState(savedList[i]);
 			}
 		}
 

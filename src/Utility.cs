@@ -40,15 +40,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				// this assumes if arraylist.Count == level there is a valid existing sibling ref to add node to
 				if (arrayList.Count > level)
 				{
-					int hold = nodes.Count;
-					if(hold == 0)
+					int count = nodes.Count;
+					if(count == 0)
 					{
 						// trying to load child node with no preceding sibling
 						throw new Exception();
 					}
 					else
 					{
-						Node sibling = nodes[hold-1];
+						Node sibling = nodes[count-1];
 						sibling.Nodes.Add(newNode);
 
 						if (LoadNodes(sibling.Nodes, state, level+1, arrayList, topNodes))
@@ -79,8 +79,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 					for (int i=1; i<=levels; i++)
 					{ 
-						Node node1 = n.OwnerNode;
-						Node parentNode = node1.Parent;
+						Node parentNode = n.OwnerNode.Parent;
 						if (parentNode == null) 
 						{				
 							// our parent node is top level tree!
@@ -140,10 +139,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			Node node = null;
 			for (int i = 1; i<sz; i++)
 			{
-				int inum = Convert.ToInt16(nums[i])-1;
-				if (inum<0 || inum >= nodes.Count)
+				int index = Convert.ToInt16(nums[i])-1;
+				if (index<0 || index >= nodes.Count)
 					return null; 
-				node = nodes[inum];
+				node = nodes[index];
                 if(node == null)
 				{
 					return null;

@@ -777,9 +777,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					//not none then use that class name
 					if (rp.Levels[level].LevelClass != null && rp.Levels[level].LevelClass.Length > 0 && rp.Levels[level].LevelClass !="None")
 					{
-						string levelClassName = rp.Levels[level].LevelClass;
-
-						className = levelClassName;
+						className = rp.Levels[level].LevelClass;
 					}
 						//otherwise, if the default item class is not null,
 						//not empty string, and not none use the Default
@@ -808,12 +806,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		protected override string writeColor(Color color)
 		{
 			//Base class will return the color as is:
-			string color2 = base.writeColor(color);
+			string cssColor = base.writeColor(color);
 
 			if (rp.Browser=="Nav6" || rp.Browser=="Nav4" || !color.IsSystemColor)
 			{
 				//render color as hex value instead of name
-				color2 = "#" + this.tohex(color.ToArgb());
+				cssColor = "#" + this.tohex(color.ToArgb());
 			}
 			else
 			{
@@ -821,86 +819,86 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				switch(color.Name)
 				{
 					case "ActiveBorder":
-						color2 = "activeborder";
+						cssColor = "activeborder";
 						break;
 					case "ActiveCaption":
-						color2 = "activecaption";
+						cssColor = "activecaption";
 						break;
 					case "ActiveCaptionText":
-						color2 = "captiontext";
+						cssColor = "captiontext";
 						break;
 					case "AppWorkspace":
-						color2 = "appworkspace";
+						cssColor = "appworkspace";
 						break;
 					case "Control":
-						color2 = "threedface";
+						cssColor = "threedface";
 						break;
 					case "ControlDark":
-						color2 = "threedshadow";
+						cssColor = "threedshadow";
 						break;
 					case "ControlDarkDark":
-						color2 = "threeddarkshadow";
+						cssColor = "threeddarkshadow";
 						break;
 					case "ControlLight":
-						color2 = "threedlightshadow";
+						cssColor = "threedlightshadow";
 						break;
 					case "ControlLightLight":
-						color2 = "threedhighlight";
+						cssColor = "threedhighlight";
 						break;
 					case "ControlText":
-						color2 = "buttontext";
+						cssColor = "buttontext";
 						break;
 					case "Desktop":
-						color2 = "background";
+						cssColor = "background";
 						break;
 					case "GrayText":
-						color2 = "graytext";
+						cssColor = "graytext";
 						break;
 					case "Highlight":
-						color2 = "highlight";
+						cssColor = "highlight";
 						break;
 					case "HighlightText":
-						color2 = "highlighttext";
+						cssColor = "highlighttext";
 						break;
 					case "HotTrack":
-						color2 = "#" + this.tohex(color.ToArgb());
+						cssColor = "#" + this.tohex(color.ToArgb());
 						break;
 					case "InactiveBorder":
-						color2 = "inactiveborder";
+						cssColor = "inactiveborder";
 						break;
 					case "InactiveCaption":
-						color2 = "inactivecaption";
+						cssColor = "inactivecaption";
 						break;
 					case "InactiveCaptionText":
-						color2 = "inactivecaptiontext";
+						cssColor = "inactivecaptiontext";
 						break;
 					case "Info":
-						color2 = "infobackground";
+						cssColor = "infobackground";
 						break;
 					case "InfoText":
-						color2 = "infotext";
+						cssColor = "infotext";
 						break;
 					case "Menu":
-						color2 = "menu";
+						cssColor = "menu";
 						break;
 					case "MenuText":
-						color2 = "menutext";
+						cssColor = "menutext";
 						break;
 					case "Scrollbar":
-						color2 = "scrollbar";
+						cssColor = "scrollbar";
 						break;
 					case "Window":
-						color2 = "window";
+						cssColor = "window";
 						break;
 					case "WindowFrame":
-						color2 = "windowframe";
+						cssColor = "windowframe";
 						break;
 					case "WindowText":
-						color2 = "windowtext";
+						cssColor = "windowtext";
 						break;
 				}
 			}
-			return color2;
+			return cssColor;
 		}
 
 		#endregion // Internal Methods

@@ -197,7 +197,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				string tmpStr = GetBufferOutput();
 
-				((Control)rp.webMenu).Page.RegisterStartupScript("ig" + rp.Name + "startup", tmpStr);
+				rp.webMenu.Page.RegisterStartupScript("ig" + rp.Name + "startup", tmpStr);
 			}
 			BufferOutput = false;
 		}
@@ -350,7 +350,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			w(">");
 			/*
-			 * This function has either <div> or <table> inside despending on the TargetComponent
+			 * This function has either <div> or <table> inside depending on the TargetComponent
 			 */
 			if( rp.projectProps.ComponentTarget == ComponentTarget.VerticalMenu || rp.projectProps.ComponentTarget == ComponentTarget.PopupMenu)
 			{

@@ -118,7 +118,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			sb.Append("\"" +(scrollNodeID != null && scrollNodeID.Length>0 ? scrollNodeID : "") + "\",");
 			sb.Append(rp.ScrollTop.ToString() + ",");
 
-			if(rp.webTree != null && rp.webTree != null)
+			if(rp.webTree != null)
 				sb.Append((rp.webTree.Enabled ? "true," : "false,"));
 			else
 				sb.Append("false,");
@@ -212,8 +212,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// client-side tree.
 			if(rp.DesignMode)
 			{
-				string tmp = RenderStyleClasses();
-				w(tmp);
+				w(RenderStyleClasses());
 			}
 
 			// reset all counters
@@ -418,20 +417,20 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// in reverse order.
 			ArrayList backwardsArray = new ArrayList();
 
-			Node nt = node.Parent;
-			while(nt != null)
+			Node parent = node.Parent;
+			while(parent != null)
 			{
-				backwardsArray.Add(nt);
-				nt = nt.Parent;
+				backwardsArray.Add(parent);
+				parent = parent.Parent;
 			}	
 
 			// Reverse the order so we render from the top of the tree
-			for(int rev = backwardsArray.Count-1; rev >= 0; rev--)
+			for(int i = backwardsArray.Count-1; i >= 0; i--)
 			{
-				nt = (Node) backwardsArray[rev];
+				parent = (Node) backwardsArray[i];
 				w("<img align='absmiddle' " + this._altText);
 				w("src='");
-				if (nt.NextNode != null && !nt.NextNode.Hidden)
+				if (parent.NextNode != null && !parent.NextNode.Hidden)
 				{
 					w(this.resolveImage("ig_treeI.gif"));
 				}

@@ -251,19 +251,19 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			// in reverse order.
 			ArrayList backwardsArray = new ArrayList();
 
-			Node nt = node.Parent;
-			while(nt != null)
+			Node parent = node.Parent;
+			while(parent != null)
 			{
-				backwardsArray.Add(nt);
-				nt = nt.Parent;
+				backwardsArray.Add(parent);
+				parent = parent.Parent;
 			}	
 
 			// Reverse the order so we render from the top of the tree
-			for(int rev = backwardsArray.Count-1; rev >= 0; rev--)
+			for(int i = backwardsArray.Count-1; i >= 0; i--)
 			{
-				nt = (Node) backwardsArray[rev];
+				parent = (Node) backwardsArray[i];
 				w("<img  align='top' border='0' src='");
-				if (nt.NextNode != null)
+				if (parent.NextNode != null)
 				{
 					w(this.resolveImage("ig_treeI.gif"));
 				}

@@ -37,14 +37,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				try
 				{
-					Directory.GetCurrentDirectory();
 					stream = new StreamWriter(rp.MenuProps.javaArraysFileName);
 					tw = new HtmlTextWriter(stream);
 				}
 				catch(IOException)
 				{					
-					string err = SR.GetString("UnableToWriteFile");
-					throw new IOException(err + rp.MenuProps.javaArraysFileName);
+					throw new IOException(SR.GetString("UnableToWriteFile") + rp.MenuProps.javaArraysFileName);
 				}				
 				//write java array to that file
 				o = tw;
@@ -128,14 +126,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		
 		private void writeMenuProperties()
 		{			
-			Infragistics.WebUI.Shared.Style s = rp.Style;
+			Infragistics.WebUI.Shared.Style style = rp.Style;
 			w("[");
 			double width;
-			if( s.Width.IsEmpty)
+			if( style.Width.IsEmpty)
 				wl("150,\t\t// width");
 			else
 			{
-				width = s.Width.Value;
+				width = style.Width.Value;
 				if( rp.ProjectProps.ComponentTarget == ComponentTarget.HorizontalMenu)
 				{
 					width = width / rp.Items.Count;
@@ -153,15 +151,15 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				wl("\"black\",\t// font_color");
 
 			// set mouseover foreground color
-			Style s_hover = null;
+			Style hoverStyle = null;
 
 			if(rp.HoverClass !=null && rp.HoverClass.Length >0)
-				s_hover = rp.Styles.StyleFromKey(rp.HoverClass);
+				hoverStyle = rp.Styles.StyleFromKey(rp.HoverClass);
 			else
-				s_hover = rp.MenuProps.HoverItemStyle;
+				hoverStyle = rp.MenuProps.HoverItemStyle;
 			
-			if(s_hover!=null && !s_hover.ForeColor.IsEmpty)
-				wl("\"#" + tohex(s_hover.ForeColor.ToArgb()) + "\",\t// mouseover foreground color");
+			if(hoverStyle!=null && !hoverStyle.ForeColor.IsEmpty)
+				wl("\"#" + tohex(hoverStyle.ForeColor.ToArgb()) + "\",\t// mouseover foreground color");
 			else
 				wl("\"white\",\t// mouseover foreground color");
 				
@@ -170,8 +168,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			else
 				wl("\"silver\",\t// background_color"); 
 
-			if(s_hover!=null && !s_hover.BackColor.IsEmpty)
-				wl("\"#" + tohex(s_hover.BackColor.ToArgb()) + "\",\t// mouseover background color");
+			if(hoverStyle!=null && !hoverStyle.BackColor.IsEmpty)
+				wl("\"#" + tohex(hoverStyle.BackColor.ToArgb()) + "\",\t// mouseover background color");
 			else
 				wl("\"darkblue\",\t// mouseover background color");
 			

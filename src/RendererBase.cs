@@ -204,9 +204,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
             if (style.ForeColor != Color.Empty)
             {
-                string _sForeColor = this.tohex(style.ForeColor.ToArgb());
+                string sForeColor = this.tohex(style.ForeColor.ToArgb());
                 sb.Append(" color:#");
-                sb.Append(_sForeColor);
+                sb.Append(sForeColor);
                 sb.Append(";");
                 sb.Append(newLine);
             }

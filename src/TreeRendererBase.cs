@@ -75,8 +75,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 				if (rp.Levels[iLevel].LevelClass != null && rp.Levels[iLevel].LevelClass.Length > 0 && rp.Levels[iLevel].LevelClass != "None")
 				{
-					string cssClass = rp.Levels[iLevel].LevelClass;
-					szLeafClass = cssClass;
+					szLeafClass = rp.Levels[iLevel].LevelClass;
 				}
 
 				else 

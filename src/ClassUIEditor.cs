@@ -70,13 +70,11 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			Styles styles;
 			if (context.Instance is UltraWebTree)
 			{
-				UltraWebTree uwt = (UltraWebTree)context.Instance;
-				styles = uwt.Styles;
+				styles = ((UltraWebTree)context.Instance).Styles;
 			}
 			else if (context.Instance is UltraWebMenu)
 			{
-				UltraWebMenu uwm = (UltraWebMenu)context.Instance;
-				styles = uwm.Styles;
+				styles = ((UltraWebMenu)context.Instance).Styles;
 			}
 			else
 			{
@@ -85,7 +83,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			for (int i = 0, count = styles.Count; i < count; i++)
 			{
-				listBox.Items.Add(((Style)styles[i]).CssClass);
+				listBox.Items.Add(styles[i].CssClass);
 			}
 
 			if (listBox.Items.Count > 0 && value != null && value.ToString().Length > 0)

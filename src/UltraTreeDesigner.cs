@@ -423,8 +423,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					this.RaiseComponentChanged(null, "", "SeparatorClass");
 				}
 				menu.rp.DesignMode = true;
-				string s = base.GetDesignTimeHtml();
-				return s;
+				return base.GetDesignTimeHtml();
 			}
 			else
 			{

@@ -10,27 +10,27 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 	{
 		private PropertyObject tag = null;
 		
-		public IGNode(string t, int i, int j, bool isMenu) : base(t, i, j)
+		public IGNode(string text, int imageIndex, int selectedImageIndex, bool isMenu) : base(text, imageIndex, selectedImageIndex)
 		{
 			if(isMenu)
 				tag = new ItemPropertyObject();
 			else
 				tag = new NodePropertyObject();
-			tag.Text = t;
+			tag.Text = text;
 		}
 
 		public int Level
 		{
 			get
 			{
-				int l = 0;
-				IGNode c = this;
-				while(c.Parent != null)
+				int level = 0;
+				IGNode node = this;
+				while(node.Parent != null)
 				{
-					c = (IGNode)c.Parent;
-					l++;
+					node = (IGNode)node.Parent;
+					level++;
 				}
-				return l;
+				return level;
 			}
 		}
 		

@@ -123,7 +123,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			this.Name = "ItemEditor";
 			this.ShowInTaskbar = false;
 			this.Text = "UltraWebMenu Item Editor";
-			this.Load += new System.EventHandler(this.NodeEditorForm_Load);
+			this.Load += new System.EventHandler(this.ItemEditor_Load);
 			this.Resize += new System.EventHandler(this.ItemEditor_Resize);
 			this.ResumeLayout(false);
 		}

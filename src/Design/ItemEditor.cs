@@ -65,14 +65,14 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		protected override void Dispose( bool disposing )
 		{
 			string subkey = @"Software\Infragistics\UltraWebNavigator";
-			RegistryKey subkeyIs = Registry.CurrentUser.CreateSubKey(subkey + @"\ItemEditor"); 
-			if( subkeyIs != null )
+			RegistryKey key = Registry.CurrentUser.CreateSubKey(subkey + @"\ItemEditor"); 
+			if( key != null )
 			{
-				subkeyIs.SetValue("Left",this.Left);
-				subkeyIs.SetValue("Top",this.Top);
-				subkeyIs.SetValue("Width",this.Width);
-				subkeyIs.SetValue("Height", this.Height);
-				subkeyIs.Close();
+				key.SetValue("Left",this.Left);
+				key.SetValue("Top",this.Top);
+				key.SetValue("Width",this.Width);
+				key.SetValue("Height", this.Height);
+				key.Close();
 			}
 			
 			
@@ -104,19 +104,19 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			set{ bWebMenu = value; } 
 		}
 
-		private void NodeEditorForm_Load(object sender, System.EventArgs e)
+		private void ItemEditor_Load(object sender, System.EventArgs e)
 		{
 			Items items = uwMenu.Items;
 			xlateItemsToMenuItems (items, this.TreeView.Nodes);
 			string subkey = @"Software\Infragistics\UltraWebNavigator";
-			RegistryKey subkeyIs = Registry.CurrentUser.OpenSubKey(subkey + @"\ItemEditor",false); 
-			if(subkeyIs != null)
+			RegistryKey key = Registry.CurrentUser.OpenSubKey(subkey + @"\ItemEditor",false); 
+			if(key != null)
 			{
-				this.Left = (int) subkeyIs.GetValue("Left",100);
-				this.Top = (int)subkeyIs.GetValue("Top",100);
-				this.Width = (int)subkeyIs.GetValue("Width",150);
-				this.Height = (int)subkeyIs.GetValue("Height",200);
-				subkeyIs.Close();
+				this.Left = (int) key.GetValue("Left",100);
+				this.Top = (int)key.GetValue("Top",100);
+				this.Width = (int)key.GetValue("Width",150);
+				this.Height = (int)key.GetValue("Height",200);
+				key.Close();
 			}
 
 		}
@@ -221,15 +221,15 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			
 			selectedNode = TreeView.SelectedNode;
 			if (selectedNode == null) return;
-			TreeNode prn = selectedNode.Parent;
-	        if (prn != null && prn.Parent == null) 
+			TreeNode parentNode = selectedNode.Parent;
+	        if (parentNode != null && parentNode.Parent == null) 
 				parent = TreeView.Nodes;
-			else if (prn != null && prn.Parent != null)
-				parent = prn.Parent.Nodes;
+			else if (parentNode != null && parentNode.Parent != null)
+				parent = parentNode.Parent.Nodes;
 
 			if (parent != null)  {
 			    selectedNode.Remove();
-				int idx = parent.IndexOf(prn);		
+				int idx = parent.IndexOf(parentNode);		
 			    parent.Insert(idx+1,selectedNode);
 				TreeView.SelectedNode = selectedNode;
 			}
@@ -239,9 +239,9 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		{
 			TreeNode node = TreeView.SelectedNode;
 			if (node == null) return;
-			TreeNode prv = node.PrevNode;
-			if (prv != null)  {
-				TreeNodeCollection parent = prv.Nodes;
+			TreeNode prevNode = node.PrevNode;
+			if (prevNode != null)  {
+				TreeNodeCollection parent = prevNode.Nodes;
 			    node.Remove();
 			    parent.Add(node);
 				TreeView.SelectedNode = node;
@@ -348,55 +348,37 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			if (label == "LevelCheckBoxes") {
 				IGNode node = (IGNode) TreeView.SelectedNode;
 				if (node != null) {
-					int index = node.Level;
-					Infragistics.WebUI.UltraWebNavigator.CheckBoxes o  = (Infragistics.WebUI.UltraWebNavigator.CheckBoxes) e.ChangedItem.Value;
-					Level lv = uwMenu.Levels[index];
-					lv.LevelCheckBoxes =o;
+					uwMenu.Levels[node.Level].LevelCheckBoxes = (Infragistics.WebUI.UltraWebNavigator.CheckBoxes) e.ChangedItem.Value;
 				}	
 			}
 			else if (label == "LevelClass") {
 				IGNode node = (IGNode) TreeView.SelectedNode;
 				if (node != null) {
-					int index = node.Level;
-					string v = (string) e.ChangedItem.Value;
-					Level lv = uwMenu.Levels[index];
-					lv.LevelClass = v;
+					uwMenu.Levels[node.Level].LevelClass = (string) e.ChangedItem.Value;
 				}	
 			}
 			else if (label == "LevelImage") {
 				IGNode node = (IGNode) TreeView.SelectedNode;
 				if (node != null) {
-					int index = node.Level;
-					string v = (string) e.ChangedItem.Value;
-					Level lv = uwMenu.Levels[index];
-					lv.LevelImage = v;
+					uwMenu.Levels[node.Level].LevelImage = (string) e.ChangedItem.Value;
 				}	
 			}
 			else if (label == "LevelHoverClass") {
 				IGNode node = (IGNode) TreeView.SelectedNode;
 				if (node != null) {
-					int index = node.Level;
-					string v = (string) e.ChangedItem.Value;
-					Level lv = uwMenu.Levels[index];
-					lv.LevelHoverClass = v;
+					uwMenu.Levels[node.Level].LevelHoverClass = (string) e.ChangedItem.Value;
 				}	
 			}
 			else if (label == "LevelHiliteClass") {
 				IGNode node = (IGNode) TreeView.SelectedNode;
 				if (node != null) {
-					int index = node.Level;
-					string v = (string) e.ChangedItem.Value;
-					Level lv = uwMenu.Levels[index];
-					lv.LevelHiliteClass = v;
+					uwMenu.Levels[node.Level].LevelHiliteClass = (string) e.ChangedItem.Value;
 				}	
 			}
 			else if (label == "LevelIslandClass") {
 				IGNode node = (IGNode) TreeView.SelectedNode;
 				if (node != null) {
-					int index = node.Level;
-					string v = (string) e.ChangedItem.Value;
-					Level lv = uwMenu.Levels[index];
-					lv.LevelIslandClass = v;
+					uwMenu.Levels[node.Level].LevelIslandClass = (string) e.ChangedItem.Value;
 				}	
 			}
 		}
@@ -410,17 +392,16 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 		{
 			IGNode node = (IGNode)TreeView.SelectedNode;
 			if (node != null) {
-				int index = node.Level;
-				Infragistics.WebUI.UltraWebNavigator.Level lv = 
-					uwMenu.Levels[index];
-				if (lv != null) {
-					ItemPropertyObject pc = (ItemPropertyObject)node.Tag;
-					pc.LevelClass = lv.LevelClass;
-					pc.LevelImage = lv.LevelImage;
-					pc.LevelHoverClass = lv.LevelHoverClass;
-					pc.LevelHiliteClass = lv.LevelHiliteClass;
-					pc.LevelIslandClass = lv.LevelIslandClass;
-					pc.LevelCheckBoxes = lv.LevelCheckBoxes;
+				Infragistics.WebUI.UltraWebNavigator.Level level = 
+					uwMenu.Levels[node.Level];
+				if (level != null) {
+					ItemPropertyObject itemPropObject = (ItemPropertyObject)node.Tag;
+					itemPropObject.LevelClass = level.LevelClass;
+					itemPropObject.LevelImage = level.LevelImage;
+					itemPropObject.LevelHoverClass = level.LevelHoverClass;
+					itemPropObject.LevelHiliteClass = level.LevelHiliteClass;
+					itemPropObject.LevelIslandClass = level.LevelIslandClass;
+					itemPropObject.LevelCheckBoxes = level.LevelCheckBoxes;
 				}	
 				PropertyGrid.SelectedObject = node.Tag; 
 			}
@@ -724,7 +705,7 @@ public class PropertyObject
 	
 
 	[LocalizedCategory("LC_Level Attributes")]
-	[LocalizedDescription("LD_PropertyObject_P_LevelClassgetreturn")]
+	[LocalizedDescription("LD_PropertyObject_P_LevelClass")]
 	[EditorAttribute(typeof(ClassUIEditor), typeof(UITypeEditor)) ]
 	public string LevelClass
 	{
@@ -739,7 +720,7 @@ public class PropertyObject
 	}
 
 	[LocalizedCategory("LC_Level Attributes")]
-	[LocalizedDescription("LD_PropertyObject_P_LevelHoverClassgetreturn")]
+	[LocalizedDescription("LD_PropertyObject_P_LevelHoverClass")]
 	[EditorAttribute(typeof(ClassUIEditor), typeof(UITypeEditor)) ]
 	public string LevelHoverClass
 	{
@@ -754,7 +735,7 @@ public class PropertyObject
 	}
 
 	[LocalizedCategory("LC_Level Attributes")]
-	[LocalizedDescription("LD_PropertyObject_P_LevelHiliteClassgetreturn")]
+	[LocalizedDescription("LD_PropertyObject_P_LevelHiliteClass")]
 	[EditorAttribute(typeof(ClassUIEditor), typeof(UITypeEditor)) ]
 	public string LevelHiliteClass
 	{
@@ -769,7 +750,7 @@ public class PropertyObject
 	}
 	
 	[LocalizedCategory("LC_Level Attributes")]
-	[LocalizedDescription("LD_PropertyObject_P_LevelImageget")]
+	[LocalizedDescription("LD_PropertyObject_P_LevelImage")]
 	[EditorAttribute(typeof(Infragistics.WebUI.Design.FilePathUIEditor), typeof(UITypeEditor))]
 	public string LevelImage
 	{

@@ -29,13 +29,13 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			{
 				if( context.Instance is UltraWebTree )
 				{
-					UltraWebTree uwebtree = (UltraWebTree)context.Instance;
+					UltraWebTree webTree = (UltraWebTree)context.Instance;
 
 					NodeEditorForm nodeEditor	= new NodeEditorForm();
 					
-					nodeEditor.UWTree			= uwebtree;
+					nodeEditor.UWTree			= webTree;
 					
-					ClassUIEditor.SetStyles(uwebtree.Styles);
+					ClassUIEditor.SetStyles(webTree.Styles);
 					nodeEditor.Context = context;
 					
 					nodeEditor.ShowDialog();
@@ -43,14 +43,14 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				}
 				else if( context.Instance is UltraWebMenu )
 				{
-					UltraWebMenu     uwmenu		= (UltraWebMenu)(context.Instance);
+					UltraWebMenu     webMenu		= (UltraWebMenu)(context.Instance);
 					ItemEditor       itemEditor = new ItemEditor();					
 					
-					itemEditor.UWMenu			= uwmenu;
+					itemEditor.UWMenu			= webMenu;
 					itemEditor.Context = context;
 					itemEditor.WebMenu = true;
 
-					ClassUIEditor.SetStyles(uwmenu.Styles);
+					ClassUIEditor.SetStyles(webMenu.Styles);
 
 					itemEditor.ShowDialog();
 					itemEditor.Dispose();

@@ -125,19 +125,19 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 
 		private void AddChild_Click(object sender, System.EventArgs e)
 		{
-			System.Windows.Forms.TreeNode newNode;
+			System.Windows.Forms.TreeNode selectedNode;
 			System.Windows.Forms.TreeNode node = new IGNode(Infragistics.WebUI.UltraWebNavigator.SR.GetString("Child"), 0, 1, false );
 
-			newNode = TreeView.SelectedNode;
+			selectedNode = TreeView.SelectedNode;
 
-			if( newNode != null)
+			if( selectedNode != null)
 			{
-				newNode.Nodes.Add( node );
-				newNode.Expand( );
+				selectedNode.Nodes.Add( node );
+				selectedNode.Expand( );
 				
                 if( bFirstNode )
 				{
-					TreeView.SelectedNode = newNode;
+					TreeView.SelectedNode = selectedNode;
 				}
 
                 bFirstNode = false;
@@ -352,8 +352,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				
 				if(node != null)
 				{
-					CheckBoxes val = (CheckBoxes)e.ChangedItem.Value;
-					uwTree.Levels[node.Level].LevelCheckBoxes = val;
+					uwTree.Levels[node.Level].LevelCheckBoxes = (CheckBoxes)e.ChangedItem.Value;
 				}
 			}
 				
@@ -363,8 +362,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				
 				if(node != null)
 				{
-					string val = (string)e.ChangedItem.Value;
-					uwTree.Levels[node.Level].LevelClass = val;
+					uwTree.Levels[node.Level].LevelClass = (string)e.ChangedItem.Value;
 				}
 			}
 			
@@ -374,8 +372,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				
 				if(node != null)
 				{
-					string val = (string)e.ChangedItem.Value;
-					uwTree.Levels[node.Level].LevelImage = val;
+					uwTree.Levels[node.Level].LevelImage = (string)e.ChangedItem.Value;
 				}
 			}
 			
@@ -385,8 +382,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				
 				if (node != null)
 				{
-					string val = (string)e.ChangedItem.Value;
-					uwTree.Levels[node.Level].LevelHoverClass = val;
+					uwTree.Levels[node.Level].LevelHoverClass = (string)e.ChangedItem.Value;
 				}
 			}
 			
@@ -396,8 +392,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 				
 				if (node != null)
 				{
-					string val = (string)e.ChangedItem.Value;
-					uwTree.Levels[node.Level].LevelHiliteClass = val;
+					uwTree.Levels[node.Level].LevelHiliteClass = (string)e.ChangedItem.Value;
 				}
 			}
 			
@@ -414,7 +409,7 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 
 		#endregion
 
-		#region TreeView handers
+		#region TreeView handlers
 
 		private void TreeView_Click(object sender, System.EventArgs e)
 		{
@@ -425,21 +420,20 @@ namespace Infragistics.WebUI.UltraWebNavigator.Design
 			IGNode node = (IGNode)TreeView.SelectedNode;
 			if(node != null)
 			{
-				int l = node.Level;
-				Level lObj = uwTree.Levels[l];
+				Level level = uwTree.Levels[node.Level];
 
-				if(lObj != null)
+				if(level != null)
 				{
 					PropertyObject po = (PropertyObject)node.Tag;
-					po.LevelClass	= lObj.LevelClass;
-					po.LevelImage	= lObj.LevelImage;
-					po.LevelHiliteClass	= lObj.LevelHiliteClass;
-					po.LevelHoverClass	= lObj.LevelHoverClass;
-					po.LevelIslandClass = lObj.LevelIslandClass;
-					po.LevelCheckBoxes = lObj.LevelCheckBoxes;
+					po.LevelClass	= level.LevelClass;
+					po.LevelImage	= level.LevelImage;
+					po.LevelHiliteClass	= level.LevelHiliteClass;
+					po.LevelHoverClass	= level.LevelHoverClass;
+					po.LevelIslandClass = level.LevelIslandClass;
+					po.LevelCheckBoxes = level.LevelCheckBoxes;
 				}
 
-				PropertyGrid.SelectedObject = (object)node.Tag;
+				PropertyGrid.SelectedObject = node.Tag;
 			}
 		}
 

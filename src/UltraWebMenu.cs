@@ -128,7 +128,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
         Editor(typeof(Infragistics.WebUI.Shared.AboutDialogEditor), typeof(System.Drawing.Design.UITypeEditor)),       
         ParenthesizePropertyName(true),
         DesignOnly(true),       
-        LocalizedDescription("LD_UltraWebMenu_P_Aboutgetreturn"),
+        LocalizedDescription("LD_UltraWebMenu_P_About"),
         LocalizedCategory("LC_Design"),
         EditorBrowsable(EditorBrowsableState.Never),  
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)        

@@ -133,7 +133,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		EditorBrowsable(EditorBrowsableState.Never),
 		DesignOnly(true),
 		Editor(typeof(AboutDialogEditor), typeof(UITypeEditor)),
-		LocalizedDescription("LD_UltraWebTree_P_Aboutgetreturn")
+		LocalizedDescription("LD_UltraWebTree_P_About")
 		]
 		public object About 
 		{
@@ -902,7 +902,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// </summary>
 		[
 		LocalizedCategory("LC_Appearance"),
-		LocalizedDescription("LD_UltraWebTree_P_String"),
+		LocalizedDescription("LD_UltraWebTree_P_CssClass"),
 		Editor( typeof( ClassUIEditor ), typeof( UITypeEditor ) )
 		]
 		public string CssClass

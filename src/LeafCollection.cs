@@ -171,7 +171,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		[LocalizedDescription("LD_Items_P_this[int")]
+		[LocalizedDescription("LD_Items_P_Item")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Item this[int index] {
 			get {

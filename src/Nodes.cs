@@ -56,7 +56,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 		/// <summary>
 		/// Accesses a <see cref="Node"/> within this collection by its index.
 		/// </summary>
-		[LocalizedDescription("LD_Nodes_P_this[int")]
+		[LocalizedDescription("LD_Nodes_P_Item")]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Node this[int index]
 		{

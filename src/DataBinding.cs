@@ -49,7 +49,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 		internal void BindDataSet(DataView dataSource, string dataMember, LeafCollection leafs)
 		{
-			System.Data.DataView dv = (System.Data.DataView)dataSource;
 			int currentLevel = 0;
 			if (leafs.OwnerLeaf != null)
 			{
@@ -69,7 +68,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					keystring = rp.Levels[currentLevel].LevelKeyField;
 				}
 			}
-			foreach (System.Data.DataRowView v in dv)
+			foreach (System.Data.DataRowView v in dataSource)
 			{
 				System.Data.DataRow r = v.Row;
 				//get column names from level properties
@@ -93,10 +92,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					if (leafs is Nodes) //leaf = node node belongs to tree, so event handler is available for OnNodeBound
 					{
-						UltraWebTree roTree = (UltraWebTree)serverTree;
+						UltraWebTree webTree = (UltraWebTree)serverTree;
 						Node node = null;
 						Nodes ns = (Nodes)leafs;
-						node = ns.Add(new Node(o.ToString(), (Infragistics.WebUI.Shared.Style)null));
+						node = ns.Add(new Node(o.ToString(), null));
 						if (keys != null && keys.Length>1)
 						{
 							node.DataKey = new object[keys.Length];
@@ -107,8 +106,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						}
 						else if (keystring != null)
 						{
-							object value = r[keystring];
-							node.DataKey = value;
+							node.DataKey = r[keystring];
 						}
 						if (CheckboxColumnName != null) 
 						{
@@ -122,8 +120,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								}
 								else if (c != null && c is int)
 								{
-									int and = (int)c;
-									node.Checked = and == 0 ? false : true;
+									int number = (int)c;
+									node.Checked = number == 0 ? false : true;
 								}
 								else if (c != null && c is bool)
 								{
@@ -184,14 +182,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							}
 						}
 						
-						roTree.OnNodeBound(node);
+						webTree.OnNodeBound(node);
 						if (RelationName != null && RelationName.Length > 0 && (rp.MaxDataBindDepth <= -1 || bindLevel < rp.MaxDataBindDepth))
 						{
 							//get all child rows for the specified relation
 							System.Data.DataRow[] childRows = r.GetChildRows(RelationName);
 							if (childRows != null && childRows.Length > 0)
 							{
-								if (roTree.LoadOnDemand == LoadOnDemand.Automatic  )
+								if (webTree.LoadOnDemand == LoadOnDemand.Automatic  )
 								{
 									string idString = node.GetIdString();
 									bool expand = false;
@@ -224,7 +222,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						Items it = (Items)leafs;
 						UltraWebMenu uwMenu = (UltraWebMenu)serverTree;
 						
-						item = it.Add(new Item(o.ToString(), (Infragistics.WebUI.Shared.Style)null));
+						item = it.Add(new Item(o.ToString(), null));
 						if (keys != null && keys.Length>1)
 						{
 							item.DataKey = new object[keys.Length];
@@ -235,8 +233,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						}
 						else if (keystring != null)
 						{
-							object value = r[keystring];
-							item.DataKey = value;
+							item.DataKey = r[keystring];
 						}
 						if (CheckboxColumnName != null) 
 						{
@@ -250,8 +247,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								}
 								else if (c != null && c is int)
 								{
-									int and = (int)c;
-									item.Checked = and == 0 ? false : true;
+									int number = (int)c;
+									item.Checked = number == 0 ? false : true;
 								}
 								else if (c != null && c is bool)
 								{
@@ -364,10 +361,10 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					if (leafs is Nodes) //leaf = node
 					{
-						UltraWebTree roTree = (UltraWebTree)serverTree;
+						UltraWebTree webTree = (UltraWebTree)serverTree;
 						Nodes ns = (Nodes)leafs;
 						Node node = null;
-						node = ns.Add(new Node(o.ToString(), (Infragistics.WebUI.Shared.Style)null));
+						node = ns.Add(new Node(o.ToString(), null));
 						if (keys != null && keys.Length>1)
 						{
 							node.DataKey = new object[keys.Length];
@@ -378,8 +375,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						}
 						else if (keystring != null)
 						{
-							object value = r[keystring];
-							node.DataKey = value;
+							node.DataKey = r[keystring];
 						}
 						if (CheckboxColumnName != null) 
 						{
@@ -393,8 +389,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								}
 								else if (c != null && c is int)
 								{
-									int and = (int)c;
-									node.Checked = and == 0 ? false : true;
+									int number = (int)c;
+									node.Checked = number == 0 ? false : true;
 								}
 								else if (c != null && c is bool)
 								{
@@ -455,14 +451,14 @@ namespace Infragistics.WebUI.UltraWebNavigator
 							}
 						}
 
-						roTree.OnNodeBound(node);
+						webTree.OnNodeBound(node);
 						if (RelationName != null && RelationName.Length > 0 && (rp.MaxDataBindDepth <= -1 || bindLevel < rp.MaxDataBindDepth))
 						{
 							//get all child rows for the specified relation
 							System.Data.DataRow[] childRows = r.GetChildRows(RelationName);
 							if (childRows != null && childRows.Length > 0)
 							{
-								if (roTree.LoadOnDemand == LoadOnDemand.Automatic && expandList != null )
+								if (webTree.LoadOnDemand == LoadOnDemand.Automatic && expandList != null )
 								{
 									string idString = node.GetIdString();
 									bool expand = false;
@@ -494,7 +490,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						UltraWebMenu uwMenu = (UltraWebMenu)serverTree;
 						Items it = (Items)leafs;
 						Item item = null;
-						item = it.Add(new Item(o.ToString(), (Infragistics.WebUI.Shared.Style)null));
+						item = it.Add(new Item(o.ToString(), null));
 						if (keys != null && keys.Length>1)
 						{
 							item.DataKey = new object[keys.Length];
@@ -505,8 +501,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						}
 						else if (keystring != null)
 						{
-							object value = r[keystring];
-							item.DataKey = value;
+							item.DataKey = r[keystring];
 						}
 						if (CheckboxColumnName != null) 
 						{
@@ -520,8 +515,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 								}
 								else if (c != null && c is int)
 								{
-									int and = (int)c;
-									item.Checked = and == 0 ? false : true;
+									int number = (int)c;
+									item.Checked = number == 0 ? false : true;
 								}
 								else if (c != null && c is bool)
 								{
@@ -619,7 +614,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							Nodes ns = (Nodes)leafs;
 							Node node = null;
-							node = new Node(itemValue.ToString(), (Infragistics.WebUI.Shared.Style)null);
+							node = new Node(itemValue.ToString(), null);
 							ns.Add(node);
 							((UltraWebTree)serverTree).OnNodeBound(node);
 						}
@@ -627,7 +622,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							Items ins = (Items)leafs;
 							Item item = null;
-							item = new Item(itemValue.ToString(), (Infragistics.WebUI.Shared.Style)null);
+							item = new Item(itemValue.ToString(), null);
 							ins.Add(item);
 							((UltraWebMenu)serverTree).OnMenuItemBound(item);
 						}
@@ -645,7 +640,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							Nodes ns = (Nodes)leafs;
 							Node node = null;
-							node = new Node(Convert.ToString(pd.GetValue(itemValue)), (Infragistics.WebUI.Shared.Style)null);
+							node = new Node(Convert.ToString(pd.GetValue(itemValue)), null);
 							ns.Add(node);
 							if (pdKey != null)
 							{
@@ -658,7 +653,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 						{
 							Items ins = (Items)leafs;
 							Item item = null;
-							item = new Item(Convert.ToString(pd.GetValue(itemValue)), (Infragistics.WebUI.Shared.Style)null);
+							item = new Item(Convert.ToString(pd.GetValue(itemValue)), null);
 							ins.Add(item);
 							if (pdKey != null)
 							{
@@ -703,7 +698,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						Nodes ns = (Nodes)leafs;
 						Node node = null;
-						node = new Node(pd.GetValue(row).ToString().ToString(), (Infragistics.WebUI.Shared.Style)null);
+						node = new Node(pd.GetValue(row).ToString(), null);
 						ns.Add(node);
 						if (pdKey != null)
 						{
@@ -716,7 +711,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						Items ins = (Items)leafs;
 						Item item = null;
-						item = new Item(pd.GetValue(row).ToString(), (Infragistics.WebUI.Shared.Style)null);
+						item = new Item(pd.GetValue(row).ToString(), null);
 						ins.Add(item);
 						if (pdKey != null)
 						{

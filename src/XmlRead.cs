@@ -58,7 +58,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						if( pp != null ) 
 						{
-							if( !rp.IsNavStudio )	// if true, watc out!
+							if( !rp.IsNavStudio )	// if true, watch out!
 							{
 								ProjectProps ppLoaded = new ProjectProps();
 								ParseProjectProperties( ppLoaded, child );
@@ -158,7 +158,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			catch( Exception e )
 			{
-				string msg = e.Message;
 				throw e;
 			}
 
@@ -194,7 +193,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			catch( Exception e )
 			{
-				string msg = e.Message;
 				throw e;
 			}
 
@@ -229,30 +227,30 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			XmlNode xmlNode = xmlNodes.FirstChild;
 			while( xmlNode != null )
 			{
-				if( xmlNode.Name == (string) "HTMLFileName" ) 
-					pp.HtmlFilename = xmlNode.InnerText.ToString();
-				if( xmlNode.Name == (string) "ComponentTarget" ) 
+				if( xmlNode.Name == "HTMLFileName" ) 
+					pp.HtmlFilename = xmlNode.InnerText;
+				if( xmlNode.Name == "ComponentTarget" ) 
 				{
 					string resultString = xmlNode.InnerText;
-					if( resultString == (string) "HierarchicalTree" ) 
+					if( resultString == "HierarchicalTree" ) 
 						pp.ComponentTarget = ComponentTarget.HierarchicalTree;
-					if( resultString == (string) "ClassicTree" ) 
+					if( resultString == "ClassicTree" ) 
 						pp.ComponentTarget = ComponentTarget.ClassicTree;
-					if( resultString == (string) "HorizontalMenu" ) 
+					if( resultString == "HorizontalMenu" ) 
 						pp.ComponentTarget = ComponentTarget.HorizontalMenu;
-					if( resultString == (string) "VerticalMenu" ) 
+					if( resultString == "VerticalMenu" ) 
 						pp.ComponentTarget = ComponentTarget.VerticalMenu;
-					if( resultString == (string) "PopupMenu" ) 
+					if( resultString == "PopupMenu" ) 
 						pp.ComponentTarget = ComponentTarget.PopupMenu;
 				}
-				if( xmlNode.Name == (string) "BrowserTarget" ) 
+				if( xmlNode.Name == "BrowserTarget" ) 
 				{
 					string resultString = xmlNode.InnerText;
-					if( resultString == (string) "Auto" ) 
+					if( resultString == "Auto" ) 
 						pp.BrowserTarget = BrowserTarget.Auto;
-					if( resultString == (string) "UpLevel" ) 
+					if( resultString == "UpLevel" ) 
 						pp.BrowserTarget = BrowserTarget.UpLevel;
-					if( resultString == (string) "DownLevel" ) 
+					if( resultString == "DownLevel" ) 
 						pp.BrowserTarget = BrowserTarget.DownLevel;
 				}
 				xmlNode = xmlNode.NextSibling;
@@ -268,104 +266,102 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			while( xmlNode != null )
 			{
-				if( bParseNodes && xmlNode.Name == (string) "Name" ) 
-					rp.Name = xmlNode.InnerText.ToString();
-				if( xmlNode.Name == (string) "TargetUrl" ) 
-					rp.TargetUrl = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "TargetFrame" ) 
-					rp.TargetFrame = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "Section508Compliant" ) 
+				if( bParseNodes && xmlNode.Name == "Name" ) 
+					rp.Name = xmlNode.InnerText;
+				if( xmlNode.Name == "TargetUrl" ) 
+					rp.TargetUrl = xmlNode.InnerText;
+				else if( xmlNode.Name == "TargetFrame" ) 
+					rp.TargetFrame = xmlNode.InnerText;
+				else if( xmlNode.Name == "Section508Compliant" ) 
 					rp.Section508Compliant = Convert.ToBoolean( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "LeafNodeImageUrl" ) 
-					rp.LeafNodeImageUrl = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "RootNodeImageUrl" ) 
-					rp.RootNodeImageUrl = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "ParentNodeImageUrl" ) 
-					rp.ParentNodeImageUrl = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "InitialExpandDepth" )
+				else if( xmlNode.Name == "LeafNodeImageUrl" ) 
+					rp.LeafNodeImageUrl = xmlNode.InnerText;
+				else if( xmlNode.Name == "RootNodeImageUrl" ) 
+					rp.RootNodeImageUrl = xmlNode.InnerText;
+				else if( xmlNode.Name == "ParentNodeImageUrl" ) 
+					rp.ParentNodeImageUrl = xmlNode.InnerText;
+				else if( xmlNode.Name == "InitialExpandDepth" )
 					rp.InitialExpandDepth = Convert.ToInt32( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "MaxDataBindDepth" )
+				else if( xmlNode.Name == "MaxDataBindDepth" )
 					rp.MaxDataBindDepth = Convert.ToInt32( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "Indentation" ) 
-					rp.Indentation = (short)Convert.ToInt16( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "ItemPaddingTop" )
-					rp.ItemPaddingTop = (short)Convert.ToInt16( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "ItemPaddingSubMenus" )
-					rp.ItemPaddingSubMenus = (short)Convert.ToInt16( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "CellPadding" ) 
+				else if( xmlNode.Name == "Indentation" ) 
+					rp.Indentation = Convert.ToInt16( xmlNode.InnerText );
+				else if( xmlNode.Name == "ItemPaddingTop" )
+					rp.ItemPaddingTop = Convert.ToInt16( xmlNode.InnerText );
+				else if( xmlNode.Name == "ItemPaddingSubMenus" )
+					rp.ItemPaddingSubMenus = Convert.ToInt16( xmlNode.InnerText );
+				else if( xmlNode.Name == "CellPadding" ) 
 				{
-					rp.ItemPaddingTop = (short)Convert.ToInt16( xmlNode.InnerText );
-					rp.ItemPaddingSubMenus = (short)Convert.ToInt16( xmlNode.InnerText );
+					rp.ItemPaddingTop = Convert.ToInt16( xmlNode.InnerText );
+					rp.ItemPaddingSubMenus = Convert.ToInt16( xmlNode.InnerText );
 				}
-				else if( xmlNode.Name == (string) "Margin" )
+				else if( xmlNode.Name == "Margin" )
 				{
-					Margin margin = ParseMargin( xmlNode, null );
-					rp.NodeMargins = margin;
+					rp.NodeMargins = ParseMargin( xmlNode, null );
 				}
-				else if( xmlNode.Name == (string) "Padding" )
+				else if( xmlNode.Name == "Padding" )
 				{
-					Padding padding = ParsePadding( xmlNode, null );
-					rp.NodePaddings = padding;
+					rp.NodePaddings = ParsePadding( xmlNode, null );
 				}
-				else if( xmlNode.Name == (string) "ItemSpacingTop" )
-					rp.ItemSpacingTop = (short)Convert.ToInt16( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "ItemSpacingSubMenus" )
-					rp.ItemSpacingSubMenus = (short)Convert.ToInt16( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "CellSpacing" )
+				else if( xmlNode.Name == "ItemSpacingTop" )
+					rp.ItemSpacingTop = Convert.ToInt16( xmlNode.InnerText );
+				else if( xmlNode.Name == "ItemSpacingSubMenus" )
+					rp.ItemSpacingSubMenus = Convert.ToInt16( xmlNode.InnerText );
+				else if( xmlNode.Name == "CellSpacing" )
 				{
-					rp.ItemSpacingTop = (short)Convert.ToInt16( xmlNode.InnerText );
-					rp.ItemSpacingSubMenus = (short)Convert.ToInt16( xmlNode.InnerText );
+					rp.ItemSpacingTop = Convert.ToInt16( xmlNode.InnerText );
+					rp.ItemSpacingSubMenus = Convert.ToInt16( xmlNode.InnerText );
 				}
-				else if( xmlNode.Name == (string) "Expandable" )
+				else if( xmlNode.Name == "Expandable" )
 					rp.Expandable = Convert.ToBoolean( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "CompactRendering" )
+				else if( xmlNode.Name == "CompactRendering" )
 					rp.CompactRendering = Convert.ToBoolean( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "SingleBranchExpand" )
+				else if( xmlNode.Name == "SingleBranchExpand" )
 					rp.SingleBranchExpand = Convert.ToBoolean( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "RenderAnchors" )
+				else if( xmlNode.Name == "RenderAnchors" )
 					rp.RenderAnchors = Convert.ToBoolean( xmlNode.InnerText );
-				else if( xmlNode.Name == (string) "TopAlignment" ) 
+				else if( xmlNode.Name == "TopAlignment" ) 
 				{
-					if( xmlNode.InnerText.ToString() == "Center" ) 
+					if( xmlNode.InnerText == "Center" ) 
 						rp.TopAlignment = TextAlignment.Center;
-					else if( xmlNode.InnerText.ToString() == "Right" ) 
+					else if( xmlNode.InnerText == "Right" ) 
 						rp.TopAlignment = TextAlignment.Right;
 					else 
 						rp.TopAlignment = TextAlignment.Left;
 				}
-				else if( xmlNode.Name == (string) "ExpandImage" ) 
+				else if( xmlNode.Name == "ExpandImage" ) 
 				{
-					if( xmlNode.InnerText.ToString() == "igNone" )
+					if( xmlNode.InnerText == "igNone" )
 						rp.ExpandImage = null;	// none
 					else 
 					{
-						rp.ExpandImage = xmlNode.InnerText.ToString();
-						rp.SubMenuImage = xmlNode.InnerText.ToString();
+						rp.ExpandImage = xmlNode.InnerText;
+						rp.SubMenuImage = xmlNode.InnerText;
 					}
 				}
-				else if( xmlNode.Name == (string) "SubMenuImage" ) 
+				else if( xmlNode.Name == "SubMenuImage" ) 
 				{
 					if( xmlNode.InnerText == null )
 						rp.SubMenuImage = null;	// none
-					else if( xmlNode.InnerText != null && xmlNode.InnerText.ToString() == "igNone" )	// none
+					else if( xmlNode.InnerText != null && xmlNode.InnerText == "igNone" )	// none
 						rp.SubMenuImage = null;
-					else rp.SubMenuImage = xmlNode.InnerText.ToString();
+					else rp.SubMenuImage = xmlNode.InnerText;
 				}
-				else if( xmlNode.Name == (string) "TopSelectedClass" ) 
-					rp.MenuProps.topSelectedClass = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "CollapseImage" ) 
-					rp.CollapseImage = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "ImageDirectory" ) 
-					rp.ImageDirectory = xmlNode.InnerText.ToString();
-				else if( xmlNode.Name == (string) "Editable" ) 
+				else if( xmlNode.Name == "TopSelectedClass" ) 
+					rp.MenuProps.topSelectedClass = xmlNode.InnerText;
+				else if( xmlNode.Name == "CollapseImage" ) 
+					rp.CollapseImage = xmlNode.InnerText;
+				else if( xmlNode.Name == "ImageDirectory" ) 
+					rp.ImageDirectory = xmlNode.InnerText;
+				else if( xmlNode.Name == "Editable" ) 
 					rp.Editable = true;
 				else if( bParseStyles )
 				{
-					if( xmlNode.Name == (string) "CheckBoxes" )
+					if( xmlNode.Name == "CheckBoxes" )
 						rp.CheckBoxes = true;
-					else if( xmlNode.Name == (string) "DisabledClass" ) 
-						rp.DisabledClass = xmlNode.InnerText.ToString();
-					else if( xmlNode.Name == (string) "WebMenuStyle" ) 
+					else if( xmlNode.Name == "DisabledClass" ) 
+						rp.DisabledClass = xmlNode.InnerText;
+					else if( xmlNode.Name == "WebMenuStyle" ) 
 					{
 						if( xmlNode.InnerText == "WinClient" ) 
 							rp.MenuProps.WebMenuStyle = WebMenuStyle.WinClient;
@@ -375,26 +371,26 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					else if( xmlNode.Name == "ExpandEffects" ) 
 						rp.ExpandEffects = ParseExpandEffects( xmlNode );
 					else if( xmlNode.Name == "XPSpacerImage" ) 
-						rp.MenuProps.XpSpacerImage = xmlNode.InnerText.ToString();
+						rp.MenuProps.XpSpacerImage = xmlNode.InnerText;
 					else if( xmlNode.Name == "XPSpacerWidth" ) 
 						rp.MenuProps.XpSpacerWidth = new Unit( xmlNode.InnerText );
 
 					if( xmlNode.Name == "CssClass" ) 
-						rp.CssClass = xmlNode.InnerText.ToString();
+						rp.CssClass = xmlNode.InnerText;
 					else if( xmlNode.Name == "IslandClass" ) 
-						rp.DefaultIslandClass = xmlNode.InnerText.ToString();
+						rp.DefaultIslandClass = xmlNode.InnerText;
 					else if( xmlNode.Name == "HiliteClass" ) 
-						rp.HiliteClass = xmlNode.InnerText.ToString();
+						rp.HiliteClass = xmlNode.InnerText;
 					else if( xmlNode.Name == "HoverClass" ) 
-						rp.HoverClass = xmlNode.InnerText.ToString();
+						rp.HoverClass = xmlNode.InnerText;
 					else if( xmlNode.Name == "SeparatorClass" ) 
-						rp.SeparatorClass = xmlNode.InnerText.ToString();
+						rp.SeparatorClass = xmlNode.InnerText;
 					else if( xmlNode.Name == "DefaultItemClass" ) 
-						rp.DefaultItemClass = xmlNode.InnerText.ToString();
+						rp.DefaultItemClass = xmlNode.InnerText;
 					else if( xmlNode.Name == "DefaultImage" ) 
-						rp.DefaultImage = xmlNode.InnerText.ToString();
+						rp.DefaultImage = xmlNode.InnerText;
 					else if( xmlNode.Name == "DefaultSelectedImage" ) 
-						rp.TreeProps.DefaultSelectedImage = xmlNode.InnerText.ToString();
+						rp.TreeProps.DefaultSelectedImage = xmlNode.InnerText;
 					else if( xmlNode.Name ==   "Style" ) 
 						ParseStyle( xmlNode, rp.Style  );
 					else if( xmlNode.Name ==   "HoverNodeStyle"  ) 
@@ -428,7 +424,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			XmlNode child = xmlNodes.FirstChild;
 			while( child != null )
 			{
-				if( child.Name != (string) "Node" )
+				if( child.Name != "Node" )
 				{
 					child = child.NextSibling;
 					continue;
@@ -441,91 +437,91 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 				leafs.Add(leaf);
 
-				XmlNode child2 = child.FirstChild;
-				while( child2 != null )
+				XmlNode propertyNode = child.FirstChild;
+				while( propertyNode != null )
 				{
 			
-					if( child2.Name == "Text" ) 
-						leaf.Text = child2.InnerText;
-					else if( child2.Name == "Url" ) 
-						leaf.TargetUrl = child2.InnerText;
-					else if( child2.Name == "Target" ) 
-						leaf.TargetFrame = child2.InnerText;
-					else if( child2.Name == "Image" ) 
-						leaf.ImageUrl = child2.InnerText;
-					else if( child2.Name == "CssClass" ) 
-						leaf.CssClass = child2.InnerText;
-					else if( child2.Name == "IslandClass" ) 
-						leaf.IslandClass = child2.InnerText;
-					else if( child2.Name == "HoverClass" ) 
-						leaf.HoverClass = child2.InnerText;
-					else if( child2.Name == "CheckBox" )
+					if( propertyNode.Name == "Text" ) 
+						leaf.Text = propertyNode.InnerText;
+					else if( propertyNode.Name == "Url" ) 
+						leaf.TargetUrl = propertyNode.InnerText;
+					else if( propertyNode.Name == "Target" ) 
+						leaf.TargetFrame = propertyNode.InnerText;
+					else if( propertyNode.Name == "Image" ) 
+						leaf.ImageUrl = propertyNode.InnerText;
+					else if( propertyNode.Name == "CssClass" ) 
+						leaf.CssClass = propertyNode.InnerText;
+					else if( propertyNode.Name == "IslandClass" ) 
+						leaf.IslandClass = propertyNode.InnerText;
+					else if( propertyNode.Name == "HoverClass" ) 
+						leaf.HoverClass = propertyNode.InnerText;
+					else if( propertyNode.Name == "CheckBox" )
 					{
-						if( child2.InnerText == "0" ) 
+						if( propertyNode.InnerText == "0" ) 
 							leaf.CheckBox = CheckBoxes.False;
-						else if( child2.InnerText == "1" ) 
+						else if( propertyNode.InnerText == "1" ) 
 							leaf.CheckBox = CheckBoxes.True;
 					}
-					else if( child2.Name == "Checked" )
-						leaf.Checked = Convert.ToBoolean( child2.InnerText );
-					else if( child2.Name == "Enabled" )
-						leaf.Enabled = Convert.ToBoolean( child2.InnerText );
-					else if( child2.Name == "Hidden" )
-						leaf.Hidden = Convert.ToBoolean( child2.InnerText );
-					else if( child2.Name == "Style" ) 
-						ParseStyle( child2, leaf.Style );
+					else if( propertyNode.Name == "Checked" )
+						leaf.Checked = Convert.ToBoolean( propertyNode.InnerText );
+					else if( propertyNode.Name == "Enabled" )
+						leaf.Enabled = Convert.ToBoolean( propertyNode.InnerText );
+					else if( propertyNode.Name == "Hidden" )
+						leaf.Hidden = Convert.ToBoolean( propertyNode.InnerText );
+					else if( propertyNode.Name == "Style" ) 
+						ParseStyle( propertyNode, leaf.Style );
 					else 
 					{
 						if( bIsMenu )
 						{
 							Item item = (Item)leaf;
-							if( child2.Name == "Separator" )
-								item.Separator = Convert.ToBoolean( child2.InnerText );
-							if( child2.Name ==  "HoverImageUrl" ) 
-								item.HoverImageUrl = child2.InnerText;
-							else if( child2.Name == "Tag" ) 
-								item.Tag = child2.InnerText;
+							if( propertyNode.Name == "Separator" )
+								item.Separator = Convert.ToBoolean( propertyNode.InnerText );
+							if( propertyNode.Name ==  "HoverImageUrl" ) 
+								item.HoverImageUrl = propertyNode.InnerText;
+							else if( propertyNode.Name == "Tag" ) 
+								item.Tag = propertyNode.InnerText;
 						}
 						else
 						{
 							Node node = (Node)leaf;
-							if( child2.Name == "Title") 
-								node.Title = child2.InnerText;
-							else if( child2.Name == "HiliteClass") 
-								node.HiliteClass = child2.InnerText;
-							else if( child2.Name == "SelectedImageUrl") 
-								node.SelectedImageUrl = child2.InnerText;
-							else if( child2.Name == "Expanded" )
-								node.Expanded = Convert.ToBoolean( child2.InnerText );
-							else if( child2.Name == "ShowExpand" )
-								node.ShowExpand = Convert.ToBoolean( child2.InnerText );
-							else if( child2.Name == "Margin" )
-								ParseMargin( child2, node.Margin );
-							else if( child2.Name == "Padding" )
-								ParsePadding( child2, node.Padding );
-							else if( child2.Name == "DataKey" ) 
-								node.DataKey = child2.InnerText;
-							else if( child2.Name == "Tag") 
-								node.Tag = child2.InnerText;
+							if( propertyNode.Name == "Title") 
+								node.Title = propertyNode.InnerText;
+							else if( propertyNode.Name == "HiliteClass") 
+								node.HiliteClass = propertyNode.InnerText;
+							else if( propertyNode.Name == "SelectedImageUrl") 
+								node.SelectedImageUrl = propertyNode.InnerText;
+							else if( propertyNode.Name == "Expanded" )
+								node.Expanded = Convert.ToBoolean( propertyNode.InnerText );
+							else if( propertyNode.Name == "ShowExpand" )
+								node.ShowExpand = Convert.ToBoolean( propertyNode.InnerText );
+							else if( propertyNode.Name == "Margin" )
+								ParseMargin( propertyNode, node.Margin );
+							else if( propertyNode.Name == "Padding" )
+								ParsePadding( propertyNode, node.Padding );
+							else if( propertyNode.Name == "DataKey" ) 
+								node.DataKey = propertyNode.InnerText;
+							else if( propertyNode.Name == "Tag") 
+								node.Tag = propertyNode.InnerText;
 						}
 					}
 
 					// process children
-					if( child2.Name == "Nodes" )
+					if( propertyNode.Name == "Nodes" )
 					{
 						if( bIsMenu )
 						{
 							Item item = (Item)leaf;
-							ParseItems( item.Items, child2 );
+							ParseItems( item.Items, propertyNode );
 						}
 						else 
 						{
 							Node node = (Node)leaf;
-							ParseNodes( node.Nodes, child2 );
+							ParseNodes( node.Nodes, propertyNode );
 						}
 					}
 
-					child2 = child2.NextSibling;
+					propertyNode = propertyNode.NextSibling;
 				}
 				child = child.NextSibling;
 			}
@@ -539,12 +535,12 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			{
 				if( child.Name == "Style" )
 				{
-					Style myInfraStyle = (Style) ParseStyle( child, null  );
+					Style parsedStyle = ParseStyle( child, null  );
 					
 					// this conversion is necessary for properly referencing custom class with deriving from WebControls.Style
 					Style style = new Style();
-					style.CopyFrom( myInfraStyle );
-					styles.Add( myInfraStyle.CssClass, style );
+					style.CopyFrom( parsedStyle );
+					styles.Add( parsedStyle.CssClass, style );
 				}
 				
 				child = child.NextSibling;
@@ -809,7 +805,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 		}
 
-		// leves
+		// levels
 		public void ParseLevels( Levels levels, XmlNode xmlNodes, bool bParseNodes )
 		{
 			XmlNode child = xmlNodes.FirstChild;
@@ -818,7 +814,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				if( child.Name == "Level" )
 				{
 					XmlNode xmlNode = child.FirstChild;
-					string sInxdex = null, className = null, hoverClass = null, island = null;
+					string sIndex = null, className = null, hoverClass = null, island = null;
 					// clear vars
 					string imageURL = null, nameCol = null, nameRel = null, hiliteClass = null;
 					Level level = null;
@@ -826,8 +822,8 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					{
 						if( xmlNode.Name == "Number" )
 						{
-							sInxdex = xmlNode.InnerText;
-							int i = Convert.ToInt16( sInxdex );
+							sIndex = xmlNode.InnerText;
+							int i = Convert.ToInt16( sIndex );
 
 							level = levels[i];
 							level.LevelClass = className;
@@ -939,7 +935,6 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			}
 			catch( Exception e )
 			{
-				string msg = e.Message;
 				throw e;
 			}
 

@@ -71,18 +71,17 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				{
 					WriteProjectProperties(pp, renderElement, xmlDoc);
 					WriteTreeProperties(rp, renderElement, xmlDoc);
-					WriteStyles((Styles)rp.Styles, (XmlNode)renderElement, xmlDoc);
-					WriteLevels((Levels)rp.Levels, (XmlNode)renderElement, xmlDoc);
+					WriteStyles(rp.Styles, renderElement, xmlDoc);
+					WriteLevels(rp.Levels, renderElement, xmlDoc);
 				}
 				
 				if (bWriteNodes)
 				{
-					WriteLeafs((LeafCollection)rp.Leafs, (Styles)rp.Styles, (Levels)rp.Levels, renderElement, xmlDoc, pp.IsMenu() );
+					WriteLeafs(rp.Leafs, rp.Styles, rp.Levels, renderElement, xmlDoc, pp.IsMenu() );
 				}
 			}
 			catch (Exception ex)
 			{
-				ex.ToString();
 				throw ex;
 			}
 		}
@@ -138,21 +137,21 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			if (rp.LeafNodeImageUrl != null && rp.LeafNodeImageUrl.Length > 0)
 			{
 				XmlNode leafImageNode = xmlDoc.CreateElement("", "LeafNodeImageUrl", "");
-				leafImageNode.InnerText = rp.LeafNodeImageUrl.ToString();
+				leafImageNode.InnerText = rp.LeafNodeImageUrl;
 				propsNode.AppendChild(leafImageNode);
 			}
 
 			if (rp.RootNodeImageUrl != null && rp.RootNodeImageUrl.Length > 0)
 			{
 				XmlNode rootImageNode = xmlDoc.CreateElement("", "RootNodeImageUrl", "");
-				rootImageNode.InnerText = rp.RootNodeImageUrl.ToString();
+				rootImageNode.InnerText = rp.RootNodeImageUrl;
 				propsNode.AppendChild(rootImageNode);
 			}
 
 			if (rp.ParentNodeImageUrl != null && rp.ParentNodeImageUrl.Length > 0)
 			{
 				XmlNode parentImageNode = xmlDoc.CreateElement("", "ParentNodeImageUrl", "");
-				parentImageNode.InnerText = rp.ParentNodeImageUrl.ToString();
+				parentImageNode.InnerText = rp.ParentNodeImageUrl;
 				propsNode.AppendChild(parentImageNode);
 			}
 
@@ -226,36 +225,36 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if (rp.ExpandImage != null && rp.ExpandImage.Length > 0)
 			{
-				XmlNode itemPadding = xmlDoc.CreateElement("", "ExpandImage", "");
-				itemPadding.InnerText = rp.ExpandImage;
-				propsNode.AppendChild(itemPadding);
+				XmlNode imageNode = xmlDoc.CreateElement("", "ExpandImage", "");
+				imageNode.InnerText = rp.ExpandImage;
+				propsNode.AppendChild(imageNode);
 			}
 
 			if (rp.SubMenuImage != null && rp.SubMenuImage.Length > 0)
 			{
-				XmlNode itemPadding = xmlDoc.CreateElement("", "SubMenuImage", "");
-				itemPadding.InnerText = rp.SubMenuImage;
-				propsNode.AppendChild(itemPadding);
+				XmlNode imageNode = xmlDoc.CreateElement("", "SubMenuImage", "");
+				imageNode.InnerText = rp.SubMenuImage;
+				propsNode.AppendChild(imageNode);
 			}
 			else
 			{
-				XmlNode itemPadding = xmlDoc.CreateElement("", "SubMenuImage", "");
-				itemPadding.InnerText = "igNone";
-				propsNode.AppendChild(itemPadding);
+				XmlNode imageNode = xmlDoc.CreateElement("", "SubMenuImage", "");
+				imageNode.InnerText = "igNone";
+				propsNode.AppendChild(imageNode);
 			}
 
 			if (rp.CollapseImage != null && rp.CollapseImage.Length > 0)
 			{
-				XmlNode itemPadding = xmlDoc.CreateElement("", "CollapseImage", "");
-				itemPadding.InnerText = rp.CollapseImage;
-				propsNode.AppendChild(itemPadding);
+				XmlNode imageNode = xmlDoc.CreateElement("", "CollapseImage", "");
+				imageNode.InnerText = rp.CollapseImage;
+				propsNode.AppendChild(imageNode);
 			}
 
 			if (rp.ImageDirectory != null && rp.ImageDirectory.Length > 0)
 			{
-				XmlNode itemPadding = xmlDoc.CreateElement("", "ImageDirectory", "");
-				itemPadding.InnerText = rp.ImageDirectory;
-				propsNode.AppendChild(itemPadding);
+				XmlNode directoryNode = xmlDoc.CreateElement("", "ImageDirectory", "");
+				directoryNode.InnerText = rp.ImageDirectory;
+				propsNode.AppendChild(directoryNode);
 			}
 			
 			if (rp.HiliteClass != null  && rp.HiliteClass.Length > 0)
@@ -328,7 +327,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 				propsNode.AppendChild(CompactRenderingNode);
 			}
 
-			if (rp.TopAlignment != 0)
+			if (rp.TopAlignment != TextAlignment.Left)
 			{
 				XmlNode topAlignNode = xmlDoc.CreateElement("", "TopAlignment", "");
 				if (rp.TopAlignment == TextAlignment.Center)
@@ -358,9 +357,9 @@ namespace Infragistics.WebUI.UltraWebNavigator
 
 			if (rp.Editable == true)
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "Editable", "");
-				Node.InnerText = "true";
-				propsNode.AppendChild(Node);
+				XmlNode editableNode = xmlDoc.CreateElement("", "Editable", "");
+				editableNode.InnerText = "true";
+				propsNode.AppendChild(editableNode);
 			}
 
 						
@@ -392,7 +391,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 					propsNode.AppendChild(topSelectedNode);
 				}
 				
-				if (rp.MenuProps.XpSpacerImage != "ig_menuXPSpacer1.gif")
+				if (rp.MenuProps.XpSpacerImage != MenuRenderProps.defaultXPSpacerImage)
 				{
 					XmlNode XPSpacerNode = xmlDoc.CreateElement("", "XPSpacerImage", "");
 					XPSpacerNode.InnerText = rp.MenuProps.XpSpacerImage;
@@ -450,7 +449,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			
 			for (int i = 0; i < leafs.Count; i++)
 			{
-				Leaf curLeaf = (Leaf)leafs.Index(i);
+				Leaf curLeaf = leafs.Index(i);
 				
 				XmlNode leafNode = xmlDoc.CreateElement("", "Node", "");
 				leafsNode.AppendChild(leafNode);
@@ -637,7 +636,7 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			
 			for (int i=0; i<styles.Count; i++)
 			{
-				Style curStyle = (Style)styles[i];
+				Style curStyle = styles[i];
 
 				this.WriteStyle(curStyle, stylesNode, xmlDoc, "Style");
 			}
@@ -650,48 +649,48 @@ namespace Infragistics.WebUI.UltraWebNavigator
 			, XmlNode xmlParent
 			, XmlDocument xmlDoc)
 		{
-			XmlNode ExpandEffectsNode = xmlDoc.CreateElement("", "ExpandEffects", "");
+			XmlNode expandEffectsNode = xmlDoc.CreateElement("", "ExpandEffects", "");
 
-			if (expandEffects.Type != 0)
+			if (expandEffects.Type != ExpandEffectType.NotSet)
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "Type", "");
-				Node.InnerText = expandEffects.Type.ToString();
-				ExpandEffectsNode.AppendChild(Node);
+				XmlNode effectNode = xmlDoc.CreateElement("", "Type", "");
+				effectNode.InnerText = expandEffects.Type.ToString();
+				expandEffectsNode.AppendChild(effectNode);
 			}
 			if (expandEffects.Duration != MenuRenderProps.defExpandEffectDuration )
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "Duration", "");
-				Node.InnerText = expandEffects.Duration.ToString();
-				ExpandEffectsNode.AppendChild(Node);
+				XmlNode effectNode = xmlDoc.CreateElement("", "Duration", "");
+				effectNode.InnerText = expandEffects.Duration.ToString();
+				expandEffectsNode.AppendChild(effectNode);
 			}
 			if (expandEffects.Delay != MenuRenderProps.defExpandEffectDelay )
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "Delay", "");
-				Node.InnerText = expandEffects.Delay.ToString();
-				ExpandEffectsNode.AppendChild(Node);
+				XmlNode effectNode = xmlDoc.CreateElement("", "Delay", "");
+				effectNode.InnerText = expandEffects.Delay.ToString();
+				expandEffectsNode.AppendChild(effectNode);
 			}
 			if (expandEffects.Opacity != MenuRenderProps.defExpandEffectOpacity)
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "Opacity", "");
-				Node.InnerText = expandEffects.Opacity.ToString();
-				ExpandEffectsNode.AppendChild(Node);
+				XmlNode effectNode = xmlDoc.CreateElement("", "Opacity", "");
+				effectNode.InnerText = expandEffects.Opacity.ToString();
+				expandEffectsNode.AppendChild(effectNode);
 			}
 			if (!expandEffects.ShadowColor.IsEmpty)
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "ShadowColor", "");
-				Node.InnerText = expandEffects.ShadowColor.ToArgb().ToString();
-				ExpandEffectsNode.AppendChild(Node);
+				XmlNode effectNode = xmlDoc.CreateElement("", "ShadowColor", "");
+				effectNode.InnerText = expandEffects.ShadowColor.ToArgb().ToString();
+				expandEffectsNode.AppendChild(effectNode);
 			}
 			if (expandEffects.ShadowWidth != MenuRenderProps.defExpandEffectShadowWidth)
 			{
-				XmlNode Node = xmlDoc.CreateElement("", "ShadowWidth", "");
-				Node.InnerText = expandEffects.ShadowWidth.ToString();
-				ExpandEffectsNode.AppendChild(Node);
+				XmlNode effectNode = xmlDoc.CreateElement("", "ShadowWidth", "");
+				effectNode.InnerText = expandEffects.ShadowWidth.ToString();
+				expandEffectsNode.AppendChild(effectNode);
 			}
 
-			if (ExpandEffectsNode.FirstChild != null)
+			if (expandEffectsNode.FirstChild != null)
 			{
-				xmlParent.AppendChild(ExpandEffectsNode);
+				xmlParent.AppendChild(expandEffectsNode);
 			}
 		}
 
